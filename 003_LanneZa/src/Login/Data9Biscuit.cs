@@ -1,0 +1,9 @@
+using System.Windows.Forms;
+
+namespace LanneZa.Login
+{
+    public class Data9Biscuit
+    {
+    }
+
+}
