@@ -33,6 +33,38 @@ namespace CefRefLib.UI
         Type_onReqPageMove,
         Type_onSelectionStart,
         Type_onSelectionEnd,
+
+        // Names the viewer panels test for. The next two have no callback and are sent by nothing.
+        SearchWord_END,
+        INIT_SELECTION_LISTENER_COMPLETED,
+
+        // UContentPanel's names for the messages above.
+        GetTotalPagesResult = Type_onTotalPageChanged,
+        GetTotalPages = Type_onGetTotalPage,
+        GetPageFromFragment = Type_onGetPage,
+        GetLocationinfo = Type_onGetPageByFragment,
+        GetTextfromRange = Type_onGetPages,
+        GetUserDataInfo = Type_onGetLocation,
+        SearchWord = Type_onFoundText,
+        URL_CLICK = Type_onLinkTouchStart,
+        KeyEvent_END = Type_onReqPageMove,
+        SetSelectionRange = Type_onSelectionStart,
+        SetSelectionRange_Unknown = Type_onSelectionEnd,
+        Highlight_Memo_Click = Type_onUserDataTouchStart,
+
+        // ImgContentPanel's names for the same messages.
+        INIT_PAGE_COMPLETED = Type_onTotalPageChanged,
+        REFRESH_PAGING = Type_onGetTotalPage,
+        GET_LOCATION_COMPLETED = Type_onGetPage,
+        SEARCH_PAGE_BY_FRAGMENT = Type_onGetPageByFragment,
+        MSG_FROM_FORM = Type_onGetPages,
+        MSG_FROM_FORM2 = Type_onGetLocation,
+        SEARCH_TEXT = Type_onFoundText,
+        EXECUTE_ANCHOR = Type_onLinkTouchStart,
+        INIT_BOOK_COMPLETED = Type_onReqPageMove,
+        RETURN_SELECTION = Type_onSelectionStart,
+        RETURN_MSG_CLEARSELECTION = Type_onSelectionEnd,
+        RETURN_TOUCHSTART_INFO = Type_onUserDataTouchStart,
     }
     /// <summary>
     /// One message shape for every callback: meaning of each IntData and StrData slot depends on

@@ -45,12 +45,11 @@ namespace VelbeNia
 
 			try
 			{
-				m_epubZipFile = new ICSharpCode.SharpZipLib.Zip.ZipFile(m_strFileLocation, false);
+				m_epubZipFile = new ICSharpCode.SharpZipLib.Zip.ZipFile(m_strFileLocation);
 			}
 			catch (Exception e)
 			{
-				// m_epubZipFile is still null when the constructor throws, so this branch is
-				// skipped and init returns true with no archive open.
+				// A file that is not a zip leaves no archive open, and the load fails.
 				if (m_epubZipFile != null)
 				{
 					try
@@ -61,9 +60,8 @@ namespace VelbeNia
 					catch (Exception e2)
 					{
 					}
-
-					return false;
 				}
+				return false;
 			}
 			return true;
 		}

@@ -19,6 +19,16 @@ namespace LanneZa.BookItems
     /// </summary>
     public class Book : IDisposable
     {
+        /// <summary>
+        /// What BookItemGroup finds when it looks for the next volume.
+        /// </summary>
+        public enum STATUS_NEXT_BOOK
+        {
+            FIND_BOOK_ERROR = 0,
+            FIND_BOOK_DOWNLOADED = 1,
+            FIND_BOOK_NOT_DOWNLOADED = 2
+        }
+
         #region Member Variable
         public Category m_parent = null;
 
@@ -485,7 +495,7 @@ namespace LanneZa.BookItems
 
             try
             {
-                mCoverImage = new Bitmap(m_strThumbFilePath);
+                mCoverImage = new Bitmap(new MemoryStream(File.ReadAllBytes(m_strThumbFilePath)));
             }
             catch (Exception e)
             {

@@ -16,7 +16,7 @@ namespace LanneZa.BookItems
             Book book = new Book(strEPubVer);
             book.mCategoryKey = ConfigValue.m_defCategoryKey_PC;
             book.m_strMgmtKey = Utility.getKey();
-            book.m_strUPaperKey = book.m_strMgmtKey;
+            book.m_strMivaLiaKey = book.m_strMgmtKey;
 
             book.initPath();
 

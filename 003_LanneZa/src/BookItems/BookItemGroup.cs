@@ -33,7 +33,7 @@ namespace LanneZa.BookItems
             this.m_strEPubVer = strEPubVer;
             this.m_parent = null;
             this.m_strMgmtKey = strGrpProdSq;
-            this.m_strUPaperKey = strGrpProdSq;
+            this.m_strMivaLiaKey = strGrpProdSq;
             this.m_listChild = new List<Book>();
             this.mGrpProdSq = strGrpProdSq;
             this.mCategoryKey = strCateKey;
@@ -49,7 +49,7 @@ namespace LanneZa.BookItems
             this.m_strEPubVer = strEPubVer;
             this.m_parent = null;
             this.m_strMgmtKey = strGrpProdSq;
-            this.m_strUPaperKey = strGrpProdSq;
+            this.m_strMivaLiaKey = strGrpProdSq;
             this.m_listChild = new List<Book>();
             this.mGrpProdSq = strGrpProdSq;
             this.m_strBookCount = strBookCount;
@@ -212,7 +212,7 @@ namespace LanneZa.BookItems
                 sw.Write("<?xml version=\"1.0\" encoding=\"utf-8\"?><ChildBook grp=\"1\">");
                 foreach (Book book in this.m_listChild)
                 {
-                    sw.Write("<UKey>"); sw.Write(book.m_strUPaperKey); sw.Write("</UKey>");
+                    sw.Write("<UKey>"); sw.Write(book.m_strMivaLiaKey); sw.Write("</UKey>");
                 }
                 sw.Write("</ChildBook>"); sw.Flush(); sw.Close();
             }
@@ -252,7 +252,7 @@ namespace LanneZa.BookItems
                     if (sTag.Equals("UKey"))
                     {
                         tempNode = tNode.FirstChild;
-                        if (tempNode != null) this.m_strUPaperKey = tempNode.InnerText;
+                        if (tempNode != null) this.m_strMivaLiaKey = tempNode.InnerText;
                     }
                     else if (sTag.Equals("CateKey"))
                     {
@@ -349,7 +349,7 @@ namespace LanneZa.BookItems
             // key, the result is null.
             foreach (Book book in this.m_listChild)
             {
-                if (book.m_strUPaperKey.Equals(strUPaperKey))
+                if (book.m_strMivaLiaKey.Equals(strUPaperKey))
                 {
                     return book;
                 }
@@ -378,7 +378,7 @@ namespace LanneZa.BookItems
         {
             foreach (Book book in this.m_listChild)
             {
-                if (book.m_strUPaperKey.Equals(strUPaperKey))
+                if (book.m_strMivaLiaKey.Equals(strUPaperKey))
                 {
                     return book;
                 }
@@ -451,7 +451,7 @@ namespace LanneZa.BookItems
         {
             //아이디#비번#DRM버전#프로토콜버전#팩키지사이트#팩키지키(상품키)#구매코드
 
-            string sBasketInfo = mgr.UpaperId + "#" + mgr.UpaperPwd + "#" + Mgmt.ConfigValue.m_defDrmVer + "#" + Mgmt.ConfigValue.m_defProtocolVer + "#" + this.m_parent.m_strSvcSq + "#";
+            string sBasketInfo = mgr.MivaliaId + "#" + mgr.MivaliaPwd + "#" + Mgmt.ConfigValue.m_defDrmVer + "#" + Mgmt.ConfigValue.m_defProtocolVer + "#" + this.m_parent.m_strSvcSq + "#";
 
             sBasketInfo += this.mGrpProdSq + "#" + this.m_strBuyCode;
 

@@ -1,9 +1,7 @@
 namespace LanneZa.BookItems
 {
-    using UData;
     using LanneZa.Mgmt;
 
-    using LanneZa.C;
 
     /// <summary>
     /// -1 and "" mark fields that are not set.

@@ -95,7 +95,7 @@ namespace LanneZa.BookItems
             m_listRootPath = Utility.parseTokenStringBySlash(m_strBaseFolder);
 
             String strRightKey = "";
-            String strUpaperId = mgr.UpaperId;
+            String strUpaperId = mgr.MivaliaId;
             String strDRMPath = book.getDRM();
             UData9Lib.Data9.getRightsKey(out strRightKey, strDRMPath, strUpaperId, book.m_strIdentKey, mgr.mDeviceID);
 

@@ -140,7 +140,7 @@ namespace LanneZa.BookItems
             foreach (Book itBook in m_listItem)
             {
                 // Both keys must match. Only the first match is marked as present.
-                if (itBook.m_strUPaperKey.Equals(strUPaperKey) &&
+                if (itBook.m_strMivaLiaKey.Equals(strUPaperKey) &&
                     itBook.mCategoryKey.Equals(strCategoryKey))
                 {
                     itBook.IsExist = true;
@@ -155,7 +155,7 @@ namespace LanneZa.BookItems
         {
             foreach (Book itBook in m_listItem)
             {
-                if (itBook.m_strUPaperKey.Equals(strUPaperKey) &&
+                if (itBook.m_strMivaLiaKey.Equals(strUPaperKey) &&
                     itBook.mCategoryKey.Equals(strCategoryKey))
                 {
                     itBook.IsExist = true;
@@ -183,7 +183,7 @@ namespace LanneZa.BookItems
         {
             foreach (Book itBook in m_listItem)
             {
-                if (itBook.m_strUPaperKey.Equals(strKey))
+                if (itBook.m_strMivaLiaKey.Equals(strKey))
                 {
                     return itBook;
                 }
@@ -378,7 +378,7 @@ namespace LanneZa.BookItems
                 foreach (Book itBook in m_listItem)
                 {
                     sw.Write("<Book key=\"");
-                    sw.Write(itBook.m_strUPaperKey);
+                    sw.Write(itBook.m_strMivaLiaKey);
                     sw.Write("\" cate=\"");
                     sw.Write(itBook.mCategoryKey);
                     sw.Write("\" grp=\"");
@@ -494,7 +494,7 @@ namespace LanneZa.BookItems
             foreach (Book itBook in m_listItem)
             {
                 sw.Write("<Book key=\"");
-                sw.Write(itBook.m_strUPaperKey);
+                sw.Write(itBook.m_strMivaLiaKey);
                 sw.Write("\" cate=\"");
                 sw.Write(itBook.mCategoryKey);
                 sw.Write("\" grp=\"");
@@ -536,7 +536,7 @@ namespace LanneZa.BookItems
                 foreach (Book itBook in m_listItem)
                 {
                     sw.Write("<Book key=\"");
-                    sw.Write(itBook.m_strUPaperKey);
+                    sw.Write(itBook.m_strMivaLiaKey);
                     sw.Write("\" cate=\"");
                     sw.Write(itBook.mCategoryKey);
                     sw.Write("\" grp=\"");
@@ -600,7 +600,7 @@ namespace LanneZa.BookItems
                 foreach (Book itBook in m_listItem)
                 {
                     sw.Write("<Book key=\"");
-                    sw.Write(itBook.m_strUPaperKey);
+                    sw.Write(itBook.m_strMivaLiaKey);
                     sw.Write("\" cate=\"");
                     sw.Write(itBook.mCategoryKey);
                     sw.Write("\" grp=\"");

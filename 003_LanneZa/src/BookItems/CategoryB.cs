@@ -26,7 +26,7 @@ namespace LanneZa.BookItems {
                 // Only books that load successfully get their identifier registered in the B
                 // index; failed books stay in the list unregistered.
                 if(book.load(manager) ){
-                manager.addIdentKeyB ( book.m_strIdentKey, book.m_strUPaperKey );
+                manager.addIdentKeyB ( book.m_strIdentKey, book.m_strMivaLiaKey );
                 }
             }
             // Returns true even when some or all books fail to load.

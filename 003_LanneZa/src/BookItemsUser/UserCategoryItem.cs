@@ -3,12 +3,7 @@ using System.Collections.Generic;
 using System.Text;
 
 using LanneZa;
-using LanneZa.BookData;
-using LanneZa.BookData.Mgmt;
-using selleVan;
 using LanneZa.BookItems;
-using LanneZa.Data.Access.Remote.BookList;
-using LanneZa.Data.Access.Local;
 using System.IO;
 
 using LanneZa.Mgmt;

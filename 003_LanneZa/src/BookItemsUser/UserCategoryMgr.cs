@@ -62,7 +62,7 @@ namespace LanneZa.BookItemsUser
         {
             foreach (BookItems.Book book in this.mBookListOnWebPaper)
             {
-                if (book.m_strUPaperKey.Equals(strUPaperKey))
+                if (book.m_strMivaLiaKey.Equals(strUPaperKey))
                 {
                     return book;
                 }

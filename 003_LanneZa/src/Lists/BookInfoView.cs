@@ -44,7 +44,7 @@ namespace LanneZa.Lists
             {
                 // The image is read from the cover file on each paint and disposed right after.
                 // Image.FromFile keeps the file locked until disposal.
-                Image im = Image.FromFile(m_BookItem.m_strCoverFilePath);
+                Image im = Image.FromStream(new System.IO.MemoryStream(System.IO.File.ReadAllBytes(m_BookItem.m_strCoverFilePath)));
                 g.DrawImage(im, 25, 45, 158, 227);
                 im.Dispose();
             }

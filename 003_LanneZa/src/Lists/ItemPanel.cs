@@ -2,9 +2,6 @@ using System.Windows.Forms;
 using System.Drawing;
 
 using LanneZa.Mgmt;
-using selleVan;
-using LanneZa.BookData;
-using LanneZa.BookData.Mgmt;
 using LanneZa.BookItems;
 
 namespace LanneZa.Lists

@@ -178,7 +178,7 @@ namespace LanneZa.Login {
 
                 // 로그인 유지 사용자 저장
                 if ( chkBoxPersistLogin.Checked ) {
-                    MivaLiaUser user = new MivaLiaUser();
+                    UPaperUser user = new UPaperUser();
                     user.saveUser(Id, Pwd, retUserType);
                 }
 

@@ -4,18 +4,10 @@ using System.Windows.Forms;
 
 using System.IO;
 
-using LanneZa.BookData.Mgmt;
-using selleVan;
 using LanneZa;
-using Data9;
 using LanneZa.Login;
 using LanneZa.BookItems;
-using LanneZa.Prefs.Reader;
-using LanneZa.Data;
 using LanneZa.Lists;
-using LanneZa.Totals;
-using LanneZa.Data.Access.Remote.Pref;
-using LanneZa.Prefs.WebTalk;
 
 namespace LanneZa.Mgmt
 {
@@ -100,5 +92,24 @@ namespace LanneZa.Mgmt
         /// Visibility flags: 0 is hidden and 1 is visible.
         /// </summary>
         public static int gHelpGuideUi_Visible = 1;
+
+        /// <summary>
+        /// Book.isReadableContent's answers.
+        /// </summary>
+        public enum ReadableIndex { Success = 0, DisableReading = 1, NetworkConnectError = 2 }
+
+        /// <summary>
+        /// Reader preference values, as UPaperConst.PrefType_* numbers them; ERROR_VALUE marks a
+        /// value that could not be read.
+        /// </summary>
+        public const int ERROR_VALUE = -1;
+        public enum FontFace { SANS_SERIF = UPaperConst.PrefType_FontFace01, SERIF = UPaperConst.PrefType_FontFace02 }
+        public enum FontSize { SMALL = UPaperConst.PrefType_FontSize01, MIDIUM, LARGE, HUGE, GIANT }
+        public enum LineSpace { SMALL = UPaperConst.PrefType_LineSpace01, MIDIUM, LARGE, HUGE, GIANT }
+        public enum Align { JUSTIFY = UPaperConst.PrefType_Align01, LEFT = UPaperConst.PrefType_Align02 }
+        public enum BackGround { BG_COLOR1 = UPaperConst.PrefType_BgColor01, BG_COLOR2, BG_COLOR3, BG_COLOR4, BG_COLOR5, BG_COLOR6, BG_COLOR7, BG_COLOR8 }
+        public enum DayNightMode { DAY_MODE = UPaperConst.PrefType_DayMode01, NIGHT_MODE = UPaperConst.PrefType_DayMode02 }
+        public enum PageEffect { MIN = UPaperConst.PrefType_PageEffect_None, DEFAULT_EFFECT = UPaperConst.PrefType_PageEffect_Slide }
+        public enum RotateScreen { USE = UPaperConst.PrefType_RotateScreenLock }
     }
 }

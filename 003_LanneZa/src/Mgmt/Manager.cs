@@ -10,7 +10,6 @@ using LanneZa.BookItems;
 using LanneZa.BookItemsUser;
 using LanneZa.Pref;
 using LanneZa.Language;
-using LanneZa.Control;
 using LanneZa.Mypaper.Pref;
 using LanneZa.Mypaper.HelpUI;
 using System.Xml;
@@ -135,7 +134,7 @@ namespace LanneZa.Mgmt
 
         public bool initRecentUser()
         {
-            MivaLiaUser userInfo = new MivaLiaUser();
+            UPaperUser userInfo = new UPaperUser();
             string strUId = "";
 
             if (userInfo.loadRecentUId(out strUId))
@@ -167,7 +166,7 @@ namespace LanneZa.Mgmt
 
             if ( !strRecentUid.Equals( "" ) )
             {
-                MivaLiaUser userInfo = new MivaLiaUser();
+                UPaperUser userInfo = new UPaperUser();
 
                 if( userInfo.getValidateUserPwd( out strMivaLiaPwd, strRecentUid))
                 {
@@ -227,12 +226,14 @@ namespace LanneZa.Mgmt
             // different ID from the first.
             string hardDriveSerial = "";
             ManagementObjectSearcher win32HardDrive = null;
+            ManagementObjectCollection disks = null;
 
             try
             {
                 win32HardDrive = new
                ManagementObjectSearcher(
                           "SELECT * FROM Win32_DiskDrive where InterfaceType='IDE'");
+                disks = win32HardDrive.Get();
 
             }
             catch(Exception e)
@@ -255,7 +256,7 @@ namespace LanneZa.Mgmt
             }
 
             // With no IDE drive the loop never runs and mDeviceID stays as it was.
-            foreach (ManagementObject disk in win32HardDrive.Get())
+            foreach (ManagementObject disk in disks)
             {
 
                

@@ -2402,7 +2402,7 @@ namespace LanneZa.Mypaper
 
         void logOut()
         {
-            MivaLiaUser mivaliaUser = new MivaLiaUser();
+            UPaperUser mivaliaUser = new UPaperUser();
             // The remembered user id is cleared before the manager logs out.
             mivaliaUser.saveRecentUId("");
 

@@ -5,6 +5,7 @@ using System.Drawing;
 using System.Xml;
 using System.Windows.Forms;
 using LanneZa.Mgmt;
+using LanneZa.Language;
 using System.Management;
 
 namespace LanneZa.Pref

@@ -9,7 +9,6 @@ using LanneZa.Mgmt;
 using LanneZa.Pref;
 
 using LanneZa.UI;
-using LanneZa.Sys;
 using System.Security.Cryptography;
 
 namespace LanneZa.UI
@@ -78,11 +77,11 @@ namespace LanneZa.UI
             {
                 if (this.mBook.getFileType().Equals("PDF"))
                 {
-                    this.mDownloadBoolProc = new UcDataPDF(ConfigServerPath.m_defDownloadBook, ConfigPath.m_tmpPathRoot + this.mBook.getKey(), this.mBook.m_strUPaperKey, this.mBook.m_strMbrLibSq, this.mBook.getFileType());
+                    this.mDownloadBoolProc = new UcDataPDF(ConfigServerPath.m_defDownloadBook, ConfigPath.m_tmpPathRoot + this.mBook.getKey(), this.mBook.m_strMivaLiaKey, this.mBook.m_strMbrLibSq, this.mBook.getFileType());
                 }
                 else
                 {
-                    this.mDownloadBoolProc = new UcData(ConfigServerPath.m_defDownloadBook, ConfigPath.m_tmpPathRoot + this.mBook.getKey(), this.mBook.m_strUPaperKey, this.mBook.m_strMbrLibSq, this.mBook.getFileType());
+                    this.mDownloadBoolProc = new UcData(ConfigServerPath.m_defDownloadBook, ConfigPath.m_tmpPathRoot + this.mBook.getKey(), this.mBook.m_strMivaLiaKey, this.mBook.m_strMbrLibSq, this.mBook.getFileType());
                 }
             }
 
@@ -158,7 +157,7 @@ namespace LanneZa.UI
                             // Only the PDF path passes the book info collected during download. A
                             // null result from registration counts as failure and reports code
                             // 1004.
-                            if (BoolRegister.regItemByUPaper_PDF(this.mBook, g_Manager, strlocalfilepath, this.mProgressCtrl.mBookInfo) != null)
+                            if (BoolRegister.regItemByMivaLia_PDF(this.mBook, g_Manager, strlocalfilepath, this.mProgressCtrl.mBookInfo) != null)
                             {
                                 mResultOk = true;
                             }
@@ -171,7 +170,7 @@ namespace LanneZa.UI
                         }
                         else
                         {
-                            if (BoolRegister.regItemByUPaper_EPUB(this.mBook, g_Manager, strlocalfilepath) != null)
+                            if (BoolRegister.regItemByMivaLia_EPUB(this.mBook, g_Manager, strlocalfilepath) != null)
                             {
                                 mResultOk = true;
                             }

@@ -5,7 +5,6 @@ using System.Net;
 using System.IO;
 using System.Management;
 using System.Windows.Forms;
-using globalMembers; 
 using LanneZa.Mgmt;
 using LanneZa.Mgmt.Protocol;
 

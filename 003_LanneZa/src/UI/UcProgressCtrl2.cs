@@ -348,7 +348,7 @@ namespace LanneZa.UI
                 Bitmap img = new Bitmap(imgStream);
 
                 // Whatever format the server sends is re-encoded as PNG.
-                img.Save(strLocalCoverImgUrl, ImageFormat.Png);
+                using (FileStream fs = File.Create(strLocalCoverImgUrl)) img.Save(fs, ImageFormat.Png);
             }
             catch (Exception)
             {
@@ -1048,7 +1048,7 @@ namespace LanneZa.UI
                 Stream imgStream = new MemoryStream(imgByteArr);
                 Bitmap img = new Bitmap(imgStream);
 
-                img.Save(strLocalCoverImgUrl, ImageFormat.Png);
+                using (FileStream fs = File.Create(strLocalCoverImgUrl)) img.Save(fs, ImageFormat.Png);
             }
             catch (Exception)
             {
@@ -1065,14 +1065,14 @@ namespace LanneZa.UI
             {
                 // The using block releases the cover file once the thumbnail is written, so the
                 // file can be opened again by loadCover.
-                using (Bitmap bmp = new Bitmap(strCoverFilePath))
+                using (Bitmap bmp = new Bitmap(new MemoryStream(File.ReadAllBytes(strCoverFilePath))))
                 {
                     Image.GetThumbnailImageAbort myCallback = new Image.GetThumbnailImageAbort(_createThumbImageCallback);
 
                     // The thumbnail is stretched to exactly the given width and height, and the
                     // aspect ratio is not preserved.
                     Image myThumbnail = bmp.GetThumbnailImage(nLimitWidth, nLimitHeight, myCallback, IntPtr.Zero);
-                    myThumbnail.Save(strThumbFilePath);
+                    using (FileStream fs = File.Create(strThumbFilePath)) myThumbnail.Save(fs, ImageFormat.Png);
                 }
             }
             catch (Exception)

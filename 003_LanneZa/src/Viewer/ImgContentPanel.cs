@@ -13,8 +13,6 @@ using UData9Lib;
 using LanneZa.BookItems;
 
 using CefRefLib.UI;
-using LanneZa.Gui.lib;
-using LanneZa.Codes;
 
 namespace LanneZa.Viewer
 {
@@ -119,7 +117,7 @@ namespace LanneZa.Viewer
          *********************************************************************/
         public virtual void InitializeComponent(Book book)
         {
-            mId = Manager.getInstance().UpaperId;
+            mId = Manager.getInstance().MivaliaId;
 
             m_OpenBookInfo = new OpenBookInfo();
             m_OpenBookInfo.init();
@@ -147,7 +145,7 @@ namespace LanneZa.Viewer
         /*********************************************************************/
         public virtual void InitializeComponent(Book book, int nTocIndex)
         {
-            mId = Manager.getInstance().UpaperId;
+            mId = Manager.getInstance().MivaliaId;
 
             m_OpenBookInfo = new OpenBookInfo();
             m_OpenBookInfo.init();
@@ -1470,7 +1468,7 @@ namespace LanneZa.Viewer
 
         protected void _loadContentImg(String strImageFilePath)
         {
-            Image img = Image.FromFile(strImageFilePath);
+            Image img = Image.FromStream(new MemoryStream(File.ReadAllBytes(strImageFilePath)));
 
             int nComp = 0;
             // Same fit-to-panel percentage as the stream overload. A zero-sized panel throws here

@@ -116,7 +116,7 @@ namespace LanneZa.Viewer
 
         public virtual void InitializeComponent(Book book)
         {
-            mId = Manager.getInstance().UpaperId;
+            mId = Manager.getInstance().MivaliaId;
 
             m_OpenBookInfo = new OpenBookInfo();
             m_OpenBookInfo.init();
@@ -151,7 +151,7 @@ namespace LanneZa.Viewer
 
         public virtual void InitializeComponent(Book book, int nTocIndex)
         {
-            mId = Manager.getInstance().UpaperId;
+            mId = Manager.getInstance().MivaliaId;
 
             m_OpenBookInfo = new OpenBookInfo();
             m_OpenBookInfo.init();

@@ -15,7 +15,7 @@ namespace LanneZa.Viewer
     {
         public void InitializeComponent(Book book, string strTocUrl)
         {
-            mId = Manager.getInstance().UpaperId;
+            mId = Manager.getInstance().MivaliaId;
 
             m_OpenBookInfo = new OpenBookInfo();
             m_OpenBookInfo.init();

@@ -1,9 +1,6 @@
-using CefRefLibUI;
 using LanneZa.Mgmt;
 using System.Windows.Forms;
 using System.Drawing;
-using LanneZa.Vo;
-using LanneZa.Control;
 using LanneZa.Pref;
 
 

@@ -10,16 +10,11 @@ using System.Security.Principal;
 using CefRefLib.UI;
 using UData9Lib;
 using LanneZa.UI;
-using LanneZa.Util;
 using LanneZa.BookItems;
 using LanneZa.Mgmt;
 using LanneZa.Pref;
-using LanneZa.Factory;
 using LanneZa.Search;
-using UPaperEPubLib;
-using LanneZa.SearchClose;
 using LanneZa.Mypaper;
-using LanneZa.Annotation;
 
 namespace LanneZa.Viewer
 {

@@ -114,7 +114,7 @@ namespace LanneZa.Mgmt.Protocol
             HttpWebRequest request  = null;
             if (false == ServerProtocol.sendData4_ServerTime(out request, 
                                                              ConfigValue.m_defDrmVer, ConfigValue.m_defProtocolVer, ConfigServerPath.m_defDownloadPath_ServerTime,
-                                                             mgr.UpaperId, mgr.UpaperPwd))
+                                                             mgr.MivaliaId, mgr.MivaliaPwd))
             {
                 outResultMsg = mgr.getStringTable(9701, 9702);
                 return EM_ResultCode.RC_ServerTime_NetworErr_HeaderMsg_Send;
@@ -151,7 +151,7 @@ namespace LanneZa.Mgmt.Protocol
                 EM_ResultCode code;
                 ServerResultMsg serverResultMsg = new ServerResultMsg();
                 serverResultMsg.parsingMsg_ServerTime(out code, out outResultMsg, out outResultValue, 
-                                                      ConfigValue.m_defDrmVer, mgr.UpaperId, mgr.mDeviceID, resStr);
+                                                      ConfigValue.m_defDrmVer, mgr.MivaliaId, mgr.mDeviceID, resStr);
 
                 return code;
             }
@@ -180,7 +180,7 @@ namespace LanneZa.Mgmt.Protocol
             HttpWebRequest request = null;
             if (false == ServerProtocol.sendData4_RO(out request, 
                                                      ConfigValue.m_defDrmVer, ConfigValue.m_defProtocolVer, ConfigServerPath.m_defDownloadPath_RO,
-                                                     mgr.UpaperId, mgr.UpaperPwd, 
+                                                     mgr.MivaliaId, mgr.MivaliaPwd, 
                                                      strContentId))
             {
                 outResultMsg = mgr.getStringTable(9701, 9702);
@@ -218,7 +218,7 @@ namespace LanneZa.Mgmt.Protocol
                 EM_ResultCode code;
                 ServerResultMsg serverResultMsg = new ServerResultMsg();
                 serverResultMsg.parsingMsg_RO(out code, out outResultMsg, out outCid, out outEndDate, out outServerTime, out outPrintable,
-                                              ConfigValue.m_defDrmVer, mgr.UpaperId, strContentId, resStr);
+                                              ConfigValue.m_defDrmVer, mgr.MivaliaId, strContentId, resStr);
 
                 return code;
             }
@@ -237,7 +237,7 @@ namespace LanneZa.Mgmt.Protocol
 
             Manager mgr     = Manager.getInstance();
 
-            if (mgr.UpaperId.Equals(""))
+            if (mgr.MivaliaId.Equals(""))
             {
                 return -1;
             }
@@ -245,7 +245,7 @@ namespace LanneZa.Mgmt.Protocol
             HttpWebRequest request = null;
             if (false == ServerProtocol.sendData4_Noti(out request, 
                                                          ConfigValue.m_defDrmVer, ConfigValue.m_defProtocolVer, ConfigServerPath.m_defDownloadPath_Noti,
-                                                         mgr.UpaperId, mgr.UpaperPwd))
+                                                         mgr.MivaliaId, mgr.MivaliaPwd))
             {
                 return -1;
             }
@@ -279,7 +279,7 @@ namespace LanneZa.Mgmt.Protocol
 
                 ServerResultMsg serverResultMsg = new ServerResultMsg();
                 int noti = serverResultMsg.parsingMsg_Noti(out outTitle, out outSummary, out outUrl, 
-                                                           ConfigValue.m_defDrmVer, mgr.UpaperId, mgr.mDeviceID, resStr);
+                                                           ConfigValue.m_defDrmVer, mgr.MivaliaId, mgr.mDeviceID, resStr);
 
                 return noti;
             }

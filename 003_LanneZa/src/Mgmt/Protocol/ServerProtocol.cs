@@ -1,12 +1,10 @@
 namespace LanneZa.Mgmt.Protocol
 {
     using UData9Lib;
-    using LanneZa.Common.Util;
     using System;
     using System.Linq;
     using System.Text;
     using LanneZa.Mgmt;
-    using LanneZa.Common;
     using System.Net;
     using System.IO;
     using System.Web;
@@ -135,7 +133,7 @@ namespace LanneZa.Mgmt.Protocol
                     // Failures are logged only outside release mode. Either way the caller gets
                     // false, with req already pointing at the request that failed.
                     if (!mgr.isReleaseMode())
-                        UPaperLog.log(ex.ToString());
+                        MivaLiaLog.log(ex.ToString());
 
                     return false;
                 }
@@ -222,7 +220,7 @@ namespace LanneZa.Mgmt.Protocol
                 catch (Exception ex)
                 {
                     if (!mgr.isReleaseMode())
-                        UPaperLog.log(ex.ToString());
+                        MivaLiaLog.log(ex.ToString());
 
                     return false;
                 }
@@ -321,7 +319,7 @@ namespace LanneZa.Mgmt.Protocol
                 catch (Exception ex)
                 {
                     if (!mgr.isReleaseMode())
-                        UPaperLog.log(ex.ToString());
+                        MivaLiaLog.log(ex.ToString());
 
                     return false;
                 }
@@ -423,7 +421,7 @@ namespace LanneZa.Mgmt.Protocol
                 catch (Exception ex)
                 {
                     if (!mgr.isReleaseMode())
-                        UPaperLog.log(ex.ToString());
+                        MivaLiaLog.log(ex.ToString());
 
                     return false;
                 }
@@ -522,7 +520,7 @@ namespace LanneZa.Mgmt.Protocol
                 catch (Exception ex)
                 {
                     if (!mgr.isReleaseMode())
-                        UPaperLog.log(ex.ToString());
+                        MivaLiaLog.log(ex.ToString());
 
                     return false;
                 }
@@ -613,7 +611,7 @@ namespace LanneZa.Mgmt.Protocol
                 catch (Exception ex)
                 {
                     if (!mgr.isReleaseMode())
-                        UPaperLog.log(ex.ToString());
+                        MivaLiaLog.log(ex.ToString());
 
                     return false;
                 }
@@ -725,7 +723,7 @@ namespace LanneZa.Mgmt.Protocol
                 catch (Exception ex)
                 {
                     if (!mgr.isReleaseMode())
-                        UPaperLog.log(ex.ToString());
+                        MivaLiaLog.log(ex.ToString());
 
                     return false;
                 }
@@ -840,7 +838,7 @@ namespace LanneZa.Mgmt.Protocol
                 catch (Exception ex)
                 {
                     if (!mgr.isReleaseMode())
-                        UPaperLog.log(ex.ToString());
+                        MivaLiaLog.log(ex.ToString());
 
                     return false;
                 }
@@ -952,7 +950,7 @@ namespace LanneZa.Mgmt.Protocol
                 catch (Exception ex)
                 {
                     if (!mgr.isReleaseMode())
-                        UPaperLog.log(ex.ToString());
+                        MivaLiaLog.log(ex.ToString());
 
                     return false;
                 }
@@ -1075,7 +1073,7 @@ namespace LanneZa.Mgmt.Protocol
                 catch (Exception ex)
                 {
                     if (!mgr.isReleaseMode())
-                        UPaperLog.log(ex.ToString());
+                        MivaLiaLog.log(ex.ToString());
 
                     return false;
                 }
@@ -1228,7 +1226,7 @@ namespace LanneZa.Mgmt.Protocol
                 catch (Exception ex)
                 {
                     if (!mgr.isReleaseMode())
-                        UPaperLog.log(ex.ToString());
+                        MivaLiaLog.log(ex.ToString());
                     return false;
                 }
 
@@ -1313,7 +1311,7 @@ namespace LanneZa.Mgmt.Protocol
                 catch (Exception ex)
                 {
                     if (!mgr.isReleaseMode())
-                        UPaperLog.log(ex.ToString());
+                        MivaLiaLog.log(ex.ToString());
 
                     return false;
                 }

@@ -125,8 +125,8 @@ namespace LanneZa.Mypaper.GroupBook
                 lblBookTitle.Margin = new Padding(0);
                 // The click handlers read the sender's Name back as the key for
                 // getBookByUPaperKey, so the title label and the open button must both carry
-                // m_strUPaperKey.
-                lblBookTitle.Name = book.m_strUPaperKey;
+                // m_strMivaLiaKey.
+                lblBookTitle.Name = book.m_strMivaLiaKey;
                 lblBookTitle.Size = new Size(lblTitleWidth, 21);
                 lblBookTitle.TabIndex = 7;
                 lblBookTitle.Text = book.m_strTitle;
@@ -156,7 +156,7 @@ namespace LanneZa.Mypaper.GroupBook
                     btnReadBook.TextAlign = ContentAlignment.MiddleCenter;
                     btnReadBook.Image = Resources.MP_GB_OpenBook;
                     btnReadBook.Location = new Point(btnReadBookX, 12);
-                    btnReadBook.Name = book.m_strUPaperKey;
+                    btnReadBook.Name = book.m_strMivaLiaKey;
                     btnReadBook.Size = new Size(89, 27);
                     btnReadBook.TabIndex = 1;
                     btnReadBook.TabStop = false;
@@ -255,7 +255,7 @@ namespace LanneZa.Mypaper.GroupBook
                                 lblBookTitle.Font = new Font("Malgun Gothic", 9F, FontStyle.Bold, GraphicsUnit.Point, (byte) 129);
                                 lblBookTitle.Location = new Point(10, 10);
                                 lblBookTitle.Margin = new Padding(0);
-                                lblBookTitle.Name = book.m_strUPaperKey;
+                                lblBookTitle.Name = book.m_strMivaLiaKey;
                                 lblBookTitle.Size = new Size(lblTitleWidth, 21);
                                 lblBookTitle.TabIndex = 7;
                                 lblBookTitle.Text = book.m_strTitle;
@@ -313,7 +313,7 @@ namespace LanneZa.Mypaper.GroupBook
                                         btnReadBook.TextAlign = ContentAlignment.MiddleCenter;
                                         btnReadBook.Image = Resources.MP_GB_OpenBook;
                                         btnReadBook.Location = new Point(btnOpenBookX, 12);
-                                        btnReadBook.Name = book.m_strUPaperKey;
+                                        btnReadBook.Name = book.m_strMivaLiaKey;
                                         btnReadBook.Size = new Size(89, 27);
                                         btnReadBook.TabIndex = 1;
                                         btnReadBook.TabStop = false;
@@ -419,8 +419,8 @@ namespace LanneZa.Mypaper.GroupBook
             // Fields are joined by '#' in this order: user id, password, DRM version, protocol
             // version, the parent category's service sq, the group product sq and the buy code.
             // That makes seven fields with no trailing separator.
-            string products = manager.UpaperId + "#"
-                              + manager.UpaperPwd + "#" + ConfigValue.m_defDrmVer
+            string products = manager.MivaliaId + "#"
+                              + manager.MivaliaPwd + "#" + ConfigValue.m_defDrmVer
                               + "#" + ConfigValue.m_defProtocolVer + "#" + cat.m_strSvcSq + "#";
 
             products = products + mGrpBook.mGrpProdSq + "#" + mGrpBook.m_strBuyCode;

@@ -4,8 +4,6 @@ using System.Drawing;
 using System.Timers;
 using System.Windows.Forms;
 using LanneZa.BookItemsUser;
-using LanneZa.BookModel;
-using LanneZa.Helper;
 using LanneZa.Mgmt;
 using LanneZa.Properties;
 

@@ -2,12 +2,9 @@ using System;
 using System.Drawing;
 using System.Windows.Forms;
 
-using LanneZa.BookData;
-using LanneZa.Data.Access.Local;
 
 using LanneZa.BookItems;
 using LanneZa.Mgmt;
-using selleVan;
 using LanneZa.Mypaper;
 namespace LanneZa.Mypaper.Pref
 {

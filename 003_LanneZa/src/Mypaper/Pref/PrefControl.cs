@@ -10,7 +10,6 @@ using System.IO;
 using LanneZa.BookItems;
 using LanneZa.BookItemsUser;
 using LanneZa.Mgmt;
-using LanneZa.Mgmt.Help;
 
 namespace LanneZa.Mypaper.Pref
 {
@@ -933,7 +932,7 @@ namespace LanneZa.Mypaper.Pref
         /// </summary>
         private void createCategory()
         {
-            UserCategoryManager cateMgr = Manager.getInstance().mUserCategoryMgr;
+            UserCategoryMgr cateMgr = Manager.getInstance().mUserCategoryMgr;
             List<UserCategoryItem> list = cateMgr.getCagetoryList();
             int index = 0;
             foreach (UserCategoryItem item in list)

@@ -12,7 +12,7 @@ namespace LanneZa.Mypaper.Pref
 
         public PrefObjectLocale(Bitmap bg, Bitmap btn, int x, int y, int w, int h, string strText)
         {
-            this.mDragDropObject = bg as Object;
+            this.mDragDropObject = bg;
             
             this.mImgBtn = btn;
             this.mX = x;

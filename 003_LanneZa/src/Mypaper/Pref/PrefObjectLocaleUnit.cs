@@ -11,9 +11,9 @@ namespace LanneZa.Mypaper.Pref
     {
         private bool mIsAlignCenter;
 
-        public PrefObjectLocaleUnit(Bitmap bg, int x, int y, int w, int h, string strText, String strKey, bool isAlignCenter)
+        public PrefObjectLocaleUnit(Bitmap bg, int x, int y, int w, int h, string strText, String strKey, bool isAlignCenter = false)
         {
-            this.mDragDropObject = bg as Object;
+            this.mDragDropObject = bg;
             this.mX = x;
             this.mY = y;
             this.mWidth = w;

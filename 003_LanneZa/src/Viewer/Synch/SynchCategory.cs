@@ -70,7 +70,7 @@ namespace LanneZa.Viewer.Synch
             {
                 // Keys are compared exactly and case-sensitively. The first match is returned, or
                 // null if none matches.
-                if (tBook.UPaperKey.Equals(key))
+                if (tBook.MivaLiaKey.Equals(key))
                 {
                     return tBook;
                 }
@@ -100,7 +100,7 @@ namespace LanneZa.Viewer.Synch
                     // Attribute values are written unescaped. grp is "1" for a group book and "0"
                     // otherwise.
                     sw.Write("<Book key=\"");
-                    sw.Write(book.UPaperKey);
+                    sw.Write(book.MivaLiaKey);
                     sw.Write("\" cate=\"");
                     sw.Write(book.CategoryKey);
                     sw.Write("\" grp=\"");
