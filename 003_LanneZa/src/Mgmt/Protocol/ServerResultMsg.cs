@@ -351,14 +351,14 @@ namespace LanneZa.Mgmt.Protocol
             return false;
         }
 
-        public void parsingMsg_GrpProdList(out EM_ResultCode emResultCode, out string strResultMsg,
+        public void parsingMsg_GrpProdList(out EM_ResultCode emResultCode, out string strResultMsg, out string strXmlResult,
                                             string strDrmVer, string strUserId, string strContentId, string strCipherText)
         {
             strResultMsg = "";
 
             emResultCode = EM_ResultCode.RC_InitCode_Succ;
             Manager cManager = Manager.getInstance();
-            string strXmlResult = "";
+            strXmlResult = "";
             {
                 string sRightsKey = "";
 
