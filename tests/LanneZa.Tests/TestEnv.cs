@@ -8,8 +8,9 @@ using Xunit;
 namespace LanneZa.Tests
 {
     /// <summary>
-    /// Every test class derives from this: the first use empties the test host's HOME (set by
-    /// test.runsettings with MONO_IOMAP), where "My Documents" and the application data live.
+    /// Every test class derives from this: the first use empties the test host's HOME (obj/testhome,
+    /// set with MONO_IOMAP by the run settings the test project writes), where "My Documents" and
+    /// the application data live.
     /// </summary>
     public abstract class TestEnv
     {
@@ -18,10 +19,14 @@ namespace LanneZa.Tests
         static TestEnv()
         {
             Home = Environment.GetFolderPath(Environment.SpecialFolder.Personal);
-            Assert.Equal("/tmp/lanneza-tests-home", Home);
+            Assert.EndsWith("/obj/testhome", Home);
             if (Directory.Exists(Home))
                 Directory.Delete(Home, true);
             Directory.CreateDirectory(Home);
+
+            // The program reads its string tables and marker files beside its exe; here that is
+            // the test output folder, not the test host's.
+            LanneZa.Mgmt.ConfigPath.m_defProcExePath = AppDomain.CurrentDomain.BaseDirectory.TrimEnd('/');
         }
 
         /// <summary>

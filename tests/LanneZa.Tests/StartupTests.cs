@@ -1,0 +1,133 @@
+using System.Collections.Generic;
+using System.Drawing;
+using System.IO;
+using System.Reflection;
+using System.Text.RegularExpressions;
+using System.Windows.Forms;
+using System.Xml;
+using LanneZa.Mgmt;
+using LanneZa.Splash;
+using LanneZa.Viewer;
+using Microsoft.Win32;
+using Xunit;
+
+namespace LanneZa.Tests
+{
+    /// <summary>
+    /// The start, and the resources and string tables every window reads.
+    /// </summary>
+    public class StartupTests : TestEnv
+    {
+        private static void setLocale(string strCode)
+        {
+            Registry.CurrentUser.CreateSubKey("SOFTWARE").CreateSubKey("WelvaBexBooks").CreateSubKey("PCViewer").SetValue("LocaleCode", strCode);
+        }
+
+        [Fact]
+        public void stringTable_followsChosenLanguage()
+        {
+            Manager mgr = Manager.getInstance();
+
+            setLocale("ko");
+            Assert.True(mgr.loadLocaleStringTable());
+            Assert.Equal("목차", mgr.getStringTable(7509));
+            Assert.True(File.Exists(ConfigPath.m_LocalePath + "StringTable_ko.xml"));
+
+            setLocale("en");
+            Assert.True(mgr.loadLocaleStringTable());
+            Assert.Equal("Contents", mgr.getStringTable(7509));
+        }
+
+        /// <summary>
+        /// Every string-table id the sources ask for (literals, decimal or hex, and the ST and
+        /// StringTable constants) is in both tables.
+        /// </summary>
+        [Fact]
+        public void stringTables_holdEveryIdTheCodeUses()
+        {
+            HashSet<int> ids = new HashSet<int>();
+            Regex call = new Regex(@"getStringTable\(\s*([^;]*?)\)\s*[;,)+.]");
+            Regex literal = new Regex(@"\b(0x[0-9a-fA-F]+|\d+)\b");
+            foreach (string strFile in Directory.GetFiles(Path.Combine(BookService.repoRoot(), "003_LanneZa", "src"), "*.cs", SearchOption.AllDirectories))
+            {
+                foreach (Match m in call.Matches(File.ReadAllText(strFile)))
+                {
+                    foreach (Match n in literal.Matches(m.Groups[1].Value))
+                        ids.Add(n.Value.StartsWith("0x") ? System.Convert.ToInt32(n.Value, 16) : int.Parse(n.Value));
+                }
+            }
+            foreach (System.Type type in new System.Type[] { typeof(ST), typeof(StringTable) })
+            {
+                foreach (FieldInfo field in type.GetFields(BindingFlags.Public | BindingFlags.Static))
+                    ids.Add((int)field.GetValue(null));
+            }
+
+            foreach (string strCode in new string[] { "ko", "en" })
+            {
+                XmlDocument doc = new XmlDocument();
+                doc.Load(Path.Combine(BookService.repoRoot(), "003_LanneZa", "ULocales", "StringTable_" + strCode + ".xml"));
+                HashSet<int> tableIds = new HashSet<int>();
+                foreach (XmlElement str in doc.DocumentElement.SelectNodes("Str"))
+                    tableIds.Add(int.Parse(str.GetAttribute("id")));
+
+                ids.ExceptWith(new int[] { 0 });
+                Assert.Empty(new List<int>(ids).FindAll(id => !tableIds.Contains(id)));
+            }
+        }
+
+        [Fact]
+        public void resources_giveAnImageForEveryName()
+        {
+            foreach (PropertyInfo prop in typeof(LanneZa.Properties.Resources).GetProperties(BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Static))
+            {
+                if (prop.PropertyType == typeof(Bitmap))
+                    Assert.NotNull(prop.GetValue(null));
+            }
+        }
+
+        /// <summary>
+        /// Started with an image book's file, the program imports it behind the splash and opens
+        /// it alone in the comic viewer.
+        /// </summary>
+        [Fact]
+        public void start_withEPubFile_opensItInItsViewer()
+        {
+            EpubWriter epub = new EpubWriter();
+            epub.Title = "Started Comic";
+            epub.EbookType = "01";
+            epub.Pictures.Add(Color.Red);
+            epub.Pictures.Add(Color.Blue);
+            string strFile = epub.write(Path.Combine(newFolder(), "start.epub"));
+
+            List<string> listOpened = new List<string>();
+            Timer timer = new Timer();
+            timer.Interval = 300;
+            timer.Tick += delegate
+            {
+                foreach (Form form in new List<Form>(Application.OpenForms.Cast()))
+                {
+                    if (form is CatoonViewerForm || form is UViewerForm)
+                    {
+                        listOpened.Add(form.GetType().Name + ":" + Manager.getInstance().mOneBook.getTitle());
+                        form.Close();
+                    }
+                }
+            };
+            timer.Start();
+
+            typeof(Manager).Assembly.EntryPoint.Invoke(null, new object[] { new string[] { strFile } });
+            timer.Stop();
+
+            Assert.Equal(new string[] { "CatoonViewerForm:Started Comic" }, listOpened.ToArray());
+        }
+    }
+
+    static class FormCollectionExtensions
+    {
+        public static IEnumerable<Form> Cast(this FormCollection forms)
+        {
+            foreach (Form form in forms)
+                yield return form;
+        }
+    }
+}
