@@ -12,7 +12,8 @@ namespace LanneZa.BookItems
         #region regItem
         /// <summary>
         /// Creates a single-book record for a purchase whose file is not present yet. The record is
-        /// saved at once, with DRM "0" and empty identifier, ISBN, description and date.
+        /// saved at once, with the configured DRM version (the download sets the real one, so the
+        /// rights check runs until then) and empty identifier, ISBN, description and date.
         /// </summary>
         public static Book regItemByMivaLia_V3(LanneZa.Mgmt.Manager manager,
             string strMgmtKey, string strMivaLiaKey,
@@ -28,7 +29,7 @@ namespace LanneZa.BookItems
             book.setIdentKey("", strMivaLiaKey);
             book.setAbsoluteFilePath("");
 
-            book.setDRM("0");
+            book.setDRM(LanneZa.Mgmt.ConfigValue.m_defDrmVer);
             book.setContentType(strFileType);
             book.setFileType(strFileType);
 
@@ -120,8 +121,8 @@ namespace LanneZa.BookItems
         }
 
         /// <summary>
-        /// Unlike the other purchase records, this one takes its DRM value from configuration
-        /// rather than "0".
+        /// Like the single-book regItemByMivaLia_V3, this one takes its DRM value from
+        /// configuration; the group records take "0".
         /// </summary>
         public static Book regItemByMivaLia(LanneZa.Mgmt.Manager manager,
             string strMgmtKey, string strMivaLiaKey,
