@@ -155,6 +155,7 @@ namespace LanneZa.UI
                     StreamReader readerStream = new StreamReader(serverStream, Encoding.Default);	// 응답을 반환한다.
 
                     string strRecvData = readerStream.ReadToEnd();
+                    response.Close();
                     string strResultMsg = "";
 
                     ServerResultMsg serverResultMsg = new ServerResultMsg();
@@ -239,6 +240,7 @@ namespace LanneZa.UI
                     }
 
                     f.Close();
+                    response.Close();
 
                     percentage = 99;
                     worker.ReportProgress(percentage, "Progress: " + percentage.ToString());

@@ -80,6 +80,7 @@ namespace LanneZa.UI
                 StreamReader readStream = new StreamReader(receiveStream, Encoding.Default);
 
                 string strEncData = readStream.ReadToEnd();
+                response.Close();
 
                 String strBookInfo = "";
                 String strMivaLiaKey = "";
@@ -195,6 +196,7 @@ namespace LanneZa.UI
                     StreamReader readStream = new StreamReader(receiveStream, Encoding.Default);
 
                     string strMsg = readStream.ReadToEnd();
+                    response.Close();
                     string strFileID = "";
 
                     ServerResultMsg msg = new ServerResultMsg();
@@ -269,6 +271,7 @@ namespace LanneZa.UI
                 }   // while
 
                 pdfFileStream.Close();
+                response.Close();
 
                 // In-loop values never exceed 99, and 99 is also what is sent on completion. 100
                 // is never reported from here.

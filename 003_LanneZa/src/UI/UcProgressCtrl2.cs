@@ -458,6 +458,7 @@ namespace LanneZa.UI
                             OnJobEvent2(new JobEventEventArgs2(2, mTotalDepth));
                         }
                     }
+                    webResponse.Close();
 
                     string strServerFileContent = "";
                     bufferSizer.Seek(0, SeekOrigin.Begin);
