@@ -514,6 +514,7 @@ namespace LanneZa.Mypaper
 			Icon = new Icon( ConfigPath.m_defProcExePath + @"\reader.ico" ); 
 			Text = mgr.getStringTable(8225);
 			reInitControl();
+			showPageNavigation(mgr.mConfigData.mIsPageNaviShow);
 
             // 화면의 중앙에 위치시키자.
             System.Windows.Forms.Screen win_screen = System.Windows.Forms.Screen.FromPoint(new Point(this.Left, this.Top));

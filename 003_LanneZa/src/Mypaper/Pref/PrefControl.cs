@@ -68,8 +68,9 @@ namespace LanneZa.Mypaper.Pref
         private int mShortcutPanelHeight = 25;
         private int mShortcutPanelWidth_Min = 152;
         private int mShortcutPanelTextWidth_Min = 120;
-        private PrefObject mLocale = null;      // 언어 선택 버튼
-        private PrefObject mLocaleDetail = null;// 지원 언어 리스트
+        // Empty until the language list loads, so the tab still draws when it cannot be fetched.
+        private PrefObject mLocale = new PrefObjectLocale(Properties.Resources.PP_Locale, Properties.Resources.PP_LocaleBtn, 434, 89, 209, 30, "");      // 언어 선택 버튼
+        private PrefObject mLocaleDetail = new PrefObjectLabel(Properties.Resources.PP_LocaleDetail, 434, 118, 209, 129, "");// 지원 언어 리스트
         public List<PrefObject> mObjectListLocale = new List<PrefObject>();
         private PrefObject mLblDownloadBookPath = null;   // 다운로드 받은 도서 저장경로
         private PrefObject mBtnDownloadBookPath = null;   // 다운로드 받은 도서 저장경로설정 버튼
@@ -804,13 +805,8 @@ namespace LanneZa.Mypaper.Pref
 
             if (!manager.IsLogin) { return true; }
 
-            // 백그라운드 이미지 해제
-            if (mCacheGg != null)
-            {
-                mCacheGg.Dispose();
-                mCacheGg = null;
-            }
-
+            // Hiding the labels may repaint at once, so the tab switches (and drops the common
+            // background) only after them.
             LblRow.Hide();
             LblCol.Hide();
             mLblDownloadBookTitle.Hide();
@@ -820,6 +816,13 @@ namespace LanneZa.Mypaper.Pref
             mLblColTitle.Hide();
 
             mLblWebPaperTitle.Show();
+
+            // 백그라운드 이미지 해제
+            if (mCacheGg != null)
+            {
+                mCacheGg.Dispose();
+                mCacheGg = null;
+            }
             mLblWebPaperTitle.Text = manager.getStringTable(9413);    //"웹 내서재";
 
             if (mBtnPrefTypeCom == null) { mBtnPrefTypeCom = new PrefObjectBtn(Properties.Resources.PP_PrefTypeComm_N, Properties.Resources.PP_PrefTypeComm_S, Properties.Resources.PP_PrefTypeComm_S, 22, 9, 184, 31, manager.getStringTable(7502)); }// "화면"; }
@@ -2183,8 +2186,6 @@ namespace LanneZa.Mypaper.Pref
             {
                 // The category tab ignores clicks when logged out.
                 if (!manager.IsLogin) { return; }
-                mBtnPrefTypeCom.setSelect(false);
-                mBtnPrefTypeCate.setSelect(true);
                 changePrefTypeCategory();
                 this.Invalidate();
                 return;
