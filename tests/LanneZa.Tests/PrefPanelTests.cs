@@ -19,6 +19,7 @@ namespace LanneZa.Tests
     public class PrefPanelTests : TestEnv
     {
         private readonly Manager mgr = Manager.getInstance();
+        private static Exception sUiError;
         private MyPaperForm mForm;
         private PrefControl mPref;
 
@@ -31,7 +32,9 @@ namespace LanneZa.Tests
             mgr.getHelpUI().setHelpUIValue_MyPaper("0");
             mgr.getHelpUI().setHelpUIValue_Comm("0");
             mgr.getHelpUI().setHelpUIValue_Cate("0");
-            Application.ThreadException += (s, e) => Console.WriteLine("UI exception: " + e.Exception);
+            Application.ThreadException -= onUiError;
+            Application.ThreadException += onUiError;
+            sUiError = null;
         }
 
         /// <summary>
@@ -65,8 +68,18 @@ namespace LanneZa.Tests
             pump();
         }
 
+        /// <summary>
+        /// An exception in a paint or another message handler would otherwise only end up in a
+        /// dialog; closeForm fails the test with it.
+        /// </summary>
+        private static void onUiError(object sender, System.Threading.ThreadExceptionEventArgs e)
+        {
+            sUiError = e.Exception;
+        }
+
         private void closeForm()
         {
+            Assert.Null(sUiError);
             mForm.Hide();
             mForm.Dispose();
             pump();
