@@ -86,6 +86,72 @@ namespace LanneZa.Tests
         }
 
         /// <summary>
+        /// Started plainly, the program shows the splash, then the shelf with the PC books.
+        /// </summary>
+        [Fact]
+        public void start_showsShelfWithPcBooks()
+        {
+            Manager mgr = Manager.getInstance();
+            File.Delete(ConfigPath.m_defPathRecentUser);
+            ConfigPath.loadUserDefaultPath();
+            mgr.initFirst("");
+            EpubWriter epub = new EpubWriter();
+            epub.Title = "Shelved Before";
+            epub.Chapters.Add("<p>Text.</p>");
+            LanneZa.BookItems.Book book = LanneZa.BookItems.BoolRegister.regItem("", mgr, epub.write(Path.Combine(newFolder(), "pc.epub")), 120, 160);
+            LanneZa.BookItems.Category pc = mgr.getBookContainer().getBPaper()[0];
+            pc.addBookItem(0, book);
+            pc.savePC();
+            // As at a new start: the shelf is read again from its files.
+            mgr.getBookContainer().Dispose();
+
+            List<string> listSeen = new List<string>();
+            int nTicks = 0;
+            Timer timer = new Timer();
+            timer.Interval = 300;
+            timer.Tick += delegate
+            {
+                foreach (Form form in new List<Form>(Application.OpenForms.Cast()))
+                {
+                    // The first-run help opens over the shelf; the shelf is read once it is gone
+                    // and closed on the tick after.
+                    if (form is LanneZa.Mypaper.HelpUI.MyPaperHelpForm)
+                    {
+                        form.Close();
+                        return;
+                    }
+                }
+                foreach (Form form in new List<Form>(Application.OpenForms.Cast()))
+                {
+                    if (form is LanneZa.Mypaper.MyPaperForm && form.Visible && ++nTicks >= 3)
+                    {
+                        if (nTicks == 3)
+                            collectTitles(form, listSeen);
+                        else
+                            form.Close();
+                    }
+                }
+            };
+            timer.Start();
+
+            typeof(Manager).Assembly.EntryPoint.Invoke(null, new object[] { new string[0] });
+            timer.Stop();
+
+            Assert.Contains("Shelved Before", listSeen);
+        }
+
+        private static void collectTitles(Control parent, List<string> listTitles)
+        {
+            foreach (Control control in parent.Controls)
+            {
+                LanneZa.Mypaper.BookItemView view = control as LanneZa.Mypaper.BookItemView;
+                if (view != null && view.mBook != null)
+                    listTitles.Add(view.mBook.getTitle());
+                collectTitles(control, listTitles);
+            }
+        }
+
+        /// <summary>
         /// Started with an image book's file, the program imports it behind the splash and opens
         /// it alone in the comic viewer.
         /// </summary>
