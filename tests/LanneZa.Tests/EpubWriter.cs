@@ -20,6 +20,8 @@ namespace LanneZa.Tests
         public string EbookType = "";
         public List<string> Chapters = new List<string>();
         public List<Color> Pictures = new List<Color>();
+        public Size PictureSize = new Size(40, 60);
+        public string ReadDirection = "";
 
         public string write(string strPath)
         {
@@ -38,7 +40,7 @@ namespace LanneZa.Tests
                     string strBody;
                     if (Pictures.Count > 0)
                     {
-                        add(zip, "OEBPS/images/p" + i + ".png", png(Pictures[i - 1]));
+                        add(zip, "OEBPS/images/p" + i + ".png", png(Pictures[i - 1], PictureSize));
                         manifest.Append("<item id=\"p" + i + "\" href=\"images/p" + i + ".png\" media-type=\"image/png\"/>");
                         strBody = "<img src=\"images/p" + i + ".png\" alt=\"\"/>";
                     }
@@ -57,6 +59,7 @@ namespace LanneZa.Tests
 
                 add(zip, "OEBPS/cover.png", png(Color.SteelBlue));
                 string strMeta = EbookType.Equals("") ? "" : "<meta name=\"ebook_type\" content=\"" + EbookType + "\"/>";
+                strMeta += ReadDirection.Equals("") ? "" : "<meta name=\"ReadDirection\" content=\"" + ReadDirection + "\"/>";
                 if (Version == 3)
                 {
                     add(zip, "OEBPS/nav.xhtml", "<?xml version=\"1.0\" encoding=\"utf-8\"?><html xmlns=\"http://www.w3.org/1999/xhtml\" xmlns:epub=\"http://www.idpf.org/2007/ops\"><head><title>Contents</title></head><body><nav epub:type=\"toc\"><ol>" + nav + "</ol></nav></body></html>");
@@ -75,7 +78,12 @@ namespace LanneZa.Tests
 
         public static byte[] png(Color color)
         {
-            using (Bitmap bmp = new Bitmap(40, 60))
+            return png(color, new Size(40, 60));
+        }
+
+        public static byte[] png(Color color, Size size)
+        {
+            using (Bitmap bmp = new Bitmap(size.Width, size.Height))
             using (MemoryStream ms = new MemoryStream())
             {
                 using (Graphics g = Graphics.FromImage(bmp))

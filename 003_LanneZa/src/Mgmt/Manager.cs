@@ -37,7 +37,7 @@ namespace LanneZa.Mgmt
         {
             get;
             private set;
-        }
+        } = "";
         public bool IsLogin
         {
             get;

@@ -1171,7 +1171,8 @@ private void changeViewerPageSize()
             {
                 case Mgmt.EM_ViewerPageSize.VPS_1280D:
                 case Mgmt.EM_ViewerPageSize.VPS_1024D:
-                    nPageIndex = CurrentPanel.prevPage(true);
+                    // The panel shows one picture in every layout, so it turns one page.
+                    nPageIndex = CurrentPanel.prevPage(false);
                     break;
                 case Mgmt.EM_ViewerPageSize.VPS_1280S:
                 case Mgmt.EM_ViewerPageSize.VPS_1024S:
@@ -1235,7 +1236,8 @@ private void changeViewerPageSize()
             {
                 case Mgmt.EM_ViewerPageSize.VPS_1280D:
                 case Mgmt.EM_ViewerPageSize.VPS_1024D:
-                    nPageIndex = CurrentPanel.nextPage(true);
+                    // The panel shows one picture in every layout, so it turns one page.
+                    nPageIndex = CurrentPanel.nextPage(false);
                     break;
                 case Mgmt.EM_ViewerPageSize.VPS_1280S:
                 case Mgmt.EM_ViewerPageSize.VPS_1024S:

@@ -1414,8 +1414,8 @@ namespace LanneZa.Viewer
             // panel gives 200 and 200, so nComp is 200 and the result is 918x612. The panel must
             // have a nonzero Width and Height, or the integer division throws
             // DivideByZeroException.
-            int nWidth = (img.Width * 100) / this.Width;
-            int nHeight = (img.Height * 100) / this.Height;
+            int nWidth = (img.Width * 100 + this.Width - 1) / this.Width;
+            int nHeight = (img.Height * 100 + this.Height - 1) / this.Height;
 
             if (nWidth >= nHeight)
             {
@@ -1435,7 +1435,7 @@ namespace LanneZa.Viewer
 
             int nComImageWidth = 0;
             int nComImageHeight = 0;
-            // Integer division truncates, so the scaled size never exceeds the panel it was
+            // The percent above is rounded up, so the scaled size never exceeds the panel it was
             // computed for. This lets OnPaint draw the bitmap at 1:1 without clipping.
             nComImageWidth = (img.Width * 100) / (nComp);
             nComImageHeight = (img.Height * 100) / (nComp);
@@ -1473,8 +1473,8 @@ namespace LanneZa.Viewer
             int nComp = 0;
             // Same fit-to-panel percentage as the stream overload. A zero-sized panel throws here
             // too, and pages are only ever shrunk, never enlarged.
-            int nWidth = (img.Width * 100) / this.Width;
-            int nHeight = (img.Height * 100) / this.Height;
+            int nWidth = (img.Width * 100 + this.Width - 1) / this.Width;
+            int nHeight = (img.Height * 100 + this.Height - 1) / this.Height;
 
             if (nWidth >= nHeight)
             {

@@ -1,0 +1,164 @@
+using System;
+using System.Drawing;
+using System.IO;
+using System.Reflection;
+using System.Windows.Forms;
+using ICSharpCode.SharpZipLib.Zip;
+using LanneZa.BookItems;
+using LanneZa.Mgmt;
+using LanneZa.Mgmt.Protocol;
+using LanneZa.Mypaper;
+using LanneZa.Viewer;
+using Xunit;
+
+namespace LanneZa.Tests
+{
+    /// <summary>
+    /// Image books opened from the shelf in the comic viewer (CatoonViewerForm, ImgContentPanel).
+    /// </summary>
+    public class ComicViewerTests : TestEnv
+    {
+        private static readonly Color[] mColors = { Color.Red, Color.Lime, Color.Blue };
+        private const BindingFlags mAll = BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance;
+        private readonly Manager mgr;
+
+        public ComicViewerTests()
+        {
+            ConfigPath.m_defProcExePath = AppDomain.CurrentDomain.BaseDirectory.TrimEnd('/');
+            mgr = Manager.getInstance();
+            mgr.loadLocaleStringTable();
+            mgr.initFirst("");
+            mgr.getPreference().m_nViewSize = (int)EM_ViewerPageSize.VPS_1024D;
+        }
+
+        private Book importComic(string strReadDirection, Size size)
+        {
+            EpubWriter epub = new EpubWriter();
+            epub.EbookType = "01";
+            epub.ReadDirection = strReadDirection;
+            epub.PictureSize = size;
+            epub.Pictures.AddRange(mColors);
+            return BoolRegister.regItem("", mgr, epub.write(Path.Combine(newFolder(), "comic.epub")), 120, 160);
+        }
+
+        /// <summary>
+        /// Opens the book as a click on its cover in the shelf does, and waits for the viewer.
+        /// </summary>
+        private static CatoonViewerForm openFromShelf(Book book)
+        {
+            Manager.getInstance().mViewerFormList.Clear();
+            BookItemView view = new BookItemView(book, Manager.getInstance(), 1, 1);
+            call(new MyPaperForm(), "BookItemView_MouseUp", view, new MouseEventArgs(MouseButtons.Left, 1, 10, 10, 0));
+            CatoonViewerForm viewer = null;
+            Assert.True(pump(() => (viewer = Manager.getInstance().mViewerFormList.Find(f => f is CatoonViewerForm) as CatoonViewerForm) != null && viewer.Visible));
+            return viewer;
+        }
+
+        private static object call(object target, string strMethod, params object[] args)
+        {
+            return target.GetType().GetMethod(strMethod, mAll).Invoke(target, args);
+        }
+
+        private static T field<T>(object target, string strField)
+        {
+            return (T)target.GetType().GetField(strField, mAll).GetValue(target);
+        }
+
+        private static bool pump(Func<bool> cond, int nMs = 5000)
+        {
+            DateTime end = DateTime.Now.AddMilliseconds(nMs);
+            while (!cond() && DateTime.Now < end)
+            {
+                Application.DoEvents();
+                System.Threading.Thread.Sleep(10);
+            }
+            return cond();
+        }
+
+        /// <summary>
+        /// Runs act and answers the message box it shows; returns that box's text, or null.
+        /// </summary>
+        private static string answerMessageBox(Action act)
+        {
+            string strText = null;
+            Timer timer = new Timer();
+            timer.Interval = 50;
+            timer.Tick += (s, e) =>
+            {
+                foreach (Form f in Application.OpenForms)
+                {
+                    if (f.GetType().Name.Equals("MessageBoxForm"))
+                    {
+                        timer.Stop();
+                        strText = field<string>(f, "msgbox_text");
+                        f.Close();
+                        return;
+                    }
+                }
+            };
+            timer.Start();
+            act();
+            timer.Stop();
+            return strText;
+        }
+
+        /// <summary>
+        /// The colour drawn at the middle of the viewer's picture panel.
+        /// </summary>
+        private static Color shown(CatoonViewerForm viewer)
+        {
+            ImgContentPanel panel = field<ImgContentPanel>(viewer, "ImgViewer_Panel");
+            using (Bitmap bmp = new Bitmap(panel.Width, panel.Height))
+            {
+                panel.DrawToBitmap(bmp, new Rectangle(0, 0, panel.Width, panel.Height));
+                return Color.FromArgb(bmp.GetPixel(panel.Width / 2, panel.Height / 2).ToArgb());
+            }
+        }
+
+        private static void shot(string strName)
+        {
+            pump(() => false, 300);
+            System.Diagnostics.Process.Start("import", "-window root /tmp/issue7-" + strName + ".png").WaitForExit();
+        }
+
+        [Fact]
+        public void firstPicture_showsShrunkToFitPanel()
+        {
+            CatoonViewerForm viewer = openFromShelf(importComic("", new Size(600, 1000)));
+            shot("first");
+
+            ImgContentPanel panel = field<ImgContentPanel>(viewer, "ImgViewer_Panel");
+            Image img = field<Image>(panel, "mCatoonImage");
+            Assert.Equal(Color.Red.ToArgb(), shown(viewer).ToArgb());
+            Assert.InRange(img.Height, panel.Height - 3, panel.Height);
+            Assert.InRange(img.Width, 1, panel.Width);
+            viewer.Close();
+        }
+
+        [Theory]
+        [InlineData("1", "HcClipR_Layout_MouseClick", "HcClipL_Layout_MouseClick")]
+        [InlineData("0", "HcClipL_Layout_MouseClick", "HcClipR_Layout_MouseClick")]
+        public void pageTurns_byClipsAndKeys_showEachPictureInTurn(string strReadDirection, string strForward, string strBack)
+        {
+            CatoonViewerForm viewer = openFromShelf(importComic(strReadDirection, new Size(40, 60)));
+            MouseEventArgs click = new MouseEventArgs(MouseButtons.Left, 1, 5, 5, 0);
+
+            Assert.Equal(Color.Red.ToArgb(), shown(viewer).ToArgb());
+            call(viewer, strForward, null, click);
+            Assert.Equal(Color.Lime.ToArgb(), shown(viewer).ToArgb());
+            call(viewer, "CatoonViewerForm_KeyDown", null, new KeyEventArgs(Keys.Space));
+            Assert.Equal(Color.Blue.ToArgb(), shown(viewer).ToArgb());
+            shot("last-" + strReadDirection);
+            Assert.Contains("마지막 페이지", answerMessageBox(() => call(viewer, "CatoonViewerForm_KeyDown", null, new KeyEventArgs(Keys.PageDown))));
+            Assert.Equal(Color.Blue.ToArgb(), shown(viewer).ToArgb());
+
+            call(viewer, "CatoonViewerForm_KeyDown", null, new KeyEventArgs(Keys.PageUp));
+            Assert.Equal(Color.Lime.ToArgb(), shown(viewer).ToArgb());
+            call(viewer, strBack, null, click);
+            Assert.Equal(Color.Red.ToArgb(), shown(viewer).ToArgb());
+            Assert.Contains("첫 페이지", answerMessageBox(() => call(viewer, strBack, null, click)));
+            Assert.Equal(Color.Red.ToArgb(), shown(viewer).ToArgb());
+            viewer.Close();
+        }
+    }
+}
