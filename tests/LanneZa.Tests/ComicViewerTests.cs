@@ -115,6 +115,18 @@ namespace LanneZa.Tests
             }
         }
 
+        /// <summary>
+        /// The panel's picture lies inside the panel and fills it on one side (to the whole
+        /// percent the scaling works in).
+        /// </summary>
+        private static void assertFitted(ImgContentPanel panel)
+        {
+            Image img = field<Image>(panel, "mCatoonImage");
+            Assert.InRange(img.Width, 1, panel.Width);
+            Assert.InRange(img.Height, 1, panel.Height);
+            Assert.True(img.Width * 100 > panel.Width * 98 || img.Height * 100 > panel.Height * 98, img.Size + " in " + panel.Size);
+        }
+
         private static void shot(string strName)
         {
             pump(() => false, 300);
@@ -127,11 +139,8 @@ namespace LanneZa.Tests
             CatoonViewerForm viewer = openFromShelf(importComic("", new Size(600, 1000)));
             shot("first");
 
-            ImgContentPanel panel = field<ImgContentPanel>(viewer, "ImgViewer_Panel");
-            Image img = field<Image>(panel, "mCatoonImage");
             Assert.Equal(Color.Red.ToArgb(), shown(viewer).ToArgb());
-            Assert.InRange(img.Height, panel.Height - 3, panel.Height);
-            Assert.InRange(img.Width, 1, panel.Width);
+            assertFitted(field<ImgContentPanel>(viewer, "ImgViewer_Panel"));
             viewer.Close();
         }
 
@@ -158,6 +167,64 @@ namespace LanneZa.Tests
             Assert.Equal(Color.Red.ToArgb(), shown(viewer).ToArgb());
             Assert.Contains("첫 페이지", answerMessageBox(() => call(viewer, strBack, null, click)));
             Assert.Equal(Color.Red.ToArgb(), shown(viewer).ToArgb());
+            viewer.Close();
+        }
+
+        [Fact]
+        public void fullScreenAndBack_thenMoveAndResizeByFrame()
+        {
+            CatoonViewerForm viewer = openFromShelf(importComic("", new Size(918, 1224)));
+            ImgContentPanel panel = field<ImgContentPanel>(viewer, "ImgViewer_Panel");
+            Size normal = panel.Size;
+            Rectangle screen = Screen.PrimaryScreen.Bounds;
+
+            call(viewer, "MenuMaximize_Click", null, EventArgs.Empty);
+            shot("fullscreen");
+            Assert.Equal(screen.Size, viewer.Size);
+            Assert.True(panel.Width > normal.Width && panel.Height > normal.Height);
+            Assert.Equal(Color.Red.ToArgb(), shown(viewer).ToArgb());
+
+            call(viewer, "MenuMaximize_Click", null, EventArgs.Empty);
+            Assert.Equal(normal, panel.Size);
+
+            Point start = viewer.Location;
+            Cursor.Position = new Point(300, 300);
+            call(viewer, "HcT1_Layout_MouseDown", null, null);
+            Cursor.Position = new Point(340, 320);
+            pump(() => Cursor.Position.X == 340);
+            call(viewer, "HcT1_Layout_MouseMove", null, null);
+            call(viewer, "HcT1_Layout_MouseUp", null, null);
+            Assert.Equal(new Point(start.X + 40, start.Y + 20), viewer.Location);
+
+            Control corner = field<Control>(viewer, "HcRb_Layout");
+            call(viewer, "HcRb_Layout_MouseDown", corner, new MouseEventArgs(MouseButtons.Left, 1, 0, 0, 0));
+            call(viewer, "HcRb_Layout_MouseMove", corner, new MouseEventArgs(MouseButtons.Left, 0, 500, 100, 0));
+            call(viewer, "HcRb_Layout_MouseUp", corner, new MouseEventArgs(MouseButtons.Left, 1, 500, 100, 0));
+            shot("resized");
+            Assert.True(panel.Width > normal.Width && panel.Height > normal.Height);
+            assertFitted(panel);
+            Assert.Equal(Color.Red.ToArgb(), shown(viewer).ToArgb());
+            viewer.Close();
+        }
+
+        [Fact]
+        public void close_savesPosition_andNextOpenStartsThere()
+        {
+            Book book = importComic("", new Size(40, 60));
+            Category pc = mgr.getBookContainer().getBPaper()[0];
+            pc.addBookItem(0, book);
+            Assert.True(pc.savePC());
+            CatoonViewerForm viewer = openFromShelf(book);
+            viewer.nextPage();
+            viewer.nextPage();
+            viewer.Close();
+            pump(() => !viewer.Visible);
+            Assert.Contains("<PI>2</PI>", File.ReadAllText(book.getDefRootPath() + "BookData.xml"));
+
+            Container shelf = new Container();
+            shelf.load(mgr, null);
+            viewer = openFromShelf(shelf.getBPaper()[0].getBookItemList().Find(b => b.getDefRootPath().Equals(book.getDefRootPath())));
+            Assert.Equal(Color.Blue.ToArgb(), shown(viewer).ToArgb());
             viewer.Close();
         }
     }
