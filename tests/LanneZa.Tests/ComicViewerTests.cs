@@ -47,8 +47,9 @@ namespace LanneZa.Tests
         private static CatoonViewerForm openFromShelf(Book book)
         {
             Manager.getInstance().mViewerFormList.Clear();
-            BookItemView view = new BookItemView(book, Manager.getInstance(), 1, 1);
-            call(new MyPaperForm(), "BookItemView_MouseUp", view, new MouseEventArgs(MouseButtons.Left, 1, 10, 10, 0));
+            MyPaperForm shelf = new MyPaperForm();
+            field<Timer>(shelf, "mNotiTimerLoad").Stop();
+            call(shelf, "BookItemView_MouseUp", new BookItemView(book, Manager.getInstance(), 1, 1), new MouseEventArgs(MouseButtons.Left, 1, 10, 10, 0));
             CatoonViewerForm viewer = null;
             Assert.True(pump(() => (viewer = Manager.getInstance().mViewerFormList.Find(f => f is CatoonViewerForm) as CatoonViewerForm) != null && viewer.Visible));
             return viewer;
@@ -127,17 +128,10 @@ namespace LanneZa.Tests
             Assert.True(img.Width * 100 > panel.Width * 98 || img.Height * 100 > panel.Height * 98, img.Size + " in " + panel.Size);
         }
 
-        private static void shot(string strName)
-        {
-            pump(() => false, 300);
-            System.Diagnostics.Process.Start("import", "-window root /tmp/issue7-" + strName + ".png").WaitForExit();
-        }
-
         [Fact]
         public void firstPicture_showsShrunkToFitPanel()
         {
             CatoonViewerForm viewer = openFromShelf(importComic("", new Size(600, 1000)));
-            shot("first");
 
             Assert.Equal(Color.Red.ToArgb(), shown(viewer).ToArgb());
             assertFitted(field<ImgContentPanel>(viewer, "ImgViewer_Panel"));
@@ -157,7 +151,6 @@ namespace LanneZa.Tests
             Assert.Equal(Color.Lime.ToArgb(), shown(viewer).ToArgb());
             call(viewer, "CatoonViewerForm_KeyDown", null, new KeyEventArgs(Keys.Space));
             Assert.Equal(Color.Blue.ToArgb(), shown(viewer).ToArgb());
-            shot("last-" + strReadDirection);
             Assert.Contains("마지막 페이지", answerMessageBox(() => call(viewer, "CatoonViewerForm_KeyDown", null, new KeyEventArgs(Keys.PageDown))));
             Assert.Equal(Color.Blue.ToArgb(), shown(viewer).ToArgb());
 
@@ -179,7 +172,6 @@ namespace LanneZa.Tests
             Rectangle screen = Screen.PrimaryScreen.Bounds;
 
             call(viewer, "MenuMaximize_Click", null, EventArgs.Empty);
-            shot("fullscreen");
             Assert.Equal(screen.Size, viewer.Size);
             Assert.True(panel.Width > normal.Width && panel.Height > normal.Height);
             Assert.Equal(Color.Red.ToArgb(), shown(viewer).ToArgb());
@@ -200,7 +192,6 @@ namespace LanneZa.Tests
             call(viewer, "HcRb_Layout_MouseDown", corner, new MouseEventArgs(MouseButtons.Left, 1, 0, 0, 0));
             call(viewer, "HcRb_Layout_MouseMove", corner, new MouseEventArgs(MouseButtons.Left, 0, 500, 100, 0));
             call(viewer, "HcRb_Layout_MouseUp", corner, new MouseEventArgs(MouseButtons.Left, 1, 500, 100, 0));
-            shot("resized");
             Assert.True(panel.Width > normal.Width && panel.Height > normal.Height);
             assertFitted(panel);
             Assert.Equal(Color.Red.ToArgb(), shown(viewer).ToArgb());
@@ -226,6 +217,37 @@ namespace LanneZa.Tests
             viewer = openFromShelf(shelf.getBPaper()[0].getBookItemList().Find(b => b.getDefRootPath().Equals(book.getDefRootPath())));
             Assert.Equal(Color.Blue.ToArgb(), shown(viewer).ToArgb());
             viewer.Close();
+        }
+
+        [Fact]
+        public void drmBook_showsForItsUser_andDamagedPictureGivesMessage()
+        {
+            using (BookService service = new BookService())
+            {
+                string strMsg, strNick, strId;
+                Assert.Equal(EM_ResultCode.RC_InitCode_Succ, ServerManager.doLogIn("reader", "reader123", out strMsg, out strId, out strNick, "1"));
+                mgr.setId("reader", "reader123", strId, "reader", "1");
+                Book book = BoolRegister.regItemByMivaLia_V3(mgr, "B1002", "B1002", "Little Robot", "Mina Park", "Lanneza Comics", "1002",
+                    "2024-03-03 11:00:00", "9999-12-31 23:59:59", "C02", "0", "", "", "EPUB");
+
+                CatoonViewerForm viewer = openFromShelf(book);
+                Assert.True(book.isDRM());
+                Assert.NotEqual((byte)'P', File.ReadAllBytes(book.getResCatoonImgPath(0))[1]);
+                Assert.Equal(centreOf(Path.Combine(service.DataFolder, "books", "B1002.epub"), "OEBPS/Images/p1.png"), shown(viewer).ToArgb());
+
+                File.WriteAllBytes(book.getResCatoonImgPath(1), new byte[100]);
+                Assert.Contains("손상", answerMessageBox(() => viewer.nextPage()));
+                viewer.Close();
+            }
+        }
+
+        private static int centreOf(string strEpub, string strEntry)
+        {
+            using (ZipFile zip = new ZipFile(strEpub))
+            using (Bitmap bmp = new Bitmap(zip.GetInputStream(zip.GetEntry(strEntry))))
+            {
+                return bmp.GetPixel(bmp.Width / 2, bmp.Height / 2).ToArgb();
+            }
         }
     }
 }
