@@ -309,7 +309,11 @@ namespace LanneZa.Pref
             // WMI reports Locale as a hex string. Only the first row that yields a value is used,
             // and a row that throws moves on to the next.
             ManagementObjectSearcher searcher = new ManagementObjectSearcher("SELECT * FROM Win32_OperatingSystem ");
-            foreach (ManagementObject queryObj in searcher.Get())
+            ManagementObjectCollection queryObjs = null;
+            // Without WMI (Mono) the locale reads as unknown and its fallback applies.
+            try { queryObjs = searcher.Get(); } catch (NotImplementedException) { }
+            if (queryObjs != null)
+            foreach (ManagementObject queryObj in queryObjs)
             {
                 try
                 {
@@ -346,7 +350,11 @@ namespace LanneZa.Pref
         { 
             String strLocale = "";
             ManagementObjectSearcher searcher = new ManagementObjectSearcher("SELECT * FROM Win32_OperatingSystem ");
-            foreach (ManagementObject queryObj in searcher.Get())
+            ManagementObjectCollection queryObjs = null;
+            // Without WMI (Mono) the locale reads as unknown and its fallback applies.
+            try { queryObjs = searcher.Get(); } catch (NotImplementedException) { }
+            if (queryObjs != null)
+            foreach (ManagementObject queryObj in queryObjs)
             {
                 try
                 {
@@ -391,7 +399,11 @@ namespace LanneZa.Pref
 
             String strLocale = "";
             ManagementObjectSearcher searcher = new ManagementObjectSearcher("SELECT * FROM Win32_OperatingSystem ");
-            foreach (ManagementObject queryObj in searcher.Get())
+            ManagementObjectCollection queryObjs = null;
+            // Without WMI (Mono) the locale reads as unknown and its fallback applies.
+            try { queryObjs = searcher.Get(); } catch (NotImplementedException) { }
+            if (queryObjs != null)
+            foreach (ManagementObject queryObj in queryObjs)
             {
 
                 try
