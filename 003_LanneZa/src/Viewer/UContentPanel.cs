@@ -1114,7 +1114,7 @@ namespace LanneZa.Viewer
         {
             if(isChangePageIndex)
             {
-                m_OpenBookInfo.PageIndex = nPageIndex;
+                m_OpenBookInfo.PageIndex = _getCalcPageByPageViewType(nPageIndex);
                 _cmdMovePage();
             }
             else

@@ -74,14 +74,14 @@ namespace LanneZa.Viewer {
 				setTrackBarInitCallback d = new setTrackBarInitCallback(setTrackBarInit);
 				this.Invoke(d, new object[] { nPageTotalSize, nCurPageIndex });
 			} else {
-				if(nCurPageIndex > nPageTotalSize || nCurPageIndex <= 0 || this.mNavInfo.TrackIndex <= 0) return;
+				if(nCurPageIndex > nPageTotalSize || nCurPageIndex <= 0) return;
 				mNavInfo.init(nPageTotalSize, nCurPageIndex);
 				this.Navi_TrackBar.Maximum = mNavInfo.TrackTotalSize;
 				this.Navi_TrackBar.Value = mNavInfo.TrackIndex;
 			}
 		}
 		public void setTrackBarPageIndex(int nCurPageIndex) {
-			if(nCurPageIndex <= 0 || mNavInfo.TrackIndex <= 0) return;
+			if(nCurPageIndex <= 0) return;
 			mNavInfo.setPageIndex(nCurPageIndex);
 			this.Navi_TrackBar.Value = mNavInfo.TrackIndex;
 		}

@@ -1,0 +1,59 @@
+using System.IO;
+using System.Windows.Forms;
+using LanneZa.BookItems;
+using LanneZa.Viewer;
+using Xunit;
+
+namespace LanneZa.Tests
+{
+    /// <summary>
+    /// The text viewer opened on a test-made EPUB as the shelf opens it, under Xvfb.
+    /// </summary>
+    public class TextViewerTests : TestEnv
+    {
+        [Fact]
+        public void read_turnsPages_goesOnToNextChapter_andKeepsPosition()
+        {
+            using (ViewerHost host = new ViewerHost())
+            {
+                host.open(host.import(ViewerHost.book(2, 2)));
+                int nTotal = host.Info.PageTotalSize;
+                Assert.Equal(1, host.Info.PageIndex);
+
+                host.call(host.Form, "HcClipL_Layout_MouseClick", null, null);
+                Assert.Contains(host.Messages, m => m.Contains("첫 페이지"));
+
+                host.call(host.Form, "HcClipR_Layout_MouseClick", null, null);
+                Assert.Equal(3, host.Info.PageIndex);
+                host.key(Keys.PageDown);
+                Assert.Equal(5, host.Info.PageIndex);
+                host.key(Keys.PageUp);
+                Assert.Equal(3, host.Info.PageIndex);
+
+                TrackBar slider = (TrackBar)ViewerHost.field(host.Form, "Navi_TrackBar");
+                Assert.Equal(nTotal - 1, slider.Maximum);
+                Assert.Equal(2, slider.Value);
+                slider.Value = nTotal - 1;
+                host.pump(300);
+                Assert.Equal(nTotal - 1, host.Info.PageIndex);
+
+                host.call(host.Form, "HcClipR_Layout_MouseClick", null, null);
+                host.pumpUntil(() => host.Info.TocIndex == 2 && host.Panel.isChangablePage());
+                host.pump(500);
+                Assert.Equal(1, host.Info.PageIndex);
+                host.call(host.Form, "HcClipR_Layout_MouseClick", null, null);
+                host.shot("read");
+                host.close();
+                Assert.Contains("<TI>2</TI>", File.ReadAllText(host.Book.getDefRootPath() + "BookData.xml"));
+
+                host.open(host.reload());
+                Assert.Equal(2, host.Info.TocIndex);
+                Assert.Equal(3, host.Info.PageIndex);
+                slider = (TrackBar)ViewerHost.field(host.Form, "Navi_TrackBar");
+                slider.Value = slider.Maximum;
+                host.call(host.Form, "HcClipR_Layout_MouseClick", null, null);
+                Assert.Contains(host.Messages, m => m.Contains("마지막 페이지"));
+            }
+        }
+    }
+}

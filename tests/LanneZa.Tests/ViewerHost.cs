@@ -1,0 +1,207 @@
+using System;
+using System.Collections.Generic;
+using System.Diagnostics;
+using System.IO;
+using System.Reflection;
+using System.Text;
+using System.Windows.Forms;
+using LanneZa.BookItems;
+using LanneZa.Mgmt;
+using LanneZa.Viewer;
+using Xunit;
+
+namespace LanneZa.Tests
+{
+    /// <summary>
+    /// Opens a test-made EPUB in the text viewer as the shelf does (metadata, the manager's current
+    /// book, UViewerForm(book, shelf)) and pumps the message loop until the stand-in browser's
+    /// answers have arrived. Message boxes and dialogs that come up meanwhile are recorded and
+    /// handed to the test or closed.
+    /// </summary>
+    public class ViewerHost : IDisposable
+    {
+        public UViewerForm Form;
+        public Book Book;
+        public List<string> Messages = new List<string>();
+        private Dictionary<string, Action<Form>> m_dicDialog = new Dictionary<string, Action<Form>>();
+        private Timer m_Timer = new Timer();
+
+        public ViewerHost()
+        {
+            m_Timer.Interval = 50;
+            m_Timer.Tick += delegate { handleDialogs(); };
+            m_Timer.Start();
+        }
+
+        public static EpubWriter book(int nVersion, int nChapters)
+        {
+            EpubWriter epub = new EpubWriter();
+            epub.Version = nVersion;
+            epub.Title = "Reader v" + nVersion;
+            for (int i = 1; i <= nChapters; i++)
+            {
+                StringBuilder sb = new StringBuilder("<h1 id=\"c" + i + "\">Chapter " + i + "</h1>");
+                for (int p = 1; p <= 30; p++)
+                    sb.Append("<p" + (p == 25 ? " id=\"deep" + i + "\"" : "") + ">Paragraph " + p + " of chapter " + i + " tells a plain story of rivers and hills. " + (p == 12 ? "A lantern glows here. " : "") + "The end of the paragraph comes after some more words.</p>");
+                if (i == 1)
+                    sb.Append("<p><a href=\"ch2.xhtml#deep2\">to two</a> <a href=\"#deep1\">to deep</a> <a href=\"http://example.com/x\">outside</a></p>");
+                epub.Chapters.Add(sb.ToString());
+            }
+            return epub;
+        }
+
+        public Book import(EpubWriter epub)
+        {
+            Manager mgr = Manager.getInstance();
+            mgr.initFirst("");
+            Book = BoolRegister.regItem("", mgr, epub.write(Path.Combine(TestEnv.newFolder(), "book.epub")), 120, 160);
+            Assert.NotNull(Book);
+            return Book;
+        }
+
+        /// <summary>
+        /// The book as the shelf loads it on the next start: the PC shelf saved and read back.
+        /// </summary>
+        public Book reload()
+        {
+            Manager mgr = Manager.getInstance();
+            Category pc = mgr.getBookContainer().getBPaper()[0];
+            if (!pc.getBookItemList().Contains(Book))
+                pc.addBookItem(0, Book);
+            Assert.True(pc.savePC());
+            Container container = new Container();
+            container.load(mgr, null);
+            return container.getBPaper()[0].getBookItemList().Find(b => b.getKey().Equals(Book.getKey()));
+        }
+
+        public void key(Keys keys)
+        {
+            call(Panel.getBrowser(), "OnKeyDown", new System.Windows.Forms.KeyEventArgs(keys));
+        }
+
+        public UViewerForm open(Book book)
+        {
+            Book = book;
+            book.loadMetadata();
+            Manager.getInstance().setBookItem(book, 0);
+            Form = new UViewerForm(book, null);
+            Manager.getInstance().addViewerForm(Form);
+            Form.Show();
+            pumpUntil(() => Panel.getOpenBookInfo().PageTotalSize > 0 && Panel.isChangablePage() && Info.NodeData != null && browserShown());
+            pump(400);
+            return Form;
+        }
+
+        public UContentPanel Panel
+        {
+            get { return (UContentPanel)field(Form, "CurrentPanel"); }
+        }
+
+        public OpenBookInfo Info
+        {
+            get { return Panel.getOpenBookInfo(); }
+        }
+
+        private bool browserShown()
+        {
+            return Panel.getBrowser().Location.X == 0;
+        }
+
+        public void onDialog(string strTypeName, Action<Form> action)
+        {
+            m_dicDialog[strTypeName] = action;
+        }
+
+        private void handleDialogs()
+        {
+            foreach (Form f in new List<Form>(System.Linq.Enumerable.Cast<Form>(System.Windows.Forms.Application.OpenForms)))
+            {
+                string strName = f.GetType().Name;
+                Action<Form> action;
+                if (m_dicDialog.TryGetValue(strName, out action))
+                {
+                    m_dicDialog.Remove(strName);
+                    action(f);
+                }
+                else if (strName.Equals("MessageBoxForm"))
+                {
+                    Messages.Add(f.Text + ": " + textOf(f));
+                    f.Close();
+                }
+            }
+        }
+
+        private static string textOf(Control c)
+        {
+            FieldInfo fi = c.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance);
+            return fi == null ? "" : (string)fi.GetValue(c);
+        }
+
+        public void pump(int nMs)
+        {
+            Stopwatch sw = Stopwatch.StartNew();
+            while (sw.ElapsedMilliseconds < nMs)
+            {
+                System.Windows.Forms.Application.DoEvents();
+                System.Threading.Thread.Sleep(5);
+            }
+        }
+
+        public void pumpUntil(Func<bool> done)
+        {
+            Stopwatch sw = Stopwatch.StartNew();
+            while (!done())
+            {
+                Assert.True(sw.ElapsedMilliseconds < 10000, "timed out waiting for the viewer");
+                System.Windows.Forms.Application.DoEvents();
+                System.Threading.Thread.Sleep(5);
+            }
+        }
+
+        /// <summary>
+        /// Calls a handler or method of the form by name as its event would, then lets the answers in.
+        /// </summary>
+        public object call(object target, string strName, params object[] args)
+        {
+            MethodInfo mi = null;
+            foreach (MethodInfo m in target.GetType().GetMethods(BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance))
+                if (m.Name.Equals(strName) && m.GetParameters().Length == args.Length)
+                    mi = m;
+            object ret = mi.Invoke(target, args);
+            pump(600);
+            return ret;
+        }
+
+        public static object field(object target, string strName)
+        {
+            for (Type t = target.GetType(); t != null; t = t.BaseType)
+            {
+                FieldInfo fi = t.GetField(strName, BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance);
+                if (fi != null) return fi.GetValue(target);
+            }
+            throw new MissingFieldException(strName);
+        }
+
+        public void shot(string strName)
+        {
+            pump(300);
+            try { Process.Start("import", "-window root /tmp/issue6-" + strName + ".png").WaitForExit(10000); } catch (Exception) { }
+        }
+
+        public void close()
+        {
+            if (Form != null && !Form.IsDisposed)
+            {
+                Form.Close();
+                pump(200);
+            }
+        }
+
+        public void Dispose()
+        {
+            close();
+            m_Timer.Stop();
+            m_Timer.Dispose();
+        }
+    }
+}
