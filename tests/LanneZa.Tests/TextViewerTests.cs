@@ -55,5 +55,43 @@ namespace LanneZa.Tests
                 Assert.Contains(host.Messages, m => m.Contains("마지막 페이지"));
             }
         }
+    
+        [Theory]
+        [InlineData(2)]
+        [InlineData(3)]
+        public void toc_listsChapters_andJumpsToTheChosenOne(int nVersion)
+        {
+            using (ViewerHost host = new ViewerHost())
+            {
+                host.open(host.import(ViewerHost.book(nVersion, 3)));
+                Label chapter3 = null;
+                if (nVersion == 2)
+                {
+                    host.onDialog("TocForm", f =>
+                    {
+                        chapter3 = ViewerHost.label(f, "Chapter 3");
+                        Assert.NotNull(ViewerHost.label(f, "Chapter 1"));
+                        host.call(f, "lblOpenToc_MouseClick", chapter3, null);
+                    });
+                    host.call(host.Form, "Menu_Toc_Click", null, null);
+                }
+                else
+                {
+                    host.call(host.Form, "Menu_Toc_Click", null, null);
+                    Panel toc = (Panel)ViewerHost.field(host.Form, "mTocView");
+                    Assert.True(toc.Visible);
+                    host.shot("toc3");
+                    chapter3 = ViewerHost.label(toc, "Chapter 3");
+                    Assert.NotNull(ViewerHost.label(toc, "Chapter 1"));
+                    host.call(toc, "lblOpenToc_MouseClick", chapter3, null);
+                    Assert.False(toc.Visible);
+                }
+                Assert.NotNull(chapter3);
+                host.pumpUntil(() => host.Info.TocIndex == 3 && host.Panel.isChangablePage());
+                host.pump(500);
+                Assert.Equal(1, host.Info.PageIndex);
+                Assert.Empty(host.Messages);
+            }
+        }
     }
 }

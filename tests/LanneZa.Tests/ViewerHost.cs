@@ -172,6 +172,23 @@ namespace LanneZa.Tests
             return ret;
         }
 
+        /// <summary>
+        /// The first label under the control whose text contains the given text.
+        /// </summary>
+        public static Label label(Control parent, string strText)
+        {
+            foreach (Control c in parent.Controls)
+            {
+                Label found = c as Label;
+                if (found != null && found.Text.Contains(strText))
+                    return found;
+                found = label(c, strText);
+                if (found != null)
+                    return found;
+            }
+            return null;
+        }
+
         public static object field(object target, string strName)
         {
             for (Type t = target.GetType(); t != null; t = t.BaseType)
