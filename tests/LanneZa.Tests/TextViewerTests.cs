@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using System.IO;
 using System.Windows.Forms;
 using LanneZa.BookItems;
@@ -91,6 +92,37 @@ namespace LanneZa.Tests
                 host.pump(500);
                 Assert.Equal(1, host.Info.PageIndex);
                 Assert.Empty(host.Messages);
+            }
+        }
+    
+        [Fact]
+        public void search_listsHitsWithSentences_andMovesToTheChosenPage()
+        {
+            using (ViewerHost host = new ViewerHost())
+            {
+                host.open(host.import(ViewerHost.book(2, 2)));
+                List<string> listRows = new List<string>();
+                host.onDialog("SearchForm", f =>
+                {
+                    Control rows = (Control)ViewerHost.field(f, "ListsItemPanel2");
+                    TextBox edit = (TextBox)ViewerHost.field(f, "mEditCtrlSearch");
+                    foreach (string strWord in new string[] { "", "zebra", "lantern", "lantern" })
+                    {
+                        edit.Text = strWord;
+                        host.call(f, "mBtnSearch_MouseClick", null, null);
+                        listRows.Add(rows.Controls.Count == 0 ? "" : ViewerHost.field(rows.Controls[0], "m_strToc") + "|" + ViewerHost.field(rows.Controls[0], "m_strSentence") + "|" + ViewerHost.field(rows.Controls[0], "m_nPageIndex"));
+                    }
+                    host.shot("search");
+                    host.call(f, "SearchResultItemView_MouseClick", rows.Controls[0], null);
+                });
+                host.call(host.Form, "MenuSearch_Click", null, null);
+
+                Assert.Equal("", listRows[0]);
+                Assert.Equal("", listRows[1]);
+                Assert.Contains("A lantern glows here.", listRows[2]);
+                Assert.EndsWith("|4", listRows[2]);
+                Assert.Equal(listRows[2], listRows[3]);
+                Assert.Equal(3, host.Info.PageIndex);
             }
         }
     }

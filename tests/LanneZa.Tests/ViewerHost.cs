@@ -42,7 +42,7 @@ namespace LanneZa.Tests
             {
                 StringBuilder sb = new StringBuilder("<h1 id=\"c" + i + "\">Chapter " + i + "</h1>");
                 for (int p = 1; p <= 30; p++)
-                    sb.Append("<p" + (p == 25 ? " id=\"deep" + i + "\"" : "") + ">Paragraph " + p + " of chapter " + i + " tells a plain story of rivers and hills. " + (p == 12 ? "A lantern glows here. " : "") + "The end of the paragraph comes after some more words.</p>");
+                    sb.Append("<p" + (p == 25 ? " id=\"deep" + i + "\"" : "") + ">Paragraph " + p + " of chapter " + i + " tells a plain story of rivers and hills. " + (p == 20 ? "A lantern glows here. " : "") + "The end of the paragraph comes after some more words.</p>");
                 if (i == 1)
                     sb.Append("<p><a href=\"ch2.xhtml#deep2\">to two</a> <a href=\"#deep1\">to deep</a> <a href=\"http://example.com/x\">outside</a></p>");
                 epub.Chapters.Add(sb.ToString());

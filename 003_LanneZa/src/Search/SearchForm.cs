@@ -152,8 +152,9 @@ namespace LanneZa.Search
 
         private void mBtnSearch_MouseClick(object sender, MouseEventArgs e)
         {
-            // Old rows are cleared before the new search starts.
+            // Old rows and their count are cleared before the new search starts.
             this.ListsItemPanel2.Controls.Clear();
+            mSearchResultItemSize = 0;
             String strWord = this.mEditCtrlSearch.Text.Trim();
 
             mParent.doSearchingWord(strWord);
