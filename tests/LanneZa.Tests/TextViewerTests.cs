@@ -125,5 +125,38 @@ namespace LanneZa.Tests
                 Assert.Equal(3, host.Info.PageIndex);
             }
         }
+    
+        [Fact]
+        public void bookmarks_byRibbons_listedJumpedToAndDeleted_andInfoShowsTheBook()
+        {
+            using (ViewerHost host = new ViewerHost())
+            {
+                host.open(host.import(ViewerHost.book(2, 2)));
+                host.call(host.Form, "BookMark_R_MouseClick", null, null);
+                host.call(host.Form, "HcClipR_Layout_MouseClick", null, null);
+                host.call(host.Form, "BookMark_L_MouseClick", null, null);
+                host.shot("bookmark");
+                Assert.Equal(new[] { 2, 3 }, host.Book.getBookMarkList().ConvertAll(b => b.m_nPageIndex));
+                host.call(host.Form, "HcClipR_Layout_MouseClick", null, null);
+
+                int nInfoLabels = 0;
+                host.onDialog("ListsForm", f =>
+                {
+                    Control info = (Control)ViewerHost.field(f, "ListsItemPanel");
+                    nInfoLabels = ViewerHost.ink(info.Controls[0], new System.Drawing.Rectangle(198, 120, 40, 20));
+                    host.call(f, "btn_Bookmark_MouseClick", null, null);
+                    Control rows = (Control)ViewerHost.field(f, "ListsItemPanel2");
+                    Assert.Equal(2, rows.Controls.Count);
+                    host.shot("lists");
+                    host.call(f, "btn_Delete_MouseClick", rows.Controls[0].Controls[0], null);
+                    host.call(f, "ListsItemView_Bookmark_MouseClick", rows.Controls[0], null);
+                });
+                host.call(host.Form, "MenuLists_Click", null, null);
+
+                Assert.True(nInfoLabels > 30, "publisher label drawn: " + nInfoLabels + LanneZa.Mgmt.Manager.getInstance().getStringTable(8092) + "/" + LanneZa.Mgmt.Manager.getInstance().getStringTable(8091));
+                Assert.Equal(new[] { 3 }, host.Book.getBookMarkList().ConvertAll(b => b.m_nPageIndex));
+                Assert.Equal(3, host.Info.PageIndex);
+            }
+        }
     }
 }

@@ -31,6 +31,12 @@ namespace LanneZa.Tests
             m_Timer.Interval = 50;
             m_Timer.Tick += delegate { handleDialogs(); };
             m_Timer.Start();
+            // The string table the program copies beside its data on the first run.
+            Directory.CreateDirectory(ConfigPath.m_LocalePath.Replace('\\', '/'));
+            File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "ULocales/StringTable_ko.xml"),
+                ConfigPath.m_LocalePath + "StringTable_ko.xml", true);
+            Manager.getInstance().saveUserLocale("ko");
+            Manager.getInstance().loadLocaleStringTable();
         }
 
         public static EpubWriter book(int nVersion, int nChapters)
@@ -187,6 +193,22 @@ namespace LanneZa.Tests
                     return found;
             }
             return null;
+        }
+
+        /// <summary>
+        /// Ink pixels (darker than mid grey) of a control drawn off screen inside a rectangle.
+        /// </summary>
+        public static int ink(Control c, System.Drawing.Rectangle rc)
+        {
+            using (System.Drawing.Bitmap bmp = new System.Drawing.Bitmap(c.Width, c.Height))
+            {
+                c.DrawToBitmap(bmp, new System.Drawing.Rectangle(0, 0, c.Width, c.Height));
+                int n = 0;
+                for (int x = rc.Left; x < rc.Right; x++)
+                    for (int y = rc.Top; y < rc.Bottom; y++)
+                        if (bmp.GetPixel(x, y).GetBrightness() < 0.5f) n++;
+                return n;
+            }
         }
 
         public static object field(object target, string strName)

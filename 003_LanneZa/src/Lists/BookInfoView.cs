@@ -64,9 +64,9 @@ namespace LanneZa.Lists
             // The author and publisher rectangles are 58 pixels high, so long values wrap inside
             // them instead of overrunning the next label at y plus 60.
             g.DrawString(m_BookItem.getAuthor(), f, sb, new Rectangle(248, 60, 140, 58));
-            g.DrawString(mgr.getStringTable("8092") + " : ", f, sb, 198, 120);
+            g.DrawString(mgr.getStringTable(8092) + " : ", f, sb, 198, 120);
             g.DrawString(m_BookItem.getCompany(), f, sb, new Rectangle(248, 120, 140, 58));
-            g.DrawString(mgr.getStringTable("8093") + " : " + m_BookItem.getPubDate(), f, sb, new Rectangle(198, 180, 190, 28));
+            g.DrawString(mgr.getStringTable(8093) + " : " + m_BookItem.getPubDate(), f, sb, new Rectangle(198, 180, 190, 28));
             g.DrawString("D R M : " + (m_BookItem.isDRM() ? "O" : "X"), f, sb, new Rectangle(198, 210, 190, 28));
 
             f.Dispose();

@@ -633,9 +633,12 @@ namespace LanneZa.Lists
             try
             {
                 ItemPanel item = (ItemPanel)(p.Parent);
-                // Row indexes are not renumbered here. Rows left after a delete keep the positions
-                // they had when the list was built.
+                // Rows after the deleted one move up one place, as the book's list does.
                 ListsItemPanel2.Controls.Remove(item);
+                foreach (Control c in ListsItemPanel2.Controls)
+                {
+                    if (c is ItemPanel && ((ItemPanel)c).m_nIndex > item.m_nIndex) ((ItemPanel)c).m_nIndex--;
+                }
 
                 if (m_emListsType == Mgmt.EM_ListsType.BookMark)
                 {
