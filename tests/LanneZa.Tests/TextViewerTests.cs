@@ -158,5 +158,47 @@ namespace LanneZa.Tests
                 Assert.Equal(3, host.Info.PageIndex);
             }
         }
+    
+        [Fact]
+        public void highlightAndMemo_fromSelection_removedByMenu_andKeptAcrossReopen()
+        {
+            using (ViewerHost host = new ViewerHost())
+            {
+                host.open(host.import(ViewerHost.book(2, 2)));
+                host.mouse(60, 110, 400, 110);
+                string strHighlight = host.Info.SelectionText;
+                Assert.Contains("hills", strHighlight);
+                host.menu("contextMenuSelection", "contextMenuSelection_Highlight");
+
+                host.mouse(60, 200, 400, 200);
+                string strMemo = host.Info.SelectionText;
+                host.onDialog("MemoForms", f =>
+                {
+                    ((TextBox)ViewerHost.field(f, "EditMemo")).Text = "my note";
+                    host.call(f, "BtnOk_MouseClick", null, null);
+                });
+                host.menu("contextMenuSelection", "contextMenuSelection_Memo");
+                host.shot("userdata");
+                Assert.Equal(strHighlight, host.Book.getHighlightList()[0].m_strData);
+                Assert.Equal(strMemo, host.Book.getMemoList()[0].m_strData);
+
+                host.mouse(100, 110, 100, 110);
+                host.menu("contextMenuHighlight", "contextMenuHighlight_Del");
+                Assert.Empty(host.Book.getHighlightList());
+                host.close();
+
+                host.open(host.reload());
+                Assert.Empty(host.Book.getHighlightList());
+                Assert.Equal(strMemo, host.Book.getMemoList()[0].m_strData);
+                string strShown = null;
+                host.onDialog("MemoForms", f =>
+                {
+                    strShown = ((TextBox)ViewerHost.field(f, "EditMemo")).Text;
+                    host.call(f, "BtnCancel_MouseClick", null, null);
+                });
+                host.mouse(100, 200, 100, 200);
+                Assert.Equal("my note", strShown);
+            }
+        }
     }
 }

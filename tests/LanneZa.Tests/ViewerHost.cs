@@ -85,6 +85,22 @@ namespace LanneZa.Tests
             call(Panel.getBrowser(), "OnKeyDown", new System.Windows.Forms.KeyEventArgs(keys));
         }
 
+        /// <summary>
+        /// A left-button press, optional drag and release on the page, in browser coordinates.
+        /// </summary>
+        public void mouse(int x1, int y1, int x2, int y2)
+        {
+            object browser = Panel.getBrowser();
+            call(browser, "OnMouseDown", new MouseEventArgs(MouseButtons.Left, 1, x1, y1, 0));
+            call(browser, "OnMouseMove", new MouseEventArgs(MouseButtons.Left, 0, x2, y2, 0));
+            call(browser, "OnMouseUp", new MouseEventArgs(MouseButtons.Left, 1, x2, y2, 0));
+        }
+
+        public void menu(string strMenu, string strItem)
+        {
+            call(Form, strMenu + "_ItemClicked", null, new ToolStripItemClickedEventArgs((ToolStripItem)field(Form, strItem)));
+        }
+
         public UViewerForm open(Book book)
         {
             Book = book;
