@@ -200,5 +200,42 @@ namespace LanneZa.Tests
                 Assert.Equal("my note", strShown);
             }
         }
+    
+        [Fact]
+        public void preferences_savedAndApplied_pageCountFollowsFontSize()
+        {
+            using (ViewerHost host = new ViewerHost())
+            {
+                host.open(host.import(ViewerHost.book(2, 2)));
+                int nPages = host.Info.PageTotalSize;
+                Control pageBar = (Control)ViewerHost.field(host.Form, "Navi_Panel");
+                host.onDialog("PrefForm", f =>
+                {
+                    ComboBox fonts = (ComboBox)ViewerHost.field(f, "PrefFontFace");
+                    fonts.SelectedIndex = fonts.Items.Count - 1;
+                    foreach (string strRadio in new[] { "radioFontSize_4", "radioLineSpace_3", "radioBgColor_2", "radioAlign_1", "radioViewPageSize_3", "radioPageNavi_1" })
+                        host.call(f, strRadio + "_MouseClick", null, null);
+                    host.call(f, "PrefBtnOk_Click_1", null, null);
+                });
+                host.call(host.Form, "MenuPref_Click", null, null);
+                host.pumpUntil(() => host.Panel.getBrowser().Location.X == 0);
+                host.pump(500);
+                host.shot("pref");
+
+                string strPref = File.ReadAllText(LanneZa.Mgmt.ConfigPath.m_defFilePreference);
+                Assert.Contains("<FS>4</FS><LS>3</LS><BC>2</BC><A>1</A><VS>3</VS><PN>1</PN>", strPref);
+                Assert.False(host.Panel.isDoublePageView());
+                Assert.True(host.Info.PageTotalSize > nPages, host.Info.PageTotalSize + " pages after " + nPages);
+                Assert.True(pageBar.Visible);
+
+                host.onDialog("PrefForm", f =>
+                {
+                    host.call(f, "radioFontSize_0_MouseClick", null, null);
+                    host.call(f, "PrefBtnOk_Click_1", null, null);
+                });
+                host.call(host.Form, "MenuPref_Click", null, null);
+                Assert.True(pageBar.Visible);
+            }
+        }
     }
 }

@@ -255,6 +255,10 @@ namespace LanneZa.Tests
         public void Dispose()
         {
             close();
+            // The reader's preferences live in the manager for the whole run: back to the defaults.
+            LanneZa.Pref.PrefData pref = Manager.getInstance().getPreference();
+            pref.m_nFontsize = pref.m_nLinespace = pref.m_nAlign = pref.m_nBgColor = pref.m_nPageNavi = 0;
+            pref.m_nViewSize = (int)EM_ViewerPageSize.VPS_1024D;
             m_Timer.Stop();
             m_Timer.Dispose();
         }
