@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Drawing;
 using System.IO;
 using System.Windows.Forms;
 using LanneZa.BookItems;
@@ -235,6 +236,45 @@ namespace LanneZa.Tests
                 });
                 host.call(host.Form, "MenuPref_Click", null, null);
                 Assert.True(pageBar.Visible);
+            }
+        }
+    
+        [Fact]
+        public void layout_singleAndDoublePage_fullScreen_moveAndResize()
+        {
+            using (ViewerHost host = new ViewerHost())
+            {
+                UViewerForm form = host.open(host.import(ViewerHost.book(2, 2)));
+                int nDoubleWidth = host.Panel.Width;
+                host.call(form, "MenuPageViewStyle_Click", null, null);
+                host.pumpUntil(() => host.Panel.getBrowser().Location.X == 0);
+                Assert.False(host.Panel.isDoublePageView());
+                Assert.True(host.Panel.Width < nDoubleWidth);
+                host.call(form, "MenuPageViewStyle_Click", null, null);
+                Assert.True(host.Panel.isDoublePageView());
+
+                Rectangle screen = Screen.FromControl(form).Bounds;
+                host.call(form, "MenuMaximize_Click", null, null);
+                Assert.Equal(screen.Size, form.Size);
+                host.call(form, "MenuMaximize_Click", null, null);
+                Assert.Equal(FormWindowState.Normal, form.WindowState);
+
+                Point start = form.Location;
+                Cursor.Position = new Point(400, 300);
+                host.call(form, "HcT1_Layout_MouseDown", null, null);
+                Cursor.Position = new Point(430, 320);
+                host.call(form, "HcT1_Layout_MouseMove", null, null);
+                host.call(form, "HcT1_Layout_MouseUp", null, null);
+                Assert.Equal(new Point(start.X + 30, start.Y + 20), form.Location);
+
+                Control corner = (Control)ViewerHost.field(form, "HcRb_Layout");
+                Control frame = (Control)ViewerHost.field(form, "ViewerFrame");
+                int nWidth = frame.Width;
+                host.call(form, "HcRb_Layout_MouseDown", corner, new MouseEventArgs(MouseButtons.Left, 1, 10, 10, 0));
+                host.call(form, "HcRb_Layout_MouseUp", corner, new MouseEventArgs(MouseButtons.Left, 1, 110, 60, 0));
+                host.pump(500);
+                host.shot("resize");
+                Assert.Equal(nWidth + 100, frame.Width);
             }
         }
     }
