@@ -236,6 +236,11 @@ namespace LanneZa.Tests
                 });
                 host.call(host.Form, "MenuPref_Click", null, null);
                 Assert.True(pageBar.Visible);
+
+                // The next start reads them back.
+                host.close();
+                LanneZa.Mgmt.Manager.getInstance().initFirst("");
+                Assert.Equal(3, LanneZa.Mgmt.Manager.getInstance().getPreference().m_nViewSize);
             }
         }
     

@@ -31,10 +31,6 @@ namespace LanneZa.Tests
             m_Timer.Interval = 50;
             m_Timer.Tick += delegate { handleDialogs(); };
             m_Timer.Start();
-            // The string table the program copies beside its data on the first run.
-            Directory.CreateDirectory(ConfigPath.m_LocalePath.Replace('\\', '/'));
-            File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "ULocales/StringTable_ko.xml"),
-                ConfigPath.m_LocalePath + "StringTable_ko.xml", true);
             Manager.getInstance().saveUserLocale("ko");
             Manager.getInstance().loadLocaleStringTable();
         }
@@ -255,10 +251,8 @@ namespace LanneZa.Tests
         public void Dispose()
         {
             close();
-            // The reader's preferences live in the manager for the whole run: back to the defaults.
-            LanneZa.Pref.PrefData pref = Manager.getInstance().getPreference();
-            pref.m_nFontsize = pref.m_nLinespace = pref.m_nAlign = pref.m_nBgColor = pref.m_nPageNavi = 0;
-            pref.m_nViewSize = (int)EM_ViewerPageSize.VPS_1024D;
+            // The next test's manager starts again from the default preferences.
+            File.Delete(ConfigPath.m_defFilePreference);
             m_Timer.Stop();
             m_Timer.Dispose();
         }
