@@ -282,5 +282,52 @@ namespace LanneZa.Tests
                 Assert.Equal(nWidth + 100, frame.Width);
             }
         }
+    
+        [Fact]
+        public void links_inBookJumpToChapterAndFragment_outsideGoesToTheBrowser()
+        {
+            using (ViewerHost host = new ViewerHost())
+            {
+                string strLog = host.browserLog();
+                host.open(host.import(ViewerHost.book(2, 2)));
+                TrackBar slider = (TrackBar)ViewerHost.field(host.Form, "Navi_TrackBar");
+                slider.Value = slider.Maximum;
+                host.pump(300);
+                host.shot("links");
+
+                host.mouse(575, 90, 575, 90);
+                Assert.Equal(1, host.Info.PageIndex);
+
+                slider.Value = slider.Maximum;
+                host.pump(300);
+                host.mouse(510, 90, 510, 90);
+                host.pumpUntil(() => host.Info.TocIndex == 2 && host.Panel.isChangablePage());
+                host.pump(300);
+                Assert.Equal(5, host.Info.PageIndex);
+
+                host.call(host.Form, "executeAnchor", "http://example.com/x?a=1");
+                Assert.Contains("http://example.com/x?a=1", ViewerHost.read(strLog));
+            }
+        }
+
+        [Fact]
+        public void share_itemsBuildTheirAddressesFromTheSelection()
+        {
+            using (ViewerHost host = new ViewerHost())
+            {
+                string strLog = host.browserLog();
+                host.open(host.import(ViewerHost.book(2, 2)));
+                host.mouse(60, 110, 400, 110);
+                string strText = System.Web.HttpUtility.UrlEncode(host.Info.SelectionText.Trim());
+                host.menu("contextMenuSelection", "contextMenuSelection_GSearch");
+                host.menu("contextMenuSelection", "contextMenuSelection_Facebook");
+                host.menu("contextMenuSelection", "contextMenuSelection_Twiter");
+
+                string[] listOpened = ViewerHost.read(strLog).Trim().Split('\n');
+                Assert.Equal("http://www.google.co.kr/m/search?q=" + strText, listOpened[0]);
+                Assert.Contains("&caption=Reader+v2&description=" + strText + "&", listOpened[1]);
+                Assert.Equal("http://twitter.com/?status=" + System.Web.HttpUtility.UrlEncode(host.Info.SelectionText.Trim() + "\r\n- Reader v2"), listOpened[2]);
+            }
+        }
     }
 }

@@ -25,6 +25,7 @@ namespace LanneZa.Tests
         public List<string> Messages = new List<string>();
         private Dictionary<string, Action<Form>> m_dicDialog = new Dictionary<string, Action<Form>>();
         private Timer m_Timer = new Timer();
+        private string m_strPath = null;
 
         public ViewerHost()
         {
@@ -44,7 +45,7 @@ namespace LanneZa.Tests
             {
                 StringBuilder sb = new StringBuilder("<h1 id=\"c" + i + "\">Chapter " + i + "</h1>");
                 for (int p = 1; p <= 30; p++)
-                    sb.Append("<p" + (p == 25 ? " id=\"deep" + i + "\"" : "") + ">Paragraph " + p + " of chapter " + i + " tells a plain story of rivers and hills. " + (p == 20 ? "A lantern glows here. " : "") + "The end of the paragraph comes after some more words.</p>");
+                    sb.Append("<p" + (p == (i == 1 ? 3 : 25) ? " id=\"deep" + i + "\"" : "") + ">Paragraph " + p + " of chapter " + i + " tells a plain story of rivers and hills. " + (p == 20 ? "A lantern glows here. " : "") + "The end of the paragraph comes after some more words.</p>");
                 if (i == 1)
                     sb.Append("<p><a href=\"ch2.xhtml#deep2\">to two</a> <a href=\"#deep1\">to deep</a> <a href=\"http://example.com/x\">outside</a></p>");
                 epub.Chapters.Add(sb.ToString());
@@ -123,6 +124,29 @@ namespace LanneZa.Tests
         private bool browserShown()
         {
             return Panel.getBrowser().Location.X == 0;
+        }
+
+        /// <summary>
+        /// An iexplore on the PATH that writes each address it is given to the returned log file.
+        /// </summary>
+        public string browserLog()
+        {
+            m_strPath = Environment.GetEnvironmentVariable("PATH");
+            string strFolder = TestEnv.newFolder();
+            string strLog = Path.Combine(strFolder, "opened.log");
+            File.WriteAllText(Path.Combine(strFolder, "iexplore"), "#!/bin/sh\necho \"$@\" >> " + strLog + "\n");
+            Process.Start("chmod", "+x " + Path.Combine(strFolder, "iexplore")).WaitForExit();
+            Environment.SetEnvironmentVariable("PATH", strFolder + ":" + m_strPath);
+            return strLog;
+        }
+
+        public static string read(string strLog)
+        {
+            Stopwatch sw = Stopwatch.StartNew();
+            while (!File.Exists(strLog) && sw.ElapsedMilliseconds < 5000)
+                System.Threading.Thread.Sleep(50);
+            System.Threading.Thread.Sleep(100);
+            return File.Exists(strLog) ? File.ReadAllText(strLog) : "";
         }
 
         public void onDialog(string strTypeName, Action<Form> action)
@@ -253,6 +277,8 @@ namespace LanneZa.Tests
             close();
             // The next test's manager starts again from the default preferences.
             File.Delete(ConfigPath.m_defFilePreference);
+            if (m_strPath != null)
+                Environment.SetEnvironmentVariable("PATH", m_strPath);
             m_Timer.Stop();
             m_Timer.Dispose();
         }

@@ -325,16 +325,24 @@ namespace LanneZa.Viewer {
 				Uri uri;
 				if(Uri.TryCreate(strUri, UriKind.Absolute, out uri)
 					&& (uri.Scheme == Uri.UriSchemeHttp || uri.Scheme == Uri.UriSchemeHttps || uri.Scheme == Uri.UriSchemeMailto)) {
-					System.Diagnostics.Process.Start(new System.Diagnostics.ProcessStartInfo() {
-						Verb = "open",
-						FileName = strUri,
-						UseShellExecute = true
-					});
+					openAddress(strUri);
 				}
 			}
 
 			hideTocView();
 		}
+		/// <summary>
+		/// Opens a web address with the shell. Where the shell has nothing to open it with (Mono
+		/// without a desktop), the address goes to iexplore as the program's other web pages do.
+		/// </summary>
+		private void openAddress(string strUrl) {
+			try {
+				System.Diagnostics.Process.Start(new System.Diagnostics.ProcessStartInfo() { Verb = "open", FileName = strUrl, UseShellExecute = true });
+			} catch(Exception) {
+				try { System.Diagnostics.Process.Start("iexplore", strUrl); } catch(Exception) { }
+			}
+		}
+
 		#region Highlight 이벤트 핸들러
 		/// <summary>
 		/// 하이라이팅 컨텍스트 메뉴 출력
@@ -406,11 +414,7 @@ namespace LanneZa.Viewer {
 				string selectionText = info.SelectionText.Trim();
 				selectionText = System.Web.HttpUtility.UrlEncode(selectionText); //UTF-8로 엔코딩으로됨
 				string url = "http://www.google.co.kr/m/search?q=" + selectionText;
-				System.Diagnostics.Process.Start(new System.Diagnostics.ProcessStartInfo() {
-					Verb = "open",
-					FileName = url,
-					UseShellExecute = true
-				});
+				openAddress(url);
 			} else if(e.ClickedItem == this.contextMenuSelection_Facebook) {
 				OpenBookInfo info = CurrentPanel.getOpenBookInfo();
 				string selectionText = info.SelectionText.Trim();
@@ -432,21 +436,13 @@ namespace LanneZa.Viewer {
 				url += "&redirect_uri=";
 				url += ConfigServerPath.m_defMivaLiaUrl;
 				url += "/sns/facebook/";
-				System.Diagnostics.Process.Start(new System.Diagnostics.ProcessStartInfo() {
-					Verb = "open",
-					FileName = url,
-					UseShellExecute = true
-				});
+				openAddress(url);
 			} else if(e.ClickedItem == this.contextMenuSelection_Twiter) {
 				OpenBookInfo info = CurrentPanel.getOpenBookInfo();
 				string selectionText = info.SelectionText.Trim();
 				string url = "http://twitter.com/?status=";
 				url += System.Web.HttpUtility.UrlEncode(selectionText + "\r\n- " + this.m_BookItem.getTitle());
-				System.Diagnostics.Process.Start(new System.Diagnostics.ProcessStartInfo() {
-					Verb = "open",
-					FileName = url,
-					UseShellExecute = true
-				});
+				openAddress(url);
 			} else if(e.ClickedItem == this.contextMenuSelection_Memo) {
 				this.contextMenuSelection.Hide();
 				this.showMemoForm(true);
@@ -464,11 +460,7 @@ namespace LanneZa.Viewer {
 				string selectionText = info.SelectionText.Trim();
 				selectionText = System.Web.HttpUtility.UrlEncode(selectionText);
 				string url = "http://www.google.com/m/search?q=" + selectionText;
-				System.Diagnostics.Process.Start(new System.Diagnostics.ProcessStartInfo() {
-					Verb = "open",
-					FileName = url,
-					UseShellExecute = true
-				});
+				openAddress(url);
 			} else if(e.ClickedItem == this.contextMenuSelection_Facebook_en) {
 				OpenBookInfo info = CurrentPanel.getOpenBookInfo();
 				string selectionText = info.SelectionText.Trim();
@@ -490,21 +482,13 @@ namespace LanneZa.Viewer {
 				url += "&redirect_uri=";
 				url += ConfigServerPath.m_defMivaLiaUrl;
 				url += "/sns/facebook/";
-				System.Diagnostics.Process.Start(new System.Diagnostics.ProcessStartInfo() {
-					Verb = "open",
-					FileName = url,
-					UseShellExecute = true
-				});
+				openAddress(url);
 			} else if(e.ClickedItem == this.contextMenuSelection_Twiter_en) {
 				OpenBookInfo info = CurrentPanel.getOpenBookInfo();
 				string selectionText = info.SelectionText.Trim();
 				string url = "http://twitter.com/?status=";
 				url += System.Web.HttpUtility.UrlEncode(selectionText + "\r\n- " + this.m_BookItem.getTitle());
-				System.Diagnostics.Process.Start(new System.Diagnostics.ProcessStartInfo() {
-					Verb = "open",
-					FileName = url,
-					UseShellExecute = true
-				});
+				openAddress(url);
 			} else if(e.ClickedItem == this.contextMenuSelection_Memo_en) {
 				this.contextMenuSelection_en.Hide();
 				this.showMemoForm(true);
