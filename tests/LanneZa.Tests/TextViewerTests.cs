@@ -329,5 +329,33 @@ namespace LanneZa.Tests
                 Assert.Equal("http://twitter.com/?status=" + System.Web.HttpUtility.UrlEncode(host.Info.SelectionText.Trim() + "\r\n- Reader v2"), listOpened[2]);
             }
         }
+    
+        [Fact]
+        public void drmBook_opensForItsUserOnly()
+        {
+            using (ViewerHost host = new ViewerHost())
+            {
+                LanneZa.Mgmt.Manager mgr = LanneZa.Mgmt.Manager.getInstance();
+                mgr.initFirst("");
+                mgr.MivaliaId = "reader";
+                string strFile = Path.Combine(TestEnv.newFolder(), "B9001.upub");
+                byte[] epub = File.ReadAllBytes(ViewerHost.book(3, 2).write(strFile + ".epub"));
+                File.WriteAllBytes(strFile, ContentServer.BookPacker.packEpub(epub, LanneZa.Mgmt.ConfigValue.m_defDrmVer, "reader", mgr.mDeviceID));
+                Book book = BoolRegister.regItemByMivaLia(mgr, LanneZa.Mgmt.Utility.getKey(), "B9001", "Locked", "1", "2024-01-01", "9999-12-31", "C01", "EPUB");
+                Assert.NotNull(BoolRegister.regItemByMivaLia_EPUB(book, mgr, strFile));
+
+                host.open(book);
+                host.shot("drm");
+                Assert.StartsWith("Chapter 1 Paragraph 1 of chapter 1", host.Info.NodeData);
+                Assert.Empty(host.Messages);
+                Assert.NotNull(ViewerHost.field(host.Form, "mTocView"));
+                host.close();
+
+                mgr.MivaliaId = "someone";
+                host.open(book);
+                Assert.NotEmpty(host.Messages);
+                Assert.DoesNotContain("Paragraph", host.Info.NodeData);
+            }
+        }
     }
 }

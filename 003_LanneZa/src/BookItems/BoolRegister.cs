@@ -218,6 +218,7 @@ namespace LanneZa.BookItems
             // This overwrites the registration time set when the record was created; the recent
             // time is left as it was.
             newItem.setRegTime(LanneZa.Mgmt.Utility.getDatatime());
+            newItem.m_strEPubVer = book.m_strVer;
 
             //toc긁어오기
             String strVPath = loader.getVirtualPath();
