@@ -334,14 +334,15 @@ namespace LanneZa.Tests
         public void drmBook_opensForItsUserOnly()
         {
             using (ViewerHost host = new ViewerHost())
+            using (new BookService())
             {
                 LanneZa.Mgmt.Manager mgr = LanneZa.Mgmt.Manager.getInstance();
                 mgr.initFirst("");
-                mgr.MivaliaId = "reader";
-                string strFile = Path.Combine(TestEnv.newFolder(), "B9001.upub");
+                mgr.setId("reader", "reader123", "Reader", "reader", "1");
+                string strFile = Path.Combine(TestEnv.newFolder(), "B1001.upub");
                 byte[] epub = File.ReadAllBytes(ViewerHost.book(3, 2).write(strFile + ".epub"));
                 File.WriteAllBytes(strFile, ContentServer.BookPacker.packEpub(epub, LanneZa.Mgmt.ConfigValue.m_defDrmVer, "reader", mgr.mDeviceID));
-                Book book = BoolRegister.regItemByMivaLia(mgr, LanneZa.Mgmt.Utility.getKey(), "B9001", "Locked", "1", "2024-01-01", "9999-12-31", "C01", "EPUB");
+                Book book = BoolRegister.regItemByMivaLia(mgr, LanneZa.Mgmt.Utility.getKey(), "B1001", "Locked", "1001", "2024-03-02", "9999-12-31", "C01", "EPUB");
                 Assert.NotNull(BoolRegister.regItemByMivaLia_EPUB(book, mgr, strFile));
 
                 host.open(book);
@@ -351,8 +352,12 @@ namespace LanneZa.Tests
                 Assert.NotNull(ViewerHost.field(host.Form, "mTocView"));
                 host.close();
 
-                mgr.MivaliaId = "someone";
-                host.open(book);
+                // Another user: the service gives no rights, and the file's key is not theirs.
+                mgr.setId("someone", "pw", "Someone", "someone", "1");
+                Assert.Null(host.clickCover(book));
+                Assert.NotEmpty(host.Messages);
+                host.Messages.Clear();
+                host.openViewer(book);
                 Assert.NotEmpty(host.Messages);
                 Assert.DoesNotContain("Paragraph", host.Info.NodeData);
             }

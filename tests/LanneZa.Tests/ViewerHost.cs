@@ -98,7 +98,34 @@ namespace LanneZa.Tests
             call(Form, strMenu + "_ItemClicked", null, new ToolStripItemClickedEventArgs((ToolStripItem)field(Form, strItem)));
         }
 
+        /// <summary>
+        /// Opens the book with a click on its cover in the shelf window.
+        /// </summary>
         public UViewerForm open(Book book)
+        {
+            Form = clickCover(book);
+            Book = Form.m_BookItem;
+            pumpUntil(() => Panel.getOpenBookInfo().PageTotalSize > 0 && Panel.isChangablePage() && browserShown());
+            pump(400);
+            return Form;
+        }
+
+        /// <summary>
+        /// The viewer that a click on the book's cover in the shelf window opens, or null.
+        /// </summary>
+        public UViewerForm clickCover(Book book)
+        {
+            Manager.getInstance().mViewerFormList.Clear();
+            LanneZa.Mypaper.MyPaperForm shelf = new LanneZa.Mypaper.MyPaperForm();
+            ((Timer)field(shelf, "mNotiTimerLoad")).Stop();
+            call(shelf, "BookItemView_MouseUp", new LanneZa.Mypaper.BookItemView(book, Manager.getInstance(), 1, 1), new MouseEventArgs(MouseButtons.Left, 1, 5, 5, 0));
+            return (UViewerForm)Manager.getInstance().mViewerFormList.Find(f => f is UViewerForm);
+        }
+
+        /// <summary>
+        /// Opens the viewer on the book the way the shelf does once its rights check has passed.
+        /// </summary>
+        public UViewerForm openViewer(Book book)
         {
             Book = book;
             book.loadMetadata();
