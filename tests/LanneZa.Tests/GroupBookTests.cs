@@ -1,0 +1,297 @@
+using System;
+using System.Collections.Generic;
+using System.Diagnostics;
+using System.Drawing;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using LanneZa.BookItems;
+using LanneZa.Mgmt;
+using LanneZa.Mgmt.Protocol;
+using LanneZa.Mypaper;
+using LanneZa.Mypaper.GroupBook;
+using LanneZa.Viewer;
+using Xunit;
+
+namespace LanneZa.Tests
+{
+    /// <summary>
+    /// Group products on the shelf: the volume fetch behind a click on the group, the volume panel
+    /// (GrpBookControl), opening a held volume and the store basket for the volumes not held.
+    /// </summary>
+    public class GroupBookTests : TestEnv
+    {
+        private readonly Manager mgr;
+
+        public GroupBookTests()
+        {
+            mgr = Manager.getInstance();
+            ConfigPath.m_defProcExePath = AppDomain.CurrentDomain.BaseDirectory.TrimEnd('/');
+            mgr.loadLocaleStringTable();
+            mgr.initFirst("");
+        }
+
+        /// <summary>
+        /// Logs in as the sample reader (as LoginForm does) on an empty shelf folder, runs the shelf
+        /// sync (as MyPaperForm.syncPaper does) and returns the group G3000 as the shelf lists it.
+        /// </summary>
+        private BookItemGroup syncShelf()
+        {
+            string strMsg, strId, strNick;
+            Assert.Equal(EM_ResultCode.RC_InitCode_Succ, ServerManager.doLogIn("reader", "reader123", out strMsg, out strId, out strNick, "1"));
+            mgr.setId("reader", "reader123", strId, "reader", "1");
+            if (Directory.Exists(ConfigPath.m_defPathRoot))
+                Directory.Delete(ConfigPath.m_defPathRoot, true);
+
+            using (Dialogs dialogs = new Dialogs())
+                new SynchForm(true, 0, 0, 800, 600).ShowDialog();
+            mgr.reLoad();
+
+            return (BookItemGroup)mgr.mUserCategoryMgr.getBookListOnWebPaper().Single(b => b.isGroup());
+        }
+
+        /// <summary>
+        /// A click on the group's shelf item: the volume fetch dialog, then the volume panel.
+        /// </summary>
+        private static GrpBookControl clickGroup(MyPaperForm form, BookItemGroup grp)
+        {
+            BookItemView view = new BookItemView(grp, Manager.getInstance(), 1, 1);
+            call(form, "BookItemView_MouseUp", view, new MouseEventArgs(MouseButtons.Left, 1, 20, 20, 0));
+            return (GrpBookControl)get(form, "mGroupBookCtrl");
+        }
+
+        /// <summary>
+        /// The volume rows of the panel, each as its labels' texts joined by '|', the title marked
+        /// with '*' when it opens the volume on a click.
+        /// </summary>
+        private static List<string> rows(GrpBookControl ctrl)
+        {
+            List<string> list = new List<string>();
+            foreach (Control row in ((Control)get(ctrl, "ChildBookFrmPanel")).Controls)
+            {
+                if (row.Height == 1)
+                    continue;
+                list.Add(String.Join("|", row.Controls.Cast<Control>().Select(
+                    c => (c.Cursor == Cursors.Hand ? "*" : "") + c.Text)));
+            }
+            return list;
+        }
+
+        private static void setLibrary(BookService svc, string strFrom, string strTo)
+        {
+            string strFile = Path.Combine(svc.DataFolder, "library.xml");
+            string strXml = File.ReadAllText(strFile);
+            Assert.Contains(strFrom, strXml);
+            File.WriteAllText(strFile, strXml.Replace(strFrom, strTo));
+        }
+
+        [Theory]
+        [InlineData("1", "", "")]
+        [InlineData("2", "2030-06-30 00:00:00", "|")]
+        public void clickOnGroup_fetchesVolumes_andListsThemInItsLayout(string strBuyCode, string strEndDate, string strDateLine)
+        {
+            using (BookService svc = new BookService())
+            {
+                if (!strEndDate.Equals(""))
+                {
+                    setLibrary(svc, "buyCode=\"1\"", "buyCode=\"" + strBuyCode + "\"");
+                    setLibrary(svc, "mbrLibSq=\"3001\" buyDate=\"2024-03-05 13:00:00\" endDate=\"9999-12-31 23:59:59\"",
+                               "mbrLibSq=\"3001\" buyDate=\"2024-03-05 13:00:00\" endDate=\"" + strEndDate + "\"");
+                }
+                BookItemGroup grp = syncShelf();
+                Assert.Empty(grp.getChildBookList());
+
+                using (MyPaperForm form = new MyPaperForm())
+                using (Dialogs dialogs = new Dialogs())
+                {
+                    GrpBookControl ctrl = clickGroup(form, grp);
+
+                    Assert.Empty(dialogs.Messages);
+                    string strRead = mgr.getStringTable(7516);
+                    string strDate = strEndDate.Equals("") ? "" : strEndDate + " " + mgr.getStringTable(8066) + "|";
+                    Assert.Equal(new[] { "*River Tales 1|" + strDate + strRead, "River Tales 2" + strDateLine }, rows(ctrl));
+                    Control basket = (Control)get(ctrl, "mBtnBasket");
+                    Assert.Equal(mgr.getStringTable(strBuyCode.Equals("1") ? 7514 : 7515), basket.Text);
+                    Assert.True(basket.Enabled);
+                }
+            }
+        }
+
+        [Fact]
+        public void failedFetch_showsItsMessage_andKeepsTheVolumesKnown()
+        {
+            using (BookService svc = new BookService())
+            {
+                BookItemGroup grp = syncShelf();
+                using (MyPaperForm form = new MyPaperForm())
+                using (Dialogs dialogs = new Dialogs())
+                {
+                    clickGroup(form, grp);
+                    svc.Dispose();
+
+                    GrpBookControl ctrl = clickGroup(form, grp);
+
+                    Assert.Equal(new[] { mgr.getStringTable(StringTable.SK_MsgCaption) + ": " + mgr.getStringTable(StringTable.SK_IDS_BRIEF_INFOR_CANT_GET) }, dialogs.Messages);
+                    Assert.Equal(2, rows(ctrl).Count);
+                }
+            }
+        }
+
+        [Fact]
+        public void readOnHeldVolume_downloadsItOnce_andOpensTheViewer()
+        {
+            using (BookService svc = new BookService())
+            {
+                BookItemGroup grp = syncShelf();
+                using (MyPaperForm form = new MyPaperForm())
+                using (Dialogs dialogs = new Dialogs())
+                {
+                    for (int i = 0; i < 2; i++)
+                    {
+                        GrpBookControl ctrl = clickGroup(form, grp);
+                        Control read = ((Control)get(ctrl, "ChildBookFrmPanel")).Controls[0].Controls[1];
+                        call(ctrl, "BtnOpenBook_MouseClick", read, EventArgs.Empty);
+
+                        Assert.False(ctrl.Visible);
+                        UViewerForm viewer = (UViewerForm)mgr.mViewerFormList.Single();
+                        Assert.True(pump(() => viewer.Visible, 5000));
+                        Assert.EndsWith("River Tales 1", viewer.Text);
+                        Assert.True(grp.getBookByUPaperKey("B3001").isExistContent());
+                        viewer.Close();
+                        // The second open must find the content on disk.
+                        File.Delete(Path.Combine(svc.DataFolder, "books", "B3001.epub"));
+                    }
+                    Assert.Empty(dialogs.Messages);
+                }
+            }
+        }
+
+        [Fact]
+        public void basketOnGroup_handsStoreAddressWithEncryptedBasketToBrowser()
+        {
+            string strBin = newFolder();
+            string strLog = Path.Combine(strBin, "calls.log");
+            File.WriteAllText(Path.Combine(strBin, "iexplore"), "#!/bin/sh\necho \"$@\" >> " + strLog + "\n");
+            Process.Start("chmod", "+x " + Path.Combine(strBin, "iexplore")).WaitForExit();
+            string strPath = Environment.GetEnvironmentVariable("PATH");
+            Environment.SetEnvironmentVariable("PATH", strBin + ":" + strPath);
+
+            using (BookService svc = new BookService())
+            {
+                BookItemGroup grp = syncShelf();
+                using (MyPaperForm form = new MyPaperForm())
+                using (Dialogs dialogs = new Dialogs())
+                {
+                    GrpBookControl ctrl = clickGroup(form, grp);
+                    call(ctrl, "mBtnBasket_MouseClick", get(ctrl, "mBtnBasket"), new MouseEventArgs(MouseButtons.Left, 1, 5, 5, 0));
+                    Assert.False(ctrl.Visible);
+                }
+                Environment.SetEnvironmentVariable("PATH", strPath);
+
+                Assert.True(pump(() => File.Exists(strLog), 5000));
+                string strUrl = File.ReadAllText(strLog).Trim();
+                Assert.StartsWith(ConfigServerPath.m_defBuyBook_PrepareDetail, strUrl);
+                // The store page names the group and buy code it reads from the basket.
+                Assert.Contains("user reader: River Tales (buy code 1)", new System.Net.WebClient().DownloadString(strUrl));
+            }
+        }
+
+        [Fact]
+        public void secondFetch_updatesVolumesInPlace_andTheListIsKeptOnDisk()
+        {
+            using (BookService svc = new BookService())
+            {
+                BookItemGroup grp = syncShelf();
+                using (MyPaperForm form = new MyPaperForm())
+                using (Dialogs dialogs = new Dialogs())
+                {
+                    clickGroup(form, grp);
+                    setLibrary(svc, "</GrpBook>", "<Book cid=\"B3002\" mbrLibSq=\"3002\" buyDate=\"2024-04-01 10:00:00\" endDate=\"9999-12-31 23:59:59\" /></GrpBook>");
+
+                    GrpBookControl ctrl = clickGroup(form, grp);
+
+                    string strRead = mgr.getStringTable(7516);
+                    Assert.Equal(new[] { "*River Tales 1|" + strRead, "*River Tales 2|" + strRead }, rows(ctrl));
+                    Assert.False(((Control)get(ctrl, "mBtnBasket")).Enabled);
+                    Assert.Empty(dialogs.Messages);
+                }
+
+                mgr.reLoad();
+                BookItemGroup loaded = (BookItemGroup)mgr.mUserCategoryMgr.getBookListOnWebPaper().Single(b => b.isGroup());
+                Assert.Equal(new[] { "B3001 River Tales 1 3001", "B3002 River Tales 2 3002" },
+                             loaded.getChildBookList().Select(b => b.m_strMivaLiaKey + " " + b.m_strTitle + " " + b.m_strMbrLibSq));
+            }
+        }
+
+        #region helpers
+
+        private static object get(object obj, string strField)
+        {
+            return obj.GetType().GetField(strField, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(obj);
+        }
+
+        private static object call(object obj, string strMethod, params object[] args)
+        {
+            return obj.GetType().GetMethod(strMethod, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(obj, args);
+        }
+
+        /// <summary>
+        /// Pumps the message loop until the condition holds or the time is up.
+        /// </summary>
+        private static bool pump(Func<bool> cond, int nMillis)
+        {
+            Stopwatch watch = Stopwatch.StartNew();
+            while (!cond() && watch.ElapsedMilliseconds < nMillis)
+            {
+                Application.DoEvents();
+                System.Threading.Thread.Sleep(10);
+            }
+            return cond();
+        }
+
+        /// <summary>
+        /// While it lives, answers each message box the program opens (recording caption and text)
+        /// with Answer, and closes the shelf's notice window.
+        /// </summary>
+        private sealed class Dialogs : IDisposable
+        {
+            public readonly List<string> Messages = new List<string>();
+            public DialogResult Answer = DialogResult.OK;
+            private readonly Timer mTimer = new Timer();
+
+            public Dialogs()
+            {
+                mTimer.Interval = 50;
+                mTimer.Tick += tick;
+                mTimer.Start();
+            }
+
+            private void tick(object sender, EventArgs e)
+            {
+                foreach (Form form in Application.OpenForms.Cast<Form>().ToList())
+                {
+                    if (!form.Visible)
+                        continue;
+                    if (form.GetType().Name.Equals("MessageBoxForm"))
+                    {
+                        FieldInfo text = form.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance);
+                        Messages.Add(form.Text + ": " + text.GetValue(form));
+                        form.DialogResult = Answer;
+                    }
+                    else if (form.GetType().Name.Equals("NotiForm"))
+                    {
+                        form.Close();
+                    }
+                }
+            }
+
+            public void Dispose()
+            {
+                mTimer.Dispose();
+            }
+        }
+
+        #endregion helpers
+    }
+}
