@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Diagnostics;
-using System.Drawing;
 using System.IO;
 using System.Linq;
 using System.Reflection;
@@ -27,7 +26,6 @@ namespace LanneZa.Tests
         public GroupBookTests()
         {
             mgr = Manager.getInstance();
-            ConfigPath.m_defProcExePath = AppDomain.CurrentDomain.BaseDirectory.TrimEnd('/');
             mgr.loadLocaleStringTable();
             mgr.initFirst("");
         }
@@ -170,31 +168,78 @@ namespace LanneZa.Tests
         [Fact]
         public void basketOnGroup_handsStoreAddressWithEncryptedBasketToBrowser()
         {
+            using (BookService svc = new BookService())
+            {
+                BookItemGroup grp = syncShelf();
+                string strUrl = browserAddress(() =>
+                {
+                    using (MyPaperForm form = new MyPaperForm())
+                    using (Dialogs dialogs = new Dialogs())
+                    {
+                        GrpBookControl ctrl = clickGroup(form, grp);
+                        call(ctrl, "mBtnBasket_MouseClick", get(ctrl, "mBtnBasket"), new MouseEventArgs(MouseButtons.Left, 1, 5, 5, 0));
+                        Assert.False(ctrl.Visible);
+                    }
+                });
+
+                Assert.StartsWith(ConfigServerPath.m_defBuyBook_PrepareDetail, strUrl);
+                // The store page names the group and buy code it reads from the basket.
+                Assert.Contains("user reader: River Tales (buy code 1)", new System.Net.WebClient().DownloadString(strUrl));
+            }
+        }
+
+        [Fact]
+        public void endedRentalVolume_isRefusedBeforeDownload_andOffersTheBasket()
+        {
+            using (BookService svc = new BookService())
+            {
+                setLibrary(svc, "buyCode=\"1\"", "buyCode=\"2\"");
+                setLibrary(svc, "mbrLibSq=\"3001\" buyDate=\"2024-03-05 13:00:00\" endDate=\"9999-12-31 23:59:59\"",
+                           "mbrLibSq=\"3001\" buyDate=\"2024-03-05 13:00:00\" endDate=\"2023-02-01 00:00:00\"");
+                BookItemGroup grp = syncShelf();
+                List<string> listMsg = null;
+                string strUrl = browserAddress(() =>
+                {
+                    using (MyPaperForm form = new MyPaperForm())
+                    using (Dialogs dialogs = new Dialogs())
+                    {
+                        GrpBookControl ctrl = clickGroup(form, grp);
+                        Control read = ((Control)get(ctrl, "ChildBookFrmPanel")).Controls[0].Controls[2];
+                        call(ctrl, "BtnOpenBook_MouseClick", read, EventArgs.Empty);
+                        listMsg = dialogs.Messages;
+                    }
+                });
+
+                Assert.Equal(new[] { mgr.getStringTable(8071) + ": [River Tales 1]\n" + mgr.getStringTable(9282, 9224) }, listMsg);
+                Assert.Empty(mgr.mViewerFormList);
+                Assert.False(grp.getBookByUPaperKey("B3001").isExistContent());
+                Assert.Contains("user reader: River Tales (buy code 2)", new System.Net.WebClient().DownloadString(strUrl));
+            }
+        }
+
+        /// <summary>
+        /// Runs the action with a logging iexplore first on PATH and returns the one address it
+        /// was handed.
+        /// </summary>
+        private static string browserAddress(Action act)
+        {
             string strBin = newFolder();
             string strLog = Path.Combine(strBin, "calls.log");
             File.WriteAllText(Path.Combine(strBin, "iexplore"), "#!/bin/sh\necho \"$@\" >> " + strLog + "\n");
             Process.Start("chmod", "+x " + Path.Combine(strBin, "iexplore")).WaitForExit();
             string strPath = Environment.GetEnvironmentVariable("PATH");
             Environment.SetEnvironmentVariable("PATH", strBin + ":" + strPath);
-
-            using (BookService svc = new BookService())
+            try
             {
-                BookItemGroup grp = syncShelf();
-                using (MyPaperForm form = new MyPaperForm())
-                using (Dialogs dialogs = new Dialogs())
-                {
-                    GrpBookControl ctrl = clickGroup(form, grp);
-                    call(ctrl, "mBtnBasket_MouseClick", get(ctrl, "mBtnBasket"), new MouseEventArgs(MouseButtons.Left, 1, 5, 5, 0));
-                    Assert.False(ctrl.Visible);
-                }
-                Environment.SetEnvironmentVariable("PATH", strPath);
-
-                Assert.True(pump(() => File.Exists(strLog), 5000));
-                string strUrl = File.ReadAllText(strLog).Trim();
-                Assert.StartsWith(ConfigServerPath.m_defBuyBook_PrepareDetail, strUrl);
-                // The store page names the group and buy code it reads from the basket.
-                Assert.Contains("user reader: River Tales (buy code 1)", new System.Net.WebClient().DownloadString(strUrl));
+                act();
             }
+            finally
+            {
+                Environment.SetEnvironmentVariable("PATH", strPath);
+            }
+
+            Assert.True(pump(() => File.Exists(strLog), 5000));
+            return File.ReadAllText(strLog).Trim();
         }
 
         [Fact]
