@@ -247,25 +247,29 @@ namespace LanneZa.Tests
         {
             using (BookService svc = new BookService())
             {
+                setLibrary(svc, "buyCode=\"1\"", "buyCode=\"2\"");
+                setLibrary(svc, "endDate=\"9999-12-31 23:59:59\" />\n      </GrpBook>", "endDate=\"2030-06-30 00:00:00\" />\n      </GrpBook>");
                 BookItemGroup grp = syncShelf();
                 using (MyPaperForm form = new MyPaperForm())
                 using (Dialogs dialogs = new Dialogs())
                 {
                     clickGroup(form, grp);
-                    setLibrary(svc, "</GrpBook>", "<Book cid=\"B3002\" mbrLibSq=\"3002\" buyDate=\"2024-04-01 10:00:00\" endDate=\"9999-12-31 23:59:59\" /></GrpBook>");
+                    // The rental of volume 1 is extended and volume 2 is rented.
+                    setLibrary(svc, "endDate=\"2030-06-30 00:00:00\" />", "endDate=\"2031-06-30 00:00:00\" />"
+                               + "<Book cid=\"B3002\" mbrLibSq=\"3002\" buyDate=\"2024-04-01 10:00:00\" endDate=\"2031-06-30 00:00:00\" />");
 
                     GrpBookControl ctrl = clickGroup(form, grp);
 
-                    string strRead = mgr.getStringTable(7516);
-                    Assert.Equal(new[] { "*River Tales 1|" + strRead, "*River Tales 2|" + strRead }, rows(ctrl));
+                    string strVolume = "|2031-06-30 00:00:00 " + mgr.getStringTable(8066) + "|" + mgr.getStringTable(7516);
+                    Assert.Equal(new[] { "*River Tales 1" + strVolume, "*River Tales 2" + strVolume }, rows(ctrl));
                     Assert.False(((Control)get(ctrl, "mBtnBasket")).Enabled);
                     Assert.Empty(dialogs.Messages);
                 }
 
                 mgr.reLoad();
                 BookItemGroup loaded = (BookItemGroup)mgr.mUserCategoryMgr.getBookListOnWebPaper().Single(b => b.isGroup());
-                Assert.Equal(new[] { "B3001 River Tales 1 3001", "B3002 River Tales 2 3002" },
-                             loaded.getChildBookList().Select(b => b.m_strMivaLiaKey + " " + b.m_strTitle + " " + b.m_strMbrLibSq));
+                Assert.Equal(new[] { "B3001 River Tales 1 3001 2031-06-30 00:00:00", "B3002 River Tales 2 3002 2031-06-30 00:00:00" },
+                             loaded.getChildBookList().Select(b => b.m_strMivaLiaKey + " " + b.m_strTitle + " " + b.m_strMbrLibSq + " " + b.m_strEndDate));
             }
         }
 
