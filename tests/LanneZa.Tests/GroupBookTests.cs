@@ -116,8 +116,10 @@ namespace LanneZa.Tests
             }
         }
 
-        [Fact]
-        public void failedFetch_showsItsMessage_andKeepsTheVolumesKnown()
+        [Theory]
+        [InlineData(true)]
+        [InlineData(false)]
+        public void failedFetch_showsItsMessage_andKeepsTheVolumesKnown(bool bServiceDown)
         {
             using (BookService svc = new BookService())
             {
@@ -126,7 +128,10 @@ namespace LanneZa.Tests
                 using (Dialogs dialogs = new Dialogs())
                 {
                     clickGroup(form, grp);
-                    svc.Dispose();
+                    if (bServiceDown)
+                        svc.Dispose();
+                    else
+                        setLibrary(svc, "<GrpBook grpProdSq=\"G3000\"", "<GrpBook grpProdSq=\"G3999\"");
 
                     GrpBookControl ctrl = clickGroup(form, grp);
 
