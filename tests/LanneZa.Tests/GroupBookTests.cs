@@ -42,7 +42,7 @@ namespace LanneZa.Tests
             if (Directory.Exists(ConfigPath.m_defPathRoot))
                 Directory.Delete(ConfigPath.m_defPathRoot, true);
 
-            using (Dialogs dialogs = new Dialogs())
+            using (new Dialogs())
                 new SynchForm(true, 0, 0, 800, 600).ShowDialog();
             mgr.reLoad();
 
@@ -84,6 +84,15 @@ namespace LanneZa.Tests
             File.WriteAllText(strFile, strXml.Replace(strFrom, strTo));
         }
 
+        /// <summary>
+        /// Makes the sample group a rental (buy code 2) whose held volume 1 ends at the date.
+        /// </summary>
+        private static void rentGroup(BookService svc, string strEndDate)
+        {
+            setLibrary(svc, "buyCode=\"1\"", "buyCode=\"2\"");
+            setLibrary(svc, "endDate=\"9999-12-31 23:59:59\" />\n      </GrpBook>", "endDate=\"" + strEndDate + "\" />\n      </GrpBook>");
+        }
+
         [Theory]
         [InlineData("1", "", "")]
         [InlineData("2", "2030-06-30 00:00:00", "|")]
@@ -92,11 +101,7 @@ namespace LanneZa.Tests
             using (BookService svc = new BookService())
             {
                 if (!strEndDate.Equals(""))
-                {
-                    setLibrary(svc, "buyCode=\"1\"", "buyCode=\"" + strBuyCode + "\"");
-                    setLibrary(svc, "mbrLibSq=\"3001\" buyDate=\"2024-03-05 13:00:00\" endDate=\"9999-12-31 23:59:59\"",
-                               "mbrLibSq=\"3001\" buyDate=\"2024-03-05 13:00:00\" endDate=\"" + strEndDate + "\"");
-                }
+                    rentGroup(svc, strEndDate);
                 BookItemGroup grp = syncShelf();
                 Assert.Empty(grp.getChildBookList());
 
@@ -198,9 +203,7 @@ namespace LanneZa.Tests
         {
             using (BookService svc = new BookService())
             {
-                setLibrary(svc, "buyCode=\"1\"", "buyCode=\"2\"");
-                setLibrary(svc, "mbrLibSq=\"3001\" buyDate=\"2024-03-05 13:00:00\" endDate=\"9999-12-31 23:59:59\"",
-                           "mbrLibSq=\"3001\" buyDate=\"2024-03-05 13:00:00\" endDate=\"2023-02-01 00:00:00\"");
+                rentGroup(svc, "2023-02-01 00:00:00");
                 BookItemGroup grp = syncShelf();
                 List<string> listMsg = null;
                 string strUrl = browserAddress(() =>
@@ -252,8 +255,7 @@ namespace LanneZa.Tests
         {
             using (BookService svc = new BookService())
             {
-                setLibrary(svc, "buyCode=\"1\"", "buyCode=\"2\"");
-                setLibrary(svc, "endDate=\"9999-12-31 23:59:59\" />\n      </GrpBook>", "endDate=\"2030-06-30 00:00:00\" />\n      </GrpBook>");
+                rentGroup(svc, "2030-06-30 00:00:00");
                 BookItemGroup grp = syncShelf();
                 using (MyPaperForm form = new MyPaperForm())
                 using (Dialogs dialogs = new Dialogs())
