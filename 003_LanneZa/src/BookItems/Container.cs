@@ -416,13 +416,15 @@ namespace LanneZa.BookItems
         }
 
         /// <summary>
-        /// Saves only that category; the shelf file is not rewritten.
+        /// Saves only that category (the PC shelf in its own form); the shelf file is not rewritten.
         /// </summary>
         public bool deleteBook(Book delBook, int nCategoryIndex) //for View
         {
             Category delBookCategory = m_listBCategory[nCategoryIndex];
             if (delBookCategory.deleteBook(delBook))
             {
+                if (delBookCategory.getCode().Equals(ConfigValue.m_defCategoryKey_PC))
+                    return delBookCategory.savePC();
                 return delBookCategory.save();
             }
 

@@ -145,7 +145,7 @@ namespace LanneZa.Login {
                 Close();
             }
             else {
-                MessageBox.Show(msg, mgmt.getStringTable("8001"));
+                MessageBox.Show(msg, mgmt.getStringTable(8001));
             }
 
 

@@ -178,6 +178,7 @@ namespace LanneZa.Mgmt
             if (!IsLogin)
             {
                 MivaliaId = "pc";
+                MivaliaPwd = "";
             }
             else
             {

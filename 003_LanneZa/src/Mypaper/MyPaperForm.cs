@@ -1563,7 +1563,7 @@ namespace LanneZa.Mypaper
 	    	{
 				// PDFs open in a separate executable in the pdf folder beside the application, not
 				// in a form of this process.
-				string uPdfExe = Path.GetDirectoryName(Application.ExecutablePath) + "\\pdf\\mivaLiaPdf.exe";
+				string uPdfExe = ConfigPath.m_defProcExePath + "\\pdf\\mivaLiaPdf.exe";
 				string lang			= mgr.getLangCodeFromLocaleCode();
 
 				
@@ -1734,7 +1734,7 @@ namespace LanneZa.Mypaper
 
             if (childBook.getFileType().Equals("PDF"))				// pdf 문서인가?
             {
-                string uPdfExe = Path.GetDirectoryName(Application.ExecutablePath) + "\\pdf\\mivaLiaPdf.exe";
+                string uPdfExe = ConfigPath.m_defProcExePath + "\\pdf\\mivaLiaPdf.exe";
                 string lang = mgr.getLangCodeFromLocaleCode();
 
                 if (childBook.isDRM())
@@ -2067,9 +2067,9 @@ namespace LanneZa.Mypaper
 			}
 
 
-			// Imported books go to category 0, so that category is selected and the shelf restarts
-			// at page 1.
-			mMenuControls.setSelectCategoryIndex(0);
+			// Imported books go to category 0, the PC entry of the menu (-2), so that entry is
+			// selected and the shelf restarts at page 1.
+			mMenuControls.setSelectCategoryIndex(-2);
 
 
             clearBookcaseLine();
