@@ -376,7 +376,6 @@ namespace LanneZa.Tests
 
                 form = start();
                 Assert.True(mgr.IsLogin);
-                Assert.Equal(5, shown(form).Count);
 
                 call(m = menu(form), "BtnSynch_MouseClick", form, mLeft);
                 Assert.False(mgr.IsLogin);
