@@ -30,6 +30,15 @@ namespace LanneZa.Tests
         }
 
         /// <summary>
+        /// Each test starts as the program does: no shelf read yet and no login remembered.
+        /// </summary>
+        protected TestEnv()
+        {
+            LanneZa.Mgmt.Manager.getInstance().getBookContainer().Dispose();
+            File.Delete(LanneZa.Mgmt.ConfigPath.m_defPathRecentUser);
+        }
+
+        /// <summary>
         /// A new folder under the test home.
         /// </summary>
         public static string newFolder()
