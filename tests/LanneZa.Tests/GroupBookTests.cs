@@ -21,6 +21,17 @@ namespace LanneZa.Tests
     /// </summary>
     public class GroupBookTests : TestEnv
     {
+        /// <summary>
+        /// The shelf, with its one-shot notice check off (the notice is another job's): its timer
+        /// outlives the form and would open the notice in a later test.
+        /// </summary>
+        private static MyPaperForm newShelf()
+        {
+            MyPaperForm form = new MyPaperForm();
+            ((Timer)ViewerHost.field(form, "mNotiTimerLoad")).Stop();
+            return form;
+        }
+
         private readonly Manager mgr;
 
         public GroupBookTests()
@@ -105,7 +116,7 @@ namespace LanneZa.Tests
                 BookItemGroup grp = syncShelf();
                 Assert.Empty(grp.getChildBookList());
 
-                using (MyPaperForm form = new MyPaperForm())
+                using (MyPaperForm form = newShelf())
                 using (Dialogs dialogs = new Dialogs())
                 {
                     GrpBookControl ctrl = clickGroup(form, grp);
@@ -129,7 +140,7 @@ namespace LanneZa.Tests
             using (BookService svc = new BookService())
             {
                 BookItemGroup grp = syncShelf();
-                using (MyPaperForm form = new MyPaperForm())
+                using (MyPaperForm form = newShelf())
                 using (Dialogs dialogs = new Dialogs())
                 {
                     clickGroup(form, grp);
@@ -152,7 +163,7 @@ namespace LanneZa.Tests
             using (BookService svc = new BookService())
             {
                 BookItemGroup grp = syncShelf();
-                using (MyPaperForm form = new MyPaperForm())
+                using (MyPaperForm form = newShelf())
                 using (Dialogs dialogs = new Dialogs())
                 {
                     for (int i = 0; i < 2; i++)
@@ -183,7 +194,7 @@ namespace LanneZa.Tests
                 BookItemGroup grp = syncShelf();
                 string strUrl = browserAddress(() =>
                 {
-                    using (MyPaperForm form = new MyPaperForm())
+                    using (MyPaperForm form = newShelf())
                     using (Dialogs dialogs = new Dialogs())
                     {
                         GrpBookControl ctrl = clickGroup(form, grp);
@@ -208,7 +219,7 @@ namespace LanneZa.Tests
                 List<string> listMsg = null;
                 string strUrl = browserAddress(() =>
                 {
-                    using (MyPaperForm form = new MyPaperForm())
+                    using (MyPaperForm form = newShelf())
                     using (Dialogs dialogs = new Dialogs())
                     {
                         GrpBookControl ctrl = clickGroup(form, grp);
@@ -257,7 +268,7 @@ namespace LanneZa.Tests
             {
                 rentGroup(svc, "2030-06-30 00:00:00");
                 BookItemGroup grp = syncShelf();
-                using (MyPaperForm form = new MyPaperForm())
+                using (MyPaperForm form = newShelf())
                 using (Dialogs dialogs = new Dialogs())
                 {
                     clickGroup(form, grp);

@@ -27,6 +27,8 @@ namespace LanneZa.Tests
         public void stringTable_followsChosenLanguage()
         {
             Manager mgr = Manager.getInstance();
+            // A first run: the marker beside the program has the tables copied.
+            File.WriteAllText(Path.Combine(ConfigPath.m_defProcExePath, "firstRun.txt"), "");
 
             setLocale("ko");
             Assert.True(mgr.loadLocaleStringTable());
