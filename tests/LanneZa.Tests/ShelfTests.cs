@@ -388,6 +388,44 @@ namespace LanneZa.Tests
             }
         }
 
+        // ---- open server books -----------------------------------------------------------------
+
+        [Fact]
+        public void openServerBooks_endedRentalRefused_downloadOnFirstOpen_adultWarned_viewerByKind()
+        {
+            using (BookService svc = new BookService())
+            {
+                string strLib = Path.Combine(svc.DataFolder, "library.xml");
+                File.WriteAllText(strLib, File.ReadAllText(strLib).Replace("drm=\"1\" cover=\"covers/B1001.png\" adult=\"0\"", "drm=\"1\" cover=\"covers/B1001.png\" adult=\"1\""));
+                string strPdfLog = Path.Combine(Home, "pdf.log");
+                Environment.SetEnvironmentVariable("MIVALIAPDF_LOG", strPdfLog);
+                Environment.SetEnvironmentVariable("MIVALIAPDF_NOWINDOW", "1");
+                MyPaperForm form = start();
+                ((Timer)get(form, "mNotiTimerLoad")).Stop();
+                login(form, false);
+                mDialogs.Forms.Clear();
+                string[] titles = { "The Borrowed Summer", "바람의 노래", "Little Robot", "Harbor Notes" };
+                Assert.DoesNotContain(titles, t => view(form, t).mBook.isExistContent());
+
+                foreach (string strTitle in titles)
+                    call(form, "BookItemView_MouseUp", view(form, strTitle), mLeft);
+
+                Assert.Equal(new[] { mgr.getStringTable(8061) + "|" + mgr.getStringTable(9282, 9222) }, mDialogs.Messages);
+                // The download dialog closes itself, often before the dialogs see it: its files tell.
+                Assert.Equal(titles.Skip(1), titles.Where(t => view(form, t).mBook.isExistContent()));
+                Assert.Equal(new[] { "AdultAlertForm" }, mDialogs.Forms.Select(f => f.GetType().Name).Where(n => n != "DownloadBookForm"));
+                Assert.Equal(new[] { "UViewerForm", "CatoonViewerForm" }, mgr.mViewerFormList.Select(f => f.GetType().Name));
+                Book pdf = view(form, "Harbor Notes").mBook;
+                string strArgs = " " + pdf.getDefRootPath() + "B1003.pdf -lang " + mgr.getLangCodeFromLocaleCode() + " -zoom 150 -bg-color #FF0000 -printable 1 -data9-key ";
+                Assert.True(pump(() => File.Exists(strPdfLog) && File.ReadAllLines(strPdfLog).Length == 1, 20000));
+                // The stand-in read the downloaded file with the key it was given: a PDF of 3 pages.
+                Assert.StartsWith("B1003.pdf pages=3" + strArgs, File.ReadAllLines(strPdfLog)[0]);
+                foreach (Form viewer in mgr.mViewerFormList.ToList())
+                    viewer.Close();
+                end(form);
+            }
+        }
+
         // ---- help, info, pages in the browser, close -----------------------------------------
 
         [Fact]
