@@ -138,13 +138,16 @@ namespace LanneZa.Tests
         private static readonly MouseEventArgs mRight = new MouseEventArgs(MouseButtons.Right, 1, 10, 10, 0);
 
         /// <summary>
-        /// Starts as Program.Main does: the splash loads the library, then the shelf is shown (the
-        /// first-run help answered by the dialogs, else turned off).
+        /// Starts as Program.Main does in a new process (no shelf read, the help settings read from
+        /// their file): the splash loads the library, then the shelf is shown (the first-run help
+        /// answered by the dialogs, else turned off).
         /// </summary>
         private MyPaperForm start(bool bHelp = false, int nRows = 3, int nCols = 6)
         {
             if (!bHelp)
                 new Mypaper.HelpUI.HelpUIInfo().setHelpUIValue_MyPaper("0");
+            mgr.getBookContainer().Dispose();
+            typeof(Manager).GetField("mHelpUIInfo", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(mgr, new Mypaper.HelpUI.HelpUIInfo());
             Application.Run(new SplashWnd());
             mgr.mConfigData.mBookcaseRow = nRows;
             mgr.mConfigData.mBookcaseCol = nCols;
@@ -427,6 +430,22 @@ namespace LanneZa.Tests
         }
 
         // ---- help, info, pages in the browser, close -----------------------------------------
+
+        [Fact]
+        public void firstRunHelp_dontShowAgainKeptAtTheNextStart()
+        {
+            mDialogs.Answer = f => f is Mypaper.HelpUI.MyPaperHelpForm && f.BeginInvoke(new Action(() =>
+            {
+                call(f, "mChkOpenWnd_MouseClick", get(f, "mChkOpenWnd"), mLeft);
+                call(f, "mBtnClose_Click", f, EventArgs.Empty);
+            })) != null;
+            end(start(true));
+            Assert.IsType<Mypaper.HelpUI.MyPaperHelpForm>(Assert.Single(mDialogs.Forms));
+
+            MyPaperForm form = start(true);
+            Assert.Single(mDialogs.Forms);
+            end(form);
+        }
 
         [Fact]
         public void info_andPagesInTheBrowser()
