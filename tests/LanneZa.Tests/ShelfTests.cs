@@ -302,7 +302,7 @@ namespace LanneZa.Tests
         }
 
         [Fact]
-        public void deleteByContextMenu_otherBooksStayInTheSavedPcShelf()
+        public void deleteByContextMenu_otherBooksStayAfterARestart()
         {
             string strFolder = newFolder();
             MyPaperForm form = start();
@@ -313,9 +313,27 @@ namespace LanneZa.Tests
             call(form, "MenuItemDelBook_Click", form, EventArgs.Empty);
             Assert.Equal(new[] { "Keep One", "Keep Two" }, shown(form).OrderBy(t => t));
             end(form);
-            Container container = new Container();
-            container.load(mgr, null);
-            Assert.Equal(new[] { "Keep One", "Keep Two" }, container.getBPaper()[0].getBookItemList().Select(b => b.getTitle()).OrderBy(t => t));
+
+            // A second start through Program.Main, with nothing read yet as in a new process: the
+            // shelf it shows is noted and closed.
+            mgr.getBookContainer().Dispose();
+            List<string> titles = null;
+            using (Timer timer = new Timer())
+            {
+                timer.Interval = 200;
+                timer.Tick += delegate
+                {
+                    MyPaperForm shelf = Application.OpenForms.OfType<MyPaperForm>().FirstOrDefault(f => f.Visible && !(bool)get(f, "m_bFirstPainting"));
+                    if (shelf != null)
+                    {
+                        titles = shown(shelf);
+                        shelf.Close();
+                    }
+                };
+                timer.Start();
+                typeof(Manager).Assembly.EntryPoint.Invoke(null, new object[] { new string[0] });
+            }
+            Assert.Equal(new[] { "Keep One", "Keep Two" }, titles.OrderBy(t => t));
         }
 
         // ---- login, sync, notice, categories, logout -------------------------------------------
