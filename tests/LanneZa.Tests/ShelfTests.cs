@@ -219,6 +219,31 @@ namespace LanneZa.Tests
                 call(form, "MyPaperForm_DragDrop", form, new DragEventArgs(data, 0, 0, 0, DragDropEffects.Copy, DragDropEffects.Copy));
         }
 
+        /// <summary>
+        /// Starts through Program.Main as a new process would (nothing read yet) and closes what it
+        /// shows: the shelf once painted, its titles returned, or the viewer of the file given.
+        /// </summary>
+        private static List<string> runMain(params string[] args)
+        {
+            Manager.getInstance().getBookContainer().Dispose();
+            List<string> titles = null;
+            using (Timer timer = new Timer())
+            {
+                timer.Interval = 200;
+                timer.Tick += delegate
+                {
+                    Form open = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Visible && (f is Viewer.UViewerForm || f is MyPaperForm && !(bool)get(f, "m_bFirstPainting")));
+                    if (open is MyPaperForm)
+                        titles = shown((MyPaperForm)open);
+                    if (open != null)
+                        open.Close();
+                };
+                timer.Start();
+                typeof(Manager).Assembly.EntryPoint.Invoke(null, new object[] { args });
+            }
+            return titles;
+        }
+
         // ---- shelf: pages, search ------------------------------------------------------------
 
         [Fact]
@@ -314,26 +339,21 @@ namespace LanneZa.Tests
             Assert.Equal(new[] { "Keep One", "Keep Two" }, shown(form).OrderBy(t => t));
             end(form);
 
-            // A second start through Program.Main, with nothing read yet as in a new process: the
-            // shelf it shows is noted and closed.
-            mgr.getBookContainer().Dispose();
-            List<string> titles = null;
-            using (Timer timer = new Timer())
-            {
-                timer.Interval = 200;
-                timer.Tick += delegate
-                {
-                    MyPaperForm shelf = Application.OpenForms.OfType<MyPaperForm>().FirstOrDefault(f => f.Visible && !(bool)get(f, "m_bFirstPainting"));
-                    if (shelf != null)
-                    {
-                        titles = shown(shelf);
-                        shelf.Close();
-                    }
-                };
-                timer.Start();
-                typeof(Manager).Assembly.EntryPoint.Invoke(null, new object[] { new string[0] });
-            }
+            List<string> titles = runMain();
             Assert.Equal(new[] { "Keep One", "Keep Two" }, titles.OrderBy(t => t));
+        }
+
+        [Fact]
+        public void singleFileOpen_addsTheFileToThePcShelf_whichKeepsItsBooks()
+        {
+            string strFolder = newFolder();
+            MyPaperForm form = start();
+            drop(form, epub("Shelved", strFolder));
+            end(form);
+
+            runMain(epub("Opened Alone", strFolder));
+
+            Assert.Equal(new[] { "Opened Alone", "Shelved" }, runMain().OrderBy(t => t));
         }
 
         // ---- login, sync, notice, categories, logout -------------------------------------------

@@ -221,9 +221,9 @@ namespace LanneZa.Splash
                 {
                     bookCategory.addBookItem(0, abookItem);
                     // A failed save is retried once.
-                    if (bookCategory.saveCategory() == false)
+                    if (bookCategory.savePC() == false)
                     {
-                        bookCategory.saveCategory();
+                        bookCategory.savePC();
                     }
                 }
                 else
