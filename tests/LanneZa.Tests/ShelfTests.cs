@@ -138,13 +138,16 @@ namespace LanneZa.Tests
         private static readonly MouseEventArgs mRight = new MouseEventArgs(MouseButtons.Right, 1, 10, 10, 0);
 
         /// <summary>
-        /// Starts as Program.Main does: the splash loads the library, then the shelf is shown (the
-        /// first-run help answered by the dialogs, else turned off).
+        /// Starts as Program.Main does in a new process (no shelf read, the help settings read from
+        /// their file): the splash loads the library, then the shelf is shown (the first-run help
+        /// answered by the dialogs, else turned off).
         /// </summary>
         private MyPaperForm start(bool bHelp = false, int nRows = 3, int nCols = 6)
         {
             if (!bHelp)
                 new Mypaper.HelpUI.HelpUIInfo().setHelpUIValue_MyPaper("0");
+            mgr.getBookContainer().Dispose();
+            typeof(Manager).GetField("mHelpUIInfo", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(mgr, new Mypaper.HelpUI.HelpUIInfo());
             Application.Run(new SplashWnd());
             mgr.mConfigData.mBookcaseRow = nRows;
             mgr.mConfigData.mBookcaseCol = nCols;
@@ -214,6 +217,31 @@ namespace LanneZa.Tests
             call(form, "MyPaperForm_DragEnter", form, enter);
             if (enter.Effect != DragDropEffects.None)
                 call(form, "MyPaperForm_DragDrop", form, new DragEventArgs(data, 0, 0, 0, DragDropEffects.Copy, DragDropEffects.Copy));
+        }
+
+        /// <summary>
+        /// Starts through Program.Main as a new process would (nothing read yet) and closes what it
+        /// shows: the shelf once painted, its titles returned, or the viewer of the file given.
+        /// </summary>
+        private static List<string> runMain(params string[] args)
+        {
+            Manager.getInstance().getBookContainer().Dispose();
+            List<string> titles = null;
+            using (Timer timer = new Timer())
+            {
+                timer.Interval = 200;
+                timer.Tick += delegate
+                {
+                    Form open = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Visible && (f is Viewer.UViewerForm || f is MyPaperForm && !(bool)get(f, "m_bFirstPainting")));
+                    if (open is MyPaperForm)
+                        titles = shown((MyPaperForm)open);
+                    if (open != null)
+                        open.Close();
+                };
+                timer.Start();
+                typeof(Manager).Assembly.EntryPoint.Invoke(null, new object[] { args });
+            }
+            return titles;
         }
 
         // ---- shelf: pages, search ------------------------------------------------------------
@@ -299,7 +327,7 @@ namespace LanneZa.Tests
         }
 
         [Fact]
-        public void deleteByContextMenu_otherBooksStayInTheSavedPcShelf()
+        public void deleteByContextMenu_otherBooksStayAfterARestart()
         {
             string strFolder = newFolder();
             MyPaperForm form = start();
@@ -310,9 +338,22 @@ namespace LanneZa.Tests
             call(form, "MenuItemDelBook_Click", form, EventArgs.Empty);
             Assert.Equal(new[] { "Keep One", "Keep Two" }, shown(form).OrderBy(t => t));
             end(form);
-            Container container = new Container();
-            container.load(mgr, null);
-            Assert.Equal(new[] { "Keep One", "Keep Two" }, container.getBPaper()[0].getBookItemList().Select(b => b.getTitle()).OrderBy(t => t));
+
+            List<string> titles = runMain();
+            Assert.Equal(new[] { "Keep One", "Keep Two" }, titles.OrderBy(t => t));
+        }
+
+        [Fact]
+        public void singleFileOpen_addsTheFileToThePcShelf_whichKeepsItsBooks()
+        {
+            string strFolder = newFolder();
+            MyPaperForm form = start();
+            drop(form, epub("Shelved", strFolder));
+            end(form);
+
+            runMain(epub("Opened Alone", strFolder));
+
+            Assert.Equal(new[] { "Opened Alone", "Shelved" }, runMain().OrderBy(t => t));
         }
 
         // ---- login, sync, notice, categories, logout -------------------------------------------
@@ -388,7 +429,61 @@ namespace LanneZa.Tests
             }
         }
 
+        // ---- open server books -----------------------------------------------------------------
+
+        [Fact]
+        public void openServerBooks_endedRentalRefused_downloadOnFirstOpen_adultWarned_viewerByKind()
+        {
+            using (BookService svc = new BookService())
+            {
+                string strLib = Path.Combine(svc.DataFolder, "library.xml");
+                File.WriteAllText(strLib, File.ReadAllText(strLib).Replace("drm=\"1\" cover=\"covers/B1001.png\" adult=\"0\"", "drm=\"1\" cover=\"covers/B1001.png\" adult=\"1\""));
+                string strPdfLog = Path.Combine(Home, "pdf.log");
+                Environment.SetEnvironmentVariable("MIVALIAPDF_LOG", strPdfLog);
+                Environment.SetEnvironmentVariable("MIVALIAPDF_NOWINDOW", "1");
+                MyPaperForm form = start();
+                ((Timer)get(form, "mNotiTimerLoad")).Stop();
+                login(form, false);
+                mDialogs.Forms.Clear();
+                string[] titles = { "The Borrowed Summer", "바람의 노래", "Little Robot", "Harbor Notes" };
+                Assert.DoesNotContain(titles, t => view(form, t).mBook.isExistContent());
+
+                foreach (string strTitle in titles)
+                    call(form, "BookItemView_MouseUp", view(form, strTitle), mLeft);
+
+                Assert.Equal(new[] { mgr.getStringTable(8061) + "|" + mgr.getStringTable(9282, 9222) }, mDialogs.Messages);
+                // The download dialog closes itself, often before the dialogs see it: its files tell.
+                Assert.Equal(titles.Skip(1), titles.Where(t => view(form, t).mBook.isExistContent()));
+                Assert.Equal(new[] { "AdultAlertForm" }, mDialogs.Forms.Select(f => f.GetType().Name).Where(n => n != "DownloadBookForm"));
+                Assert.Equal(new[] { "UViewerForm", "CatoonViewerForm" }, mgr.mViewerFormList.Select(f => f.GetType().Name));
+                Book pdf = view(form, "Harbor Notes").mBook;
+                string strArgs = " " + pdf.getDefRootPath() + "B1003.pdf -lang " + mgr.getLangCodeFromLocaleCode() + " -zoom 150 -bg-color #FF0000 -printable 1 -data9-key ";
+                Assert.True(pump(() => File.Exists(strPdfLog) && File.ReadAllLines(strPdfLog).Length == 1, 20000));
+                // The stand-in read the downloaded file with the key it was given: a PDF of 3 pages.
+                Assert.StartsWith("B1003.pdf pages=3" + strArgs, File.ReadAllLines(strPdfLog)[0]);
+                foreach (Form viewer in mgr.mViewerFormList.ToList())
+                    viewer.Close();
+                end(form);
+            }
+        }
+
         // ---- help, info, pages in the browser, close -----------------------------------------
+
+        [Fact]
+        public void firstRunHelp_dontShowAgainKeptAtTheNextStart()
+        {
+            mDialogs.Answer = f => f is Mypaper.HelpUI.MyPaperHelpForm && f.BeginInvoke(new Action(() =>
+            {
+                call(f, "mChkOpenWnd_MouseClick", get(f, "mChkOpenWnd"), mLeft);
+                call(f, "mBtnClose_Click", f, EventArgs.Empty);
+            })) != null;
+            end(start(true));
+            Assert.IsType<Mypaper.HelpUI.MyPaperHelpForm>(Assert.Single(mDialogs.Forms));
+
+            MyPaperForm form = start(true);
+            Assert.Single(mDialogs.Forms);
+            end(form);
+        }
 
         [Fact]
         public void info_andPagesInTheBrowser()
