@@ -48,32 +48,11 @@ namespace LanneZa.Tests
         {
             Manager.getInstance().mViewerFormList.Clear();
             MyPaperForm shelf = new MyPaperForm();
-            field<Timer>(shelf, "mNotiTimerLoad").Stop();
+            ((Timer)field(shelf, "mNotiTimerLoad")).Stop();
             call(shelf, "BookItemView_MouseUp", new BookItemView(book, Manager.getInstance(), 1, 1), new MouseEventArgs(MouseButtons.Left, 1, 10, 10, 0));
             CatoonViewerForm viewer = null;
             Assert.True(pump(() => (viewer = Manager.getInstance().mViewerFormList.Find(f => f is CatoonViewerForm) as CatoonViewerForm) != null && viewer.Visible));
             return viewer;
-        }
-
-        private static object call(object target, string strMethod, params object[] args)
-        {
-            return target.GetType().GetMethod(strMethod, mAll).Invoke(target, args);
-        }
-
-        private static T field<T>(object target, string strField)
-        {
-            return (T)target.GetType().GetField(strField, mAll).GetValue(target);
-        }
-
-        private static bool pump(Func<bool> cond, int nMs = 5000)
-        {
-            DateTime end = DateTime.Now.AddMilliseconds(nMs);
-            while (!cond() && DateTime.Now < end)
-            {
-                Application.DoEvents();
-                System.Threading.Thread.Sleep(10);
-            }
-            return cond();
         }
 
         /// <summary>
@@ -91,7 +70,7 @@ namespace LanneZa.Tests
                     if (f.GetType().Name.Equals("MessageBoxForm"))
                     {
                         timer.Stop();
-                        strText = field<string>(f, "msgbox_text");
+                        strText = (string)field(f, "msgbox_text");
                         f.Close();
                         return;
                     }
@@ -108,7 +87,7 @@ namespace LanneZa.Tests
         /// </summary>
         private static Color shown(CatoonViewerForm viewer)
         {
-            ImgContentPanel panel = field<ImgContentPanel>(viewer, "ImgViewer_Panel");
+            ImgContentPanel panel = (ImgContentPanel)field(viewer, "ImgViewer_Panel");
             using (Bitmap bmp = new Bitmap(panel.Width, panel.Height))
             {
                 panel.DrawToBitmap(bmp, new Rectangle(0, 0, panel.Width, panel.Height));
@@ -122,7 +101,7 @@ namespace LanneZa.Tests
         /// </summary>
         private static void assertFitted(ImgContentPanel panel)
         {
-            Image img = field<Image>(panel, "mCatoonImage");
+            Image img = (Image)field(panel, "mCatoonImage");
             Assert.InRange(img.Width, 1, panel.Width);
             Assert.InRange(img.Height, 1, panel.Height);
             Assert.True(img.Width * 100 > panel.Width * 98 || img.Height * 100 > panel.Height * 98, img.Size + " in " + panel.Size);
@@ -134,7 +113,7 @@ namespace LanneZa.Tests
             CatoonViewerForm viewer = openFromShelf(importComic("", new Size(600, 1000)));
 
             Assert.Equal(Color.Red.ToArgb(), shown(viewer).ToArgb());
-            assertFitted(field<ImgContentPanel>(viewer, "ImgViewer_Panel"));
+            assertFitted((ImgContentPanel)field(viewer, "ImgViewer_Panel"));
             viewer.Close();
         }
 
@@ -167,7 +146,7 @@ namespace LanneZa.Tests
         public void fullScreenAndBack_thenMoveAndResizeByFrame()
         {
             CatoonViewerForm viewer = openFromShelf(importComic("", new Size(918, 1224)));
-            ImgContentPanel panel = field<ImgContentPanel>(viewer, "ImgViewer_Panel");
+            ImgContentPanel panel = (ImgContentPanel)field(viewer, "ImgViewer_Panel");
             Size normal = panel.Size;
             Rectangle screen = Screen.PrimaryScreen.Bounds;
 
@@ -188,7 +167,7 @@ namespace LanneZa.Tests
             call(viewer, "HcT1_Layout_MouseUp", null, null);
             Assert.Equal(new Point(start.X + 40, start.Y + 20), viewer.Location);
 
-            Control corner = field<Control>(viewer, "HcRb_Layout");
+            Control corner = (Control)field(viewer, "HcRb_Layout");
             call(viewer, "HcRb_Layout_MouseDown", corner, new MouseEventArgs(MouseButtons.Left, 1, 0, 0, 0));
             call(viewer, "HcRb_Layout_MouseMove", corner, new MouseEventArgs(MouseButtons.Left, 0, 500, 100, 0));
             call(viewer, "HcRb_Layout_MouseUp", corner, new MouseEventArgs(MouseButtons.Left, 1, 500, 100, 0));

@@ -28,7 +28,7 @@ namespace LanneZa.Tests
         private static MyPaperForm newShelf()
         {
             MyPaperForm form = new MyPaperForm();
-            ((Timer)ViewerHost.field(form, "mNotiTimerLoad")).Stop();
+            ((Timer)field(form, "mNotiTimerLoad")).Stop();
             return form;
         }
 
@@ -67,7 +67,7 @@ namespace LanneZa.Tests
         {
             BookItemView view = new BookItemView(grp, Manager.getInstance(), 1, 1);
             call(form, "BookItemView_MouseUp", view, new MouseEventArgs(MouseButtons.Left, 1, 20, 20, 0));
-            return (GrpBookControl)get(form, "mGroupBookCtrl");
+            return (GrpBookControl)field(form, "mGroupBookCtrl");
         }
 
         /// <summary>
@@ -77,7 +77,7 @@ namespace LanneZa.Tests
         private static List<string> rows(GrpBookControl ctrl)
         {
             List<string> list = new List<string>();
-            foreach (Control row in ((Control)get(ctrl, "ChildBookFrmPanel")).Controls)
+            foreach (Control row in ((Control)field(ctrl, "ChildBookFrmPanel")).Controls)
             {
                 if (row.Height == 1)
                     continue;
@@ -125,7 +125,7 @@ namespace LanneZa.Tests
                     string strRead = mgr.getStringTable(7516);
                     string strDate = strEndDate.Equals("") ? "" : strEndDate + " " + mgr.getStringTable(8066) + "|";
                     Assert.Equal(new[] { "*River Tales 1|" + strDate + strRead, "River Tales 2" + strDateLine }, rows(ctrl));
-                    Control basket = (Control)get(ctrl, "mBtnBasket");
+                    Control basket = (Control)field(ctrl, "mBtnBasket");
                     Assert.Equal(mgr.getStringTable(strBuyCode.Equals("1") ? 7514 : 7515), basket.Text);
                     Assert.True(basket.Enabled);
                 }
@@ -169,7 +169,7 @@ namespace LanneZa.Tests
                     for (int i = 0; i < 2; i++)
                     {
                         GrpBookControl ctrl = clickGroup(form, grp);
-                        Control read = ((Control)get(ctrl, "ChildBookFrmPanel")).Controls[0].Controls[1];
+                        Control read = ((Control)field(ctrl, "ChildBookFrmPanel")).Controls[0].Controls[1];
                         call(ctrl, "BtnOpenBook_MouseClick", read, EventArgs.Empty);
 
                         Assert.False(ctrl.Visible);
@@ -198,7 +198,7 @@ namespace LanneZa.Tests
                     using (Dialogs dialogs = new Dialogs())
                     {
                         GrpBookControl ctrl = clickGroup(form, grp);
-                        call(ctrl, "mBtnBasket_MouseClick", get(ctrl, "mBtnBasket"), new MouseEventArgs(MouseButtons.Left, 1, 5, 5, 0));
+                        call(ctrl, "mBtnBasket_MouseClick", field(ctrl, "mBtnBasket"), new MouseEventArgs(MouseButtons.Left, 1, 5, 5, 0));
                         Assert.False(ctrl.Visible);
                     }
                 });
@@ -223,7 +223,7 @@ namespace LanneZa.Tests
                     using (Dialogs dialogs = new Dialogs())
                     {
                         GrpBookControl ctrl = clickGroup(form, grp);
-                        Control read = ((Control)get(ctrl, "ChildBookFrmPanel")).Controls[0].Controls[2];
+                        Control read = ((Control)field(ctrl, "ChildBookFrmPanel")).Controls[0].Controls[2];
                         call(ctrl, "BtnOpenBook_MouseClick", read, EventArgs.Empty);
                         listMsg = dialogs.Messages;
                     }
@@ -280,7 +280,7 @@ namespace LanneZa.Tests
 
                     string strVolume = "|2031-06-30 00:00:00 " + mgr.getStringTable(8066) + "|" + mgr.getStringTable(7516);
                     Assert.Equal(new[] { "*River Tales 1" + strVolume, "*River Tales 2" + strVolume }, rows(ctrl));
-                    Assert.False(((Control)get(ctrl, "mBtnBasket")).Enabled);
+                    Assert.False(((Control)field(ctrl, "mBtnBasket")).Enabled);
                     Assert.Empty(dialogs.Messages);
                 }
 
@@ -292,30 +292,6 @@ namespace LanneZa.Tests
         }
 
         #region helpers
-
-        private static object get(object obj, string strField)
-        {
-            return obj.GetType().GetField(strField, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(obj);
-        }
-
-        private static object call(object obj, string strMethod, params object[] args)
-        {
-            return obj.GetType().GetMethod(strMethod, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(obj, args);
-        }
-
-        /// <summary>
-        /// Pumps the message loop until the condition holds or the time is up.
-        /// </summary>
-        private static bool pump(Func<bool> cond, int nMillis)
-        {
-            Stopwatch watch = Stopwatch.StartNew();
-            while (!cond() && watch.ElapsedMilliseconds < nMillis)
-            {
-                Application.DoEvents();
-                System.Threading.Thread.Sleep(10);
-            }
-            return cond();
-        }
 
         /// <summary>
         /// While it lives, answers each message box the program opens (recording caption and text)

@@ -49,7 +49,7 @@ namespace LanneZa.Tests
             bool isDone = false;
             sync.JobCompleted2 += delegate { isDone = true; };
             sync.Start();
-            pumpUntil(() => isDone);
+            Assert.True(pump(() => isDone));
             mgr.reLoad();       // as the shelf does after its sync window
         }
 
@@ -64,7 +64,7 @@ namespace LanneZa.Tests
             pump();
             if (isCategory) { mForm.showPreferenceWidthCategory(true); }
             else { mForm.showPreference(true, false); }
-            mPref = (PrefControl)get(mForm, "mPrefCtrl");
+            mPref = (PrefControl)field(mForm, "mPrefCtrl");
             pump();
         }
 
@@ -133,18 +133,6 @@ namespace LanneZa.Tests
             for (int i = 0; i < 20; i++) { Application.DoEvents(); System.Threading.Thread.Sleep(5); }
         }
 
-        private static void pumpUntil(Func<bool> isDone)
-        {
-            DateTime end = DateTime.Now.AddSeconds(30);
-            while (!isDone() && DateTime.Now < end) { Application.DoEvents(); System.Threading.Thread.Sleep(10); }
-            Assert.True(isDone());
-        }
-
-        private static object get(object obj, string strName)
-        {
-            return obj.GetType().GetField(strName, BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance).GetValue(obj);
-        }
-
         private static void set(object obj, string strName, object value)
         {
             obj.GetType().GetField(strName, BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance).SetValue(obj, value);
@@ -152,7 +140,7 @@ namespace LanneZa.Tests
 
         private void closePanel()
         {
-            typeof(Control).GetMethod("OnClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(get(mPref, "BtnClose"), new object[] { EventArgs.Empty });
+            typeof(Control).GetMethod("OnClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(field(mPref, "BtnClose"), new object[] { EventArgs.Empty });
         }
 
         private static void enterName(Form dialog, string strName)
@@ -200,7 +188,7 @@ namespace LanneZa.Tests
         {
             openPanel(false);
             click(272, 215);
-            Assert.False(((Control)get(mForm, "Navigation")).Visible);
+            Assert.False(((Control)field(mForm, "Navigation")).Visible);
             closePanel();
             closeForm();
 
@@ -208,9 +196,9 @@ namespace LanneZa.Tests
             mgr.initFirst("");
             openPanel(false);
             Assert.False(mgr.mConfigData.mIsPageNaviShow);
-            Assert.False(((Control)get(mForm, "Navigation")).Visible);
+            Assert.False(((Control)field(mForm, "Navigation")).Visible);
             click(272, 215);
-            Assert.True(((Control)get(mForm, "Navigation")).Visible);
+            Assert.True(((Control)field(mForm, "Navigation")).Visible);
             closeForm();
         }
 
@@ -221,13 +209,13 @@ namespace LanneZa.Tests
             {
                 File.Delete(ConfigPath.m_LocalePath + "StringTable_en.xml");
                 openPanel(false);
-                List<PrefObject> list = (List<PrefObject>)get(mPref, "mObjectListLocale");
+                List<PrefObject> list = (List<PrefObject>)field(mPref, "mObjectListLocale");
                 Assert.Equal(new[] { "ko", "en" }, list.ConvertAll(o => o.mKey));
 
                 click(500, 104);    // the language button opens the list
                 onDialog(f => f.DialogResult = DialogResult.No);
                 click(500, 160);    // English
-                pump();
+                pump(() => mgr.loadUserLocale().EndsWith("StringTable_en.xml"), 10000);
                 mPref.Refresh();
 
                 Assert.EndsWith("StringTable_en.xml", mgr.loadUserLocale());
@@ -253,7 +241,7 @@ namespace LanneZa.Tests
             });
             click(578, 306);
             pump();
-            strChosen = ((PrefObject)get(mPref, "mLblDownloadBookPath")).mText;
+            strChosen = ((PrefObject)field(mPref, "mLblDownloadBookPath")).mText;
             Assert.Equal(Path.Combine(Home, "Desktop"), strChosen);
             ConfigPath.loadUserDefaultPath();     // as the next start reads it
             Assert.Equal(strChosen, ConfigPath.DefUserDefPath);
@@ -278,12 +266,12 @@ namespace LanneZa.Tests
                 closePanel();
                 Assert.Contains("<Key>" + strKey + "</Key>", File.ReadAllText(ConfigPath.m_defFilePref_Shortcut));
 
-                Control bar = (Control)get(mForm, "mShortControls");
+                Control bar = (Control)field(mForm, "mShortControls");
                 Label link = null;
                 foreach (Control c in bar.Controls) { if (strKey.Equals(c.Tag)) { link = (Label)c; } }
                 typeof(Control).GetMethod("OnMouseClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(link, new object[] { new MouseEventArgs(MouseButtons.Left, 1, 5, 5, 0) });
-                Assert.Equal(mgr.mUserCategoryMgr.getBookListOnCategory(1).Count, ((List<BookItems.Book>)get(mForm, "m_listBook")).Count);
-                Assert.NotEqual(mgr.mUserCategoryMgr.getBookListOnWebPaper().Count, ((List<BookItems.Book>)get(mForm, "m_listBook")).Count);
+                Assert.Equal(mgr.mUserCategoryMgr.getBookListOnCategory(1).Count, ((List<BookItems.Book>)field(mForm, "m_listBook")).Count);
+                Assert.NotEqual(mgr.mUserCategoryMgr.getBookListOnWebPaper().Count, ((List<BookItems.Book>)field(mForm, "m_listBook")).Count);
 
                 mForm.showPreference(true, false);
                 click(255, 504);                // the slot's delete mark
@@ -358,7 +346,7 @@ namespace LanneZa.Tests
                 BookItemsUser.UserCategoryItem cate = mgr.mUserCategoryMgr.getCagetoryList()[0];
                 int nCount = cate.getList().Count;
                 click(647, 177);                // web shelf: next page
-                List<PrefObjectBook> web = (List<PrefObjectBook>)get(mPref, "mlistBookWebPaperUnit");
+                List<PrefObjectBook> web = (List<PrefObjectBook>)field(mPref, "mlistBookWebPaperUnit");
                 Assert.Equal(3, web.Count);
                 Assert.Equal(mgr.mUserCategoryMgr.getBookListOnWebPaper()[14], web[0].mBook);
 
@@ -401,7 +389,7 @@ namespace LanneZa.Tests
                 Assert.False(mgr.getHelpUI().isHelpUI_Cate());
                 click(622, 21);                 // the help button shows it again
                 mPref.Refresh();
-                Assert.True((bool)get(mPref, "mIsShowHelpUICate"));
+                Assert.True((bool)field(mPref, "mIsShowHelpUICate"));
                 closePanel();
                 closeForm();
             }

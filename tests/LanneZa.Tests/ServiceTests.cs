@@ -44,19 +44,8 @@ namespace LanneZa.Tests
             bool bDone = false;
             ctrl.JobCompleted2 += (s, e) => bDone = true;
             ctrl.Start();
-            pump(() => bDone);
+            Assert.True(pump(() => bDone));
             mgr.reLoad();
-        }
-
-        private static void pump(Func<bool> isDone)
-        {
-            DateTime end = DateTime.Now.AddSeconds(30);
-            while (!isDone() && DateTime.Now < end)
-            {
-                Application.DoEvents();
-                Thread.Sleep(20);
-            }
-            Assert.True(isDone());
         }
 
         private Book shelfBook(string strCid)
@@ -89,7 +78,7 @@ namespace LanneZa.Tests
             bool bDone = false;
             progress.JobCompleted += (s, e) => bDone = true;
             progress.Start();
-            pump(() => bDone);
+            Assert.True(pump(() => bDone));
             if (!progress.mIsResult || !job.mIsDownloadDone)
                 return null;
 

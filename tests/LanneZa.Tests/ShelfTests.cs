@@ -82,7 +82,7 @@ namespace LanneZa.Tests
                     if (form.GetType().Name.Equals("MessageBoxForm"))
                     {
                         mKnown.Add(form);
-                        Messages.Add(form.Text + "|" + get(form, "msgbox_text"));
+                        Messages.Add(form.Text + "|" + field(form, "msgbox_text"));
                         form.DialogResult = DialogResult.OK;
                     }
                     else if (!Answer(form))
@@ -105,35 +105,6 @@ namespace LanneZa.Tests
             }
         }
 
-        private static object get(object obj, string strName)
-        {
-            for (Type type = obj.GetType(); type != null; type = type.BaseType)
-            {
-                FieldInfo field = type.GetField(strName, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public);
-                if (field != null)
-                    return field.GetValue(obj);
-            }
-            throw new MissingFieldException(strName);
-        }
-
-        private static object call(object obj, string strName, params object[] args)
-        {
-            MethodInfo method = obj.GetType().GetMethods(BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public)
-                .First(m => m.Name.Equals(strName) && m.GetParameters().Length == args.Length);
-            return method.Invoke(obj, args);
-        }
-
-        private static bool pump(Func<bool> until, int nMs = 20000)
-        {
-            DateTime end = DateTime.Now.AddMilliseconds(nMs);
-            while (!until() && DateTime.Now < end)
-            {
-                Application.DoEvents();
-                System.Threading.Thread.Sleep(20);
-            }
-            return until();
-        }
-
         private static readonly MouseEventArgs mLeft = new MouseEventArgs(MouseButtons.Left, 1, 10, 10, 0);
         private static readonly MouseEventArgs mRight = new MouseEventArgs(MouseButtons.Right, 1, 10, 10, 0);
 
@@ -154,7 +125,7 @@ namespace LanneZa.Tests
             MyPaperForm form = new MyPaperForm();
             form.Show();
             Assert.True(mErrors.Count == 0, String.Join("\n", mErrors));
-            pump(() => !(bool)get(form, "m_bFirstPainting") && (!bHelp || mDialogs.Forms.Count > 0), 5000);
+            pump(() => !(bool)field(form, "m_bFirstPainting") && (!bHelp || mDialogs.Forms.Count > 0), 5000);
             return form;
         }
 
@@ -169,7 +140,7 @@ namespace LanneZa.Tests
 
         private static MenuControl menu(MyPaperForm form)
         {
-            return (MenuControl)get(form, "mMenuControls");
+            return (MenuControl)field(form, "mMenuControls");
         }
 
         /// <summary>
@@ -180,7 +151,7 @@ namespace LanneZa.Tests
             List<string> titles = new List<string>();
             for (int i = 0; i < 5; i++)
             {
-                foreach (Control view in ((Control)get(form, "mBookcaseLine" + i)).Controls)
+                foreach (Control view in ((Control)field(form, "mBookcaseLine" + i)).Controls)
                     titles.Add(((BookItemView)view).mBook.getTitle());
             }
             return titles;
@@ -190,7 +161,7 @@ namespace LanneZa.Tests
         {
             for (int i = 0; i < 5; i++)
             {
-                foreach (Control view in ((Control)get(form, "mBookcaseLine" + i)).Controls)
+                foreach (Control view in ((Control)field(form, "mBookcaseLine" + i)).Controls)
                 {
                     if (((BookItemView)view).mBook.getTitle().Equals(strTitle))
                         return (BookItemView)view;
@@ -232,7 +203,7 @@ namespace LanneZa.Tests
                 timer.Interval = 200;
                 timer.Tick += delegate
                 {
-                    Form open = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Visible && (f is Viewer.UViewerForm || f is MyPaperForm && !(bool)get(f, "m_bFirstPainting")));
+                    Form open = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Visible && (f is Viewer.UViewerForm || f is MyPaperForm && !(bool)field(f, "m_bFirstPainting")));
                     if (open is MyPaperForm)
                         titles = shown((MyPaperForm)open);
                     if (open != null)
@@ -255,7 +226,7 @@ namespace LanneZa.Tests
 
             // 5 books, 2 a page: pages of 2, 2 and 1.
             List<string> page1 = shown(form);
-            Control navi = (Control)get(form, "Navigation");
+            Control navi = (Control)field(form, "Navigation");
             call(form, "Navigation_MouseClick", navi.Controls.OfType<MyPaperNavigationLabel>().First(l => l.Text.Equals("3")), mLeft);
             List<string> page3 = shown(form);
             call(form, "BtnNaviPrev_MouseClick", form, mLeft);
@@ -276,7 +247,7 @@ namespace LanneZa.Tests
             MyPaperForm form = start();
             drop(form, epub("Alpha Tale", strFolder), epub("Beta Tale", strFolder));
             MenuControl m = menu(form);
-            TextBox edit = (TextBox)get(m, "EditSearchBook");
+            TextBox edit = (TextBox)field(m, "EditSearchBook");
 
             foreach (string strWord in new[] { "  ", "Gamma", "Alpha" })
             {
@@ -371,14 +342,14 @@ namespace LanneZa.Tests
                 {
                     f.BeginInvoke(new Action(() =>
                     {
-                        ((TextBox)get(f, "edtId")).Text = "reader";
-                        ((CheckBox)get(f, "chkBoxPersistLogin")).Checked = true;
+                        ((TextBox)field(f, "edtId")).Text = "reader";
+                        ((CheckBox)field(f, "chkBoxPersistLogin")).Checked = true;
                         if (bWrongFirst)
                         {
-                            ((TextBox)get(f, "edtPwd")).Text = "wrong";
+                            ((TextBox)field(f, "edtPwd")).Text = "wrong";
                             call(f, "btnLogin_Click", f, EventArgs.Empty);
                         }
-                        ((TextBox)get(f, "edtPwd")).Text = "reader123";
+                        ((TextBox)field(f, "edtPwd")).Text = "reader123";
                         call(f, "btnLogin_Click", f, EventArgs.Empty);
                     }));
                     return true;
@@ -401,11 +372,11 @@ namespace LanneZa.Tests
 
                 Assert.True(mgr.IsLogin);
                 Assert.Equal(new[] { mgr.getStringTable(8001) + "|" + mgr.getStringTable(ST.msg_contentDn_unkonwnUser) }, mDialogs.Messages.Where(t => t.StartsWith(mgr.getStringTable(8001) + "|")));
-                Assert.Contains("/notice.html?id=reader", (string)get(mDialogs.Forms.OfType<Noti.NotiForm>().First(), "m_strUrl"));
+                Assert.Contains("/notice.html?id=reader", (string)field(mDialogs.Forms.OfType<Noti.NotiForm>().First(), "m_strUrl"));
                 Assert.Equal(mWebBooks, String.Join(",", shown(form).OrderBy(t => t, StringComparer.Ordinal)));
 
                 MenuControl m = menu(form);
-                ComboBox combo = (ComboBox)get(m, "CbxCategory");
+                ComboBox combo = (ComboBox)field(m, "CbxCategory");
                 Assert.Equal(new[] { ConfigValue.m_defCategoryName_PC, ConfigValue.m_defCategoryName_MivaLiaAll }, combo.Items.Cast<object>().Select(o => o.ToString()));
                 combo.SelectedIndex = 0;
                 call(m, "CbxCategory_SelectionChangeCommitted", combo, EventArgs.Empty);
@@ -442,7 +413,7 @@ namespace LanneZa.Tests
                 Environment.SetEnvironmentVariable("MIVALIAPDF_LOG", strPdfLog);
                 Environment.SetEnvironmentVariable("MIVALIAPDF_NOWINDOW", "1");
                 MyPaperForm form = start();
-                ((Timer)get(form, "mNotiTimerLoad")).Stop();
+                ((Timer)field(form, "mNotiTimerLoad")).Stop();
                 login(form, false);
                 mDialogs.Forms.Clear();
                 string[] titles = { "The Borrowed Summer", "바람의 노래", "Little Robot", "Harbor Notes" };
@@ -474,7 +445,7 @@ namespace LanneZa.Tests
         {
             mDialogs.Answer = f => f is Mypaper.HelpUI.MyPaperHelpForm && f.BeginInvoke(new Action(() =>
             {
-                call(f, "mChkOpenWnd_MouseClick", get(f, "mChkOpenWnd"), mLeft);
+                call(f, "mChkOpenWnd_MouseClick", field(f, "mChkOpenWnd"), mLeft);
                 call(f, "mBtnClose_Click", f, EventArgs.Empty);
             })) != null;
             end(start(true));

@@ -39,6 +39,49 @@ namespace LanneZa.Tests
         }
 
         /// <summary>
+        /// Runs the message loop until the condition holds or the time is up; answers whether it
+        /// holds.
+        /// </summary>
+        public static bool pump(Func<bool> until, int nMs = 30000)
+        {
+            DateTime end = DateTime.Now.AddMilliseconds(nMs);
+            while (!until() && DateTime.Now < end)
+            {
+                System.Windows.Forms.Application.DoEvents();
+                System.Threading.Thread.Sleep(10);
+            }
+            return until();
+        }
+
+        /// <summary>
+        /// A field of one of the program's objects, public or not, by name.
+        /// </summary>
+        public static object field(object target, string strName)
+        {
+            for (Type type = target.GetType(); type != null; type = type.BaseType)
+            {
+                FieldInfo fi = type.GetField(strName, BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance);
+                if (fi != null)
+                    return fi.GetValue(target);
+            }
+            throw new MissingFieldException(strName);
+        }
+
+        /// <summary>
+        /// Calls a method of one of the program's objects, public or not, by name and argument
+        /// count, as its event would.
+        /// </summary>
+        public static object call(object target, string strName, params object[] args)
+        {
+            foreach (MethodInfo mi in target.GetType().GetMethods(BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance))
+            {
+                if (mi.Name.Equals(strName) && mi.GetParameters().Length == args.Length)
+                    return mi.Invoke(target, args);
+            }
+            throw new MissingMethodException(strName);
+        }
+
+        /// <summary>
         /// A new folder under the test home.
         /// </summary>
         public static string newFolder()

@@ -32,7 +32,7 @@ namespace LanneZa.Tests
                 host.key(Keys.PageUp);
                 Assert.Equal(3, host.Info.PageIndex);
 
-                TrackBar slider = (TrackBar)ViewerHost.field(host.Form, "Navi_TrackBar");
+                TrackBar slider = (TrackBar)field(host.Form, "Navi_TrackBar");
                 Assert.Equal(nTotal - 1, slider.Maximum);
                 Assert.Equal(2, slider.Value);
                 slider.Value = nTotal - 1;
@@ -44,14 +44,13 @@ namespace LanneZa.Tests
                 host.pump(500);
                 Assert.Equal(1, host.Info.PageIndex);
                 host.call(host.Form, "HcClipR_Layout_MouseClick", null, null);
-                host.shot("read");
                 host.close();
                 Assert.Contains("<TI>2</TI>", File.ReadAllText(host.Book.getDefRootPath() + "BookData.xml"));
 
                 host.open(host.reload());
                 Assert.Equal(2, host.Info.TocIndex);
                 Assert.Equal(3, host.Info.PageIndex);
-                slider = (TrackBar)ViewerHost.field(host.Form, "Navi_TrackBar");
+                slider = (TrackBar)field(host.Form, "Navi_TrackBar");
                 slider.Value = slider.Maximum;
                 host.call(host.Form, "HcClipR_Layout_MouseClick", null, null);
                 Assert.Contains(host.Messages, m => m.Contains("마지막 페이지"));
@@ -80,9 +79,8 @@ namespace LanneZa.Tests
                 else
                 {
                     host.call(host.Form, "Menu_Toc_Click", null, null);
-                    Panel toc = (Panel)ViewerHost.field(host.Form, "mTocView");
+                    Panel toc = (Panel)field(host.Form, "mTocView");
                     Assert.True(toc.Visible);
-                    host.shot("toc3");
                     chapter3 = ViewerHost.label(toc, "Chapter 3");
                     Assert.NotNull(ViewerHost.label(toc, "Chapter 1"));
                     host.call(toc, "lblOpenToc_MouseClick", chapter3, null);
@@ -105,15 +103,14 @@ namespace LanneZa.Tests
                 List<string> listRows = new List<string>();
                 host.onDialog("SearchForm", f =>
                 {
-                    Control rows = (Control)ViewerHost.field(f, "ListsItemPanel2");
-                    TextBox edit = (TextBox)ViewerHost.field(f, "mEditCtrlSearch");
+                    Control rows = (Control)field(f, "ListsItemPanel2");
+                    TextBox edit = (TextBox)field(f, "mEditCtrlSearch");
                     foreach (string strWord in new string[] { "", "zebra", "lantern", "lantern" })
                     {
                         edit.Text = strWord;
                         host.call(f, "mBtnSearch_MouseClick", null, null);
-                        listRows.Add(rows.Controls.Count == 0 ? "" : ViewerHost.field(rows.Controls[0], "m_strToc") + "|" + ViewerHost.field(rows.Controls[0], "m_strSentence") + "|" + ViewerHost.field(rows.Controls[0], "m_nPageIndex"));
+                        listRows.Add(rows.Controls.Count == 0 ? "" : field(rows.Controls[0], "m_strToc") + "|" + field(rows.Controls[0], "m_strSentence") + "|" + field(rows.Controls[0], "m_nPageIndex"));
                     }
-                    host.shot("search");
                     host.call(f, "SearchResultItemView_MouseClick", rows.Controls[0], null);
                 });
                 host.call(host.Form, "MenuSearch_Click", null, null);
@@ -136,19 +133,17 @@ namespace LanneZa.Tests
                 host.call(host.Form, "BookMark_R_MouseClick", null, null);
                 host.call(host.Form, "HcClipR_Layout_MouseClick", null, null);
                 host.call(host.Form, "BookMark_L_MouseClick", null, null);
-                host.shot("bookmark");
                 Assert.Equal(new[] { 2, 3 }, host.Book.getBookMarkList().ConvertAll(b => b.m_nPageIndex));
                 host.call(host.Form, "HcClipR_Layout_MouseClick", null, null);
 
                 int nInfoLabels = 0;
                 host.onDialog("ListsForm", f =>
                 {
-                    Control info = (Control)ViewerHost.field(f, "ListsItemPanel");
+                    Control info = (Control)field(f, "ListsItemPanel");
                     nInfoLabels = ViewerHost.ink(info.Controls[0], new System.Drawing.Rectangle(198, 120, 40, 20));
                     host.call(f, "btn_Bookmark_MouseClick", null, null);
-                    Control rows = (Control)ViewerHost.field(f, "ListsItemPanel2");
+                    Control rows = (Control)field(f, "ListsItemPanel2");
                     Assert.Equal(2, rows.Controls.Count);
-                    host.shot("lists");
                     host.call(f, "btn_Delete_MouseClick", rows.Controls[0].Controls[0], null);
                     host.call(f, "ListsItemView_Bookmark_MouseClick", rows.Controls[0], null);
                 });
@@ -175,11 +170,10 @@ namespace LanneZa.Tests
                 string strMemo = host.Info.SelectionText;
                 host.onDialog("MemoForms", f =>
                 {
-                    ((TextBox)ViewerHost.field(f, "EditMemo")).Text = "my note";
+                    ((TextBox)field(f, "EditMemo")).Text = "my note";
                     host.call(f, "BtnOk_MouseClick", null, null);
                 });
                 host.menu("contextMenuSelection", "contextMenuSelection_Memo");
-                host.shot("userdata");
                 Assert.Equal(strHighlight, host.Book.getHighlightList()[0].m_strData);
                 Assert.Equal(strMemo, host.Book.getMemoList()[0].m_strData);
 
@@ -194,7 +188,7 @@ namespace LanneZa.Tests
                 string strShown = null;
                 host.onDialog("MemoForms", f =>
                 {
-                    strShown = ((TextBox)ViewerHost.field(f, "EditMemo")).Text;
+                    strShown = ((TextBox)field(f, "EditMemo")).Text;
                     host.call(f, "BtnCancel_MouseClick", null, null);
                 });
                 host.mouse(100, 200, 100, 200);
@@ -209,10 +203,10 @@ namespace LanneZa.Tests
             {
                 host.open(host.import(ViewerHost.book(2, 2)));
                 int nPages = host.Info.PageTotalSize;
-                Control pageBar = (Control)ViewerHost.field(host.Form, "Navi_Panel");
+                Control pageBar = (Control)field(host.Form, "Navi_Panel");
                 host.onDialog("PrefForm", f =>
                 {
-                    ComboBox fonts = (ComboBox)ViewerHost.field(f, "PrefFontFace");
+                    ComboBox fonts = (ComboBox)field(f, "PrefFontFace");
                     fonts.SelectedIndex = fonts.Items.Count - 1;
                     foreach (string strRadio in new[] { "radioFontSize_4", "radioLineSpace_3", "radioBgColor_2", "radioAlign_1", "radioViewPageSize_3", "radioPageNavi_1" })
                         host.call(f, strRadio + "_MouseClick", null, null);
@@ -221,7 +215,6 @@ namespace LanneZa.Tests
                 host.call(host.Form, "MenuPref_Click", null, null);
                 host.pumpUntil(() => host.Panel.getBrowser().Location.X == 0);
                 host.pump(500);
-                host.shot("pref");
 
                 string strPref = File.ReadAllText(LanneZa.Mgmt.ConfigPath.m_defFilePreference);
                 Assert.Contains("<FS>4</FS><LS>3</LS><BC>2</BC><A>1</A><VS>3</VS><PN>1</PN>", strPref);
@@ -272,13 +265,12 @@ namespace LanneZa.Tests
                 host.call(form, "HcT1_Layout_MouseUp", null, null);
                 Assert.Equal(new Point(start.X + 30, start.Y + 20), form.Location);
 
-                Control corner = (Control)ViewerHost.field(form, "HcRb_Layout");
-                Control frame = (Control)ViewerHost.field(form, "ViewerFrame");
+                Control corner = (Control)field(form, "HcRb_Layout");
+                Control frame = (Control)field(form, "ViewerFrame");
                 int nWidth = frame.Width;
                 host.call(form, "HcRb_Layout_MouseDown", corner, new MouseEventArgs(MouseButtons.Left, 1, 10, 10, 0));
                 host.call(form, "HcRb_Layout_MouseUp", corner, new MouseEventArgs(MouseButtons.Left, 1, 110, 60, 0));
                 host.pump(500);
-                host.shot("resize");
                 Assert.Equal(nWidth + 100, frame.Width);
             }
         }
@@ -290,10 +282,9 @@ namespace LanneZa.Tests
             {
                 string strLog = host.browserLog();
                 host.open(host.import(ViewerHost.book(2, 2)));
-                TrackBar slider = (TrackBar)ViewerHost.field(host.Form, "Navi_TrackBar");
+                TrackBar slider = (TrackBar)field(host.Form, "Navi_TrackBar");
                 slider.Value = slider.Maximum;
                 host.pump(300);
-                host.shot("links");
 
                 host.mouse(575, 90, 575, 90);
                 Assert.Equal(1, host.Info.PageIndex);
@@ -346,10 +337,9 @@ namespace LanneZa.Tests
                 Assert.NotNull(BoolRegister.regItemByMivaLia_EPUB(book, mgr, strFile));
 
                 host.open(book);
-                host.shot("drm");
                 Assert.StartsWith("Chapter 1 Paragraph 1 of chapter 1", host.Info.NodeData);
                 Assert.Empty(host.Messages);
-                Assert.NotNull(ViewerHost.field(host.Form, "mTocView"));
+                Assert.NotNull(field(host.Form, "mTocView"));
                 host.close();
 
                 // Another user: the service gives no rights, and the file's key is not theirs.

@@ -95,7 +95,7 @@ namespace LanneZa.Tests
 
         public void menu(string strMenu, string strItem)
         {
-            call(Form, strMenu + "_ItemClicked", null, new ToolStripItemClickedEventArgs((ToolStripItem)field(Form, strItem)));
+            call(Form, strMenu + "_ItemClicked", null, new ToolStripItemClickedEventArgs((ToolStripItem)TestEnv.field(Form, strItem)));
         }
 
         /// <summary>
@@ -117,7 +117,7 @@ namespace LanneZa.Tests
         {
             Manager.getInstance().mViewerFormList.Clear();
             LanneZa.Mypaper.MyPaperForm shelf = new LanneZa.Mypaper.MyPaperForm();
-            ((Timer)field(shelf, "mNotiTimerLoad")).Stop();
+            ((Timer)TestEnv.field(shelf, "mNotiTimerLoad")).Stop();
             call(shelf, "BookItemView_MouseUp", new LanneZa.Mypaper.BookItemView(book, Manager.getInstance(), 1, 1), new MouseEventArgs(MouseButtons.Left, 1, 5, 5, 0));
             return (UViewerForm)Manager.getInstance().mViewerFormList.Find(f => f is UViewerForm);
         }
@@ -140,7 +140,7 @@ namespace LanneZa.Tests
 
         public UContentPanel Panel
         {
-            get { return (UContentPanel)field(Form, "CurrentPanel"); }
+            get { return (UContentPanel)TestEnv.field(Form, "CurrentPanel"); }
         }
 
         public OpenBookInfo Info
@@ -274,21 +274,7 @@ namespace LanneZa.Tests
             }
         }
 
-        public static object field(object target, string strName)
-        {
-            for (Type t = target.GetType(); t != null; t = t.BaseType)
-            {
-                FieldInfo fi = t.GetField(strName, BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance);
-                if (fi != null) return fi.GetValue(target);
-            }
-            throw new MissingFieldException(strName);
-        }
 
-        public void shot(string strName)
-        {
-            pump(300);
-            try { Process.Start("import", "-window root /tmp/issue6-" + strName + ".png").WaitForExit(10000); } catch (Exception) { }
-        }
 
         public void close()
         {
