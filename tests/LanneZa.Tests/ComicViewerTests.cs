@@ -47,8 +47,7 @@ namespace LanneZa.Tests
         private static CatoonViewerForm openFromShelf(Book book)
         {
             Manager.getInstance().mViewerFormList.Clear();
-            MyPaperForm shelf = new MyPaperForm();
-            ((Timer)field(shelf, "mNotiTimerLoad")).Stop();
+            MyPaperForm shelf = newShelf();
             call(shelf, "BookItemView_MouseUp", new BookItemView(book, Manager.getInstance(), 1, 1), new MouseEventArgs(MouseButtons.Left, 1, 10, 10, 0));
             CatoonViewerForm viewer = null;
             Assert.True(pump(() => (viewer = Manager.getInstance().mViewerFormList.Find(f => f is CatoonViewerForm) as CatoonViewerForm) != null && viewer.Visible));

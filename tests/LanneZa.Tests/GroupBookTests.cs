@@ -21,17 +21,6 @@ namespace LanneZa.Tests
     /// </summary>
     public class GroupBookTests : TestEnv
     {
-        /// <summary>
-        /// The shelf, with its one-shot notice check off (the notice is another job's): its timer
-        /// outlives the form and would open the notice in a later test.
-        /// </summary>
-        private static MyPaperForm newShelf()
-        {
-            MyPaperForm form = new MyPaperForm();
-            ((Timer)field(form, "mNotiTimerLoad")).Stop();
-            return form;
-        }
-
         private readonly Manager mgr;
 
         public GroupBookTests()

@@ -82,6 +82,17 @@ namespace LanneZa.Tests
         }
 
         /// <summary>
+        /// The shelf, with its one-shot notice check off (the notice is another job's): its timer
+        /// outlives the form and would open the notice in a later test.
+        /// </summary>
+        public static LanneZa.Mypaper.MyPaperForm newShelf()
+        {
+            LanneZa.Mypaper.MyPaperForm form = new LanneZa.Mypaper.MyPaperForm();
+            ((System.Windows.Forms.Timer)field(form, "mNotiTimerLoad")).Stop();
+            return form;
+        }
+
+        /// <summary>
         /// A new folder under the test home.
         /// </summary>
         public static string newFolder()

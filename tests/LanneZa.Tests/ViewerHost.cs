@@ -116,8 +116,7 @@ namespace LanneZa.Tests
         public UViewerForm clickCover(Book book)
         {
             Manager.getInstance().mViewerFormList.Clear();
-            LanneZa.Mypaper.MyPaperForm shelf = new LanneZa.Mypaper.MyPaperForm();
-            ((Timer)TestEnv.field(shelf, "mNotiTimerLoad")).Stop();
+            LanneZa.Mypaper.MyPaperForm shelf = TestEnv.newShelf();
             call(shelf, "BookItemView_MouseUp", new LanneZa.Mypaper.BookItemView(book, Manager.getInstance(), 1, 1), new MouseEventArgs(MouseButtons.Left, 1, 5, 5, 0));
             return (UViewerForm)Manager.getInstance().mViewerFormList.Find(f => f is UViewerForm);
         }
