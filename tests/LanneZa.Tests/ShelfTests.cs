@@ -89,6 +89,9 @@ namespace LanneZa.Tests
                     {
                         mKnown.Add(form);
                         Forms.Add(form);
+                        // Painted first, as a user sees a dialog before closing it (the adult
+                        // notice keeps what it painted and disposes it on closing).
+                        form.Refresh();
                         form.Close();
                     }
                     else
