@@ -125,7 +125,7 @@ namespace LanneZa.Tests
             Application.Run(new SplashWnd());
             mgr.mConfigData.mBookcaseRow = nRows;
             mgr.mConfigData.mBookcaseCol = nCols;
-            MyPaperForm form = new MyPaperForm();
+            MyPaperForm form = newShelf();
             form.Show();
             Assert.True(mErrors.Count == 0, String.Join("\n", mErrors));
             pump(() => !(bool)field(form, "m_bFirstPainting") && (!bHelp || mDialogs.Forms.Count > 0), 5000);
@@ -208,7 +208,11 @@ namespace LanneZa.Tests
                 {
                     Form open = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Visible && (f is Viewer.UViewerForm || f is MyPaperForm && !(bool)field(f, "m_bFirstPainting")));
                     if (open is MyPaperForm)
+                    {
+                        // Its notice timer would outlive it and ask in a later test.
+                        ((Timer)field(open, "mNotiTimerLoad")).Stop();
                         titles = shown((MyPaperForm)open);
+                    }
                     if (open != null)
                         open.Close();
                 };
@@ -416,7 +420,6 @@ namespace LanneZa.Tests
                 Environment.SetEnvironmentVariable("MIVALIAPDF_LOG", strPdfLog);
                 Environment.SetEnvironmentVariable("MIVALIAPDF_NOWINDOW", "1");
                 MyPaperForm form = start();
-                ((Timer)field(form, "mNotiTimerLoad")).Stop();
                 login(form, false);
                 mDialogs.Forms.Clear();
                 string[] titles = { "The Borrowed Summer", "바람의 노래", "Little Robot", "Harbor Notes" };
