@@ -208,11 +208,12 @@ namespace LanneZa.Tests
             using (new BookService())
             {
                 File.Delete(ConfigPath.m_LocalePath + "StringTable_en.xml");
+                mgr.saveUserLocale("ko");   // the reader had chosen Korean before
                 openPanel(false);
                 List<PrefObject> list = (List<PrefObject>)field(mPref, "mObjectListLocale");
                 Assert.Equal(new[] { "ko", "en" }, list.ConvertAll(o => o.mKey));
 
-                click(500, 104);    // the language button opens the list
+                click(620, 100);    // the language button opens the list
                 onDialog(f => f.DialogResult = DialogResult.No);
                 click(500, 160);    // English
                 pump(() => mgr.loadUserLocale().EndsWith("StringTable_en.xml"), 10000);
