@@ -58,8 +58,7 @@ namespace LanneZa.Tests
         /// </summary>
         private void openPanel(bool isCategory)
         {
-            mForm = new MyPaperForm();
-            set(mForm, "m_bNotiStartLoad", false);
+            mForm = newShelf();
             mForm.Show();
             pump();
             if (isCategory) { mForm.showPreferenceWidthCategory(true); }
@@ -131,11 +130,6 @@ namespace LanneZa.Tests
         private static void pump()
         {
             for (int i = 0; i < 20; i++) { Application.DoEvents(); System.Threading.Thread.Sleep(5); }
-        }
-
-        private static void set(object obj, string strName, object value)
-        {
-            obj.GetType().GetField(strName, BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance).SetValue(obj, value);
         }
 
         private void closePanel()

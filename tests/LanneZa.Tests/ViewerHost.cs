@@ -217,13 +217,7 @@ namespace LanneZa.Tests
 
         public void pumpUntil(Func<bool> done)
         {
-            Stopwatch sw = Stopwatch.StartNew();
-            while (!done())
-            {
-                Assert.True(sw.ElapsedMilliseconds < 10000, "timed out waiting for the viewer");
-                System.Windows.Forms.Application.DoEvents();
-                System.Threading.Thread.Sleep(5);
-            }
+            Assert.True(TestEnv.pump(done, 10000), "timed out waiting for the viewer");
         }
 
         /// <summary>
@@ -272,8 +266,6 @@ namespace LanneZa.Tests
                 return n;
             }
         }
-
-
 
         public void close()
         {
