@@ -183,10 +183,12 @@ namespace LanneZa.Tests
             Category pc = mgr.getBookContainer().getBPaper()[0];
             pc.addBookItem(0, book);
             Assert.True(pc.savePC());
+            mgr.mLocaleIsoCode = "en";      // closed by its English menu
             CatoonViewerForm viewer = openFromShelf(book);
             viewer.nextPage();
             viewer.nextPage();
-            viewer.Close();
+            Control menu = (Control)field(viewer, "MenuPanel2");
+            call(menu.GetChildAtPoint(new Point(menu.Width - 30, 11)), "OnClick", EventArgs.Empty);
             pump(() => !viewer.Visible);
             Assert.Contains("<PI>2</PI>", File.ReadAllText(book.getDefRootPath() + "BookData.xml"));
 

@@ -217,6 +217,8 @@ namespace LanneZa.Tests
                 Assert.True(File.Exists(ConfigPath.m_LocalePath + "StringTable_en.xml"));
                 mgr.loadLocaleStringTable();
                 Assert.Equal("My Library", mgr.getStringTable(9417));
+                click(114, 25);     // the tab again, in English: the column count leaves "+" free
+                Assert.True(((Control)field(mPref, "LblCol")).Right < 319);
                 closeForm();
             }
         }
@@ -309,6 +311,7 @@ namespace LanneZa.Tests
                 click(174, 575);
                 Assert.DoesNotContain("Poems", categoryNames());
                 order = categoryNames();
+                click(114, 25);                 // the display tab, first made after this one
                 closePanel();
                 closeForm();
 

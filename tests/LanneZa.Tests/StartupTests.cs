@@ -187,6 +187,12 @@ namespace LanneZa.Tests
             timer.Stop();
 
             Assert.Equal(new string[] { "CatoonViewerForm:Started Comic" }, listOpened.ToArray());
+
+            // A file that is not an EPUB opens nothing, and the program ends quietly.
+            strFile = Path.Combine(newFolder(), "notabook.epub");
+            File.WriteAllText(strFile, "not a book");
+            typeof(Manager).Assembly.EntryPoint.Invoke(null, new object[] { new string[] { strFile } });
+            Assert.Single(listOpened);
         }
     }
 

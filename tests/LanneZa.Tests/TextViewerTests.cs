@@ -31,6 +31,10 @@ namespace LanneZa.Tests
                 Assert.Equal(5, host.Info.PageIndex);
                 host.key(Keys.PageUp);
                 Assert.Equal(3, host.Info.PageIndex);
+                host.key(Keys.Right);
+                Assert.Equal(5, host.Info.PageIndex);
+                host.key(Keys.Left);
+                Assert.Equal(3, host.Info.PageIndex);
 
                 TrackBar slider = (TrackBar)field(host.Form, "Navi_TrackBar");
                 Assert.Equal(nTotal - 1, slider.Maximum);
@@ -339,7 +343,8 @@ namespace LanneZa.Tests
                 host.open(book);
                 Assert.StartsWith("Chapter 1 Paragraph 1 of chapter 1", host.Info.NodeData);
                 Assert.Empty(host.Messages);
-                Assert.NotNull(field(host.Form, "mTocView"));
+                host.call(host.Form, "Menu_Toc_Click", null, null);     // the nav document's labels
+                Assert.NotNull(ViewerHost.label((Panel)field(host.Form, "mTocView"), "Chapter 1"));
                 host.close();
 
                 // Another user: the service gives no rights, and the file's key is not theirs.

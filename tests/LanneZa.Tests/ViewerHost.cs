@@ -77,9 +77,17 @@ namespace LanneZa.Tests
             return container.getBPaper()[0].getBookItemList().Find(b => b.getKey().Equals(Book.getKey()));
         }
 
+        /// <summary>
+        /// A key press on the page as it arrives: the key routing first, then the page itself.
+        /// </summary>
         public void key(Keys keys)
         {
-            call(Panel.getBrowser(), "OnKeyDown", new System.Windows.Forms.KeyEventArgs(keys));
+            Control browser = Panel.getBrowser();
+            Message msg = Message.Create(browser.Handle, 0x100, (IntPtr)keys, IntPtr.Zero);     // WM_KEYDOWN
+            if (browser.PreProcessMessage(ref msg))
+                pump(600);
+            else
+                call(browser, "WndProc", msg);
         }
 
         /// <summary>

@@ -219,6 +219,10 @@ namespace LanneZa.BookItems
             // time is left as it was.
             newItem.setRegTime(LanneZa.Mgmt.Utility.getDatatime());
             newItem.m_strEPubVer = book.m_strVer;
+            if (book.m_strVer.Equals("3"))
+            {
+                newItem.setEPubTocFilePath(loader.getVirtualPath() + book.m_strTocPath);
+            }
 
             //toc긁어오기
             String strVPath = loader.getVirtualPath();
@@ -1052,7 +1056,10 @@ namespace LanneZa.BookItems
             string strIdentKey = "";
 
             loader = new VelbeNia.EPubFileLoader();
-            loader.loadEPub_OneFile(strAbsoluteFilePath);
+            if (!loader.loadEPub_OneFile(strAbsoluteFilePath))
+            {
+                return null;
+            }
 
             book = new VelbeNia.BookInfo();
             loader.getBookInfo(book);

@@ -2009,7 +2009,7 @@ namespace LanneZa.Mypaper
 			List<string>			listFiles	= new List<string>();
 			System.Windows.Forms.OpenFileDialog dlgFile = new System.Windows.Forms.OpenFileDialog();
 
- 			dlgFile.Filter = "epub files (*.epub;*.upub)|*.epub;*.epub";
+ 			dlgFile.Filter = "epub files (*.epub;*.upub)|*.epub;*.upub";
 			dlgFile.Multiselect = true;
 			dlgFile.Title = mgr.getStringTable( 8072 );
 

@@ -226,19 +226,19 @@ private void changeViewerPageSize()
                 MenuPageViewStyle_L.BackgroundImage = global::LanneZa.Properties.Resources.TabMenu_R01_en;
 
                 // maximize
-                MenuMaximize.Location = new System.Drawing.Point(79, 0);
+                MenuMaximize.Location = new System.Drawing.Point(15, 0);
                 MenuMaximize.Size = new System.Drawing.Size(43, 22);
                 MenuMaximize.BackgroundImage = global::LanneZa.Properties.Resources.TabMenu_R05_Maximize_en;
 
-                MenuMaximize_R.Location = new System.Drawing.Point(122, 0);
+                MenuMaximize_R.Location = new System.Drawing.Point(58, 0);
                 MenuMaximize_R.Size = new System.Drawing.Size(10, 22);
                 MenuMaximize_R.BackgroundImage = global::LanneZa.Properties.Resources.TabMenu_R06_en;
 
-                MenuClose.Location = new System.Drawing.Point(132, 0);
+                MenuClose.Location = new System.Drawing.Point(68, 0);
                 MenuClose.Size = new System.Drawing.Size(38, 22);
                 MenuClose.BackgroundImage = global::LanneZa.Properties.Resources.TabMenu_R07_Close_en;
 
-                MenuClose_R.Location = new System.Drawing.Point(170, 0);
+                MenuClose_R.Location = new System.Drawing.Point(106, 0);
                 MenuClose_R.Size = new System.Drawing.Size(15, 22);
                 MenuClose_R.BackgroundImage = global::LanneZa.Properties.Resources.TabMenu_R08_en;
             }

@@ -453,9 +453,6 @@ namespace LanneZa.Mypaper.Pref
             mlistShortPanel.Clear();
             mlistCatePanel.Clear();
 
-            mLblWebPaperTitle.Hide();
-            mLblWebPaperTitle.Text = manager.getStringTable(9413);    //"웹 내서재";
-
             if (mBtnPrefTypeCom == null) { mBtnPrefTypeCom = new PrefObjectBtn(Properties.Resources.PP_PrefTypeComm_N, Properties.Resources.PP_PrefTypeComm_S, Properties.Resources.PP_PrefTypeComm_S, 22, 9, 184, 31, manager.getStringTable(7502)); }// "화면"; }
             mBtnPrefTypeCom.setSelect(true);
             if (mBtnPrefTypeCate == null) { mBtnPrefTypeCate = new PrefObjectBtn(Properties.Resources.PP_PrefTypeCate_N, Properties.Resources.PP_PrefTypeCate_S, Properties.Resources.PP_PrefTypeCate_S, 206, 9, 184, 31, manager.getStringTable(7503)); }// "카테고리"; }
@@ -491,6 +488,10 @@ namespace LanneZa.Mypaper.Pref
             mLblDownloadBookTitle.Text = manager.getStringTable(9409);      //"전자책 다운로드 경로";
             mLblDownloadBookPath = new PrefObjectLabel(Properties.Resources.PP_DownloadBookPath, 32, 293, 476, 29, ConfigPath.DefUserDefPath);
             mBtnDownloadBookPath = new PrefObjectDnBookPath(Properties.Resources.PP_Shortcut_S, 518, 292, 120, 29, manager.getStringTable(7506));    //"경로변경");
+
+            // Hiding the label may repaint at once, so only after the objects the tab draws.
+            mLblWebPaperTitle.Hide();
+            mLblWebPaperTitle.Text = manager.getStringTable(9413);    //"웹 내서재";
 
             // Ghost drawn at the cursor while a category is dragged to the shortcut bar. It is
             // always drawn in the highlighted state.
