@@ -404,7 +404,10 @@ namespace VelbeNia
 				// The cover is re-encoded as PNG whatever its source format. The resource stream
 				// is not disposed here.
 				System.Drawing.Bitmap bmPack = new System.Drawing.Bitmap(isCover);
-				using (System.IO.FileStream fs = System.IO.File.Create(strAbsoluteSavePath)) bmPack.Save(fs, System.Drawing.Imaging.ImageFormat.Png);
+				using (System.IO.FileStream fs = System.IO.File.Create(strAbsoluteSavePath))
+				{
+					bmPack.Save(fs, System.Drawing.Imaging.ImageFormat.Png);
+				}
 				bmPack.Dispose();
 			}
 			catch (Exception e)
@@ -434,7 +437,10 @@ namespace VelbeNia
 				System.Drawing.Image.GetThumbnailImageAbort myCallback = new System.Drawing.Image.GetThumbnailImageAbort(saveThumbImageCallback);
 				// The limits are used as the exact output size, so the aspect ratio is not kept.
 				System.Drawing.Image decodeBookCoverThumbImg = org.GetThumbnailImage(nLimitWidth, nLimitHeight, myCallback, System.IntPtr.Zero);
-				using (System.IO.FileStream fs = System.IO.File.Create(strAbsoluteSavePath)) decodeBookCoverThumbImg.Save(fs, System.Drawing.Imaging.ImageFormat.Png);
+				using (System.IO.FileStream fs = System.IO.File.Create(strAbsoluteSavePath))
+				{
+					decodeBookCoverThumbImg.Save(fs, System.Drawing.Imaging.ImageFormat.Png);
+				}
 			}
 
 			return true;

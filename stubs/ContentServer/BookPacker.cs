@@ -1,3 +1,6 @@
+// Part of the book service stand-in (see Program.cs): makes the encrypted copy of a DRM book
+// that one buyer downloads on one device.
+
 using System;
 using System.Collections.Generic;
 using System.IO;

@@ -1,3 +1,6 @@
+// Part of the book service stand-in (see Program.cs): the HTTP side, which takes the reader's
+// requests and sends back each reply computed from the data folder.
+
 using System;
 using System.Collections.Generic;
 using System.Globalization;

@@ -1,3 +1,6 @@
+// Part of the book service stand-in (see Program.cs): reads library.xml, the service's data
+// (categories, books, group products, users and what each holds, the notice).
+
 using System;
 using System.Collections.Generic;
 using System.IO;

@@ -115,13 +115,9 @@ namespace LanneZa.Infor
         {
             Manager manager = Manager.getInstance();
 
-            // Texts from the string table; the designer texts stay when an id has no text.
-            string strTitle = manager.getStringTable(8806);
-            if (!strTitle.Equals("")) { this.Text = strTitle; }
-            string strName = manager.getStringTable(8225);
-            if (!strName.Equals("")) { mLblName.Text = strName; }
-            string strClose = manager.getStringTable(StringTable.SK_Close);
-            if (!strClose.Equals("")) { mBtnClose.Text = strClose; }
+            this.Text = manager.getStringTable(8806);
+            mLblName.Text = manager.getStringTable(8225);
+            mBtnClose.Text = manager.getStringTable(StringTable.SK_Close);
 
             Version ver = Assembly.GetExecutingAssembly().GetName().Version;
             mLblVersion.Text = "Ver " + ver.ToString();

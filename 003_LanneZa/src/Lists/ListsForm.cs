@@ -637,7 +637,10 @@ namespace LanneZa.Lists
                 ListsItemPanel2.Controls.Remove(item);
                 foreach (Control c in ListsItemPanel2.Controls)
                 {
-                    if (c is ItemPanel && ((ItemPanel)c).m_nIndex > item.m_nIndex) ((ItemPanel)c).m_nIndex--;
+                    if (c is ItemPanel && ((ItemPanel)c).m_nIndex > item.m_nIndex)
+                    {
+                        ((ItemPanel)c).m_nIndex--;
+                    }
                 }
 
                 if (m_emListsType == Mgmt.EM_ListsType.BookMark)

@@ -9,7 +9,7 @@ namespace LanneZa.Mgmt
     /// </summary>
     class ConfigServerPath
     {
-        public static string m_defMivaLiaUrl = getServerUrl();
+        public static string m_defMivaLiaUrl = ConfigurationManager.AppSettings["ServerUrl"].TrimEnd('/');
         public static string m_defMivaLiaUrl_IndexPage = m_defMivaLiaUrl + "/index.html";
         public static string m_defUserRegUrl = m_defMivaLiaUrl + "/member/join.html";
         public static string m_defUrlHelp = m_defMivaLiaUrl + "/help.html";
@@ -24,15 +24,5 @@ namespace LanneZa.Mgmt
         public static string m_defDownloadPath_ServerTime = m_defMivaLiaUrl + "/api/servertime";
         public static string m_defLocaleTableInfo = m_defMivaLiaUrl + "/locale/Locales.xml";
         public static string m_defLocaleTableRootPath = m_defMivaLiaUrl + "/locale/";
-
-        private static string getServerUrl()
-        {
-            string strUrl = ConfigurationManager.AppSettings["ServerUrl"];
-
-            if (strUrl == null || strUrl.Equals(""))
-                strUrl = "http://127.0.0.1:8480";
-
-            return strUrl.TrimEnd('/');
-        }
     }
 }

@@ -81,8 +81,7 @@ namespace LanneZa.Mypaper
         {
             Manager manager = Manager.getInstance();
 
-            string strTitle = manager.getStringTable(8022);    //"페이퍼 정보 가져오기";
-            if (!strTitle.Equals("")) { this.Text = "  " + strTitle; }
+            this.Text = "  " + manager.getStringTable(8022);    //"페이퍼 정보 가져오기";
 
             int x = mParentX + (mParentW - this.Width) / 2;
             int y = mParentY + (mParentH - this.Height) / 2;

@@ -122,15 +122,9 @@ namespace LanneZa.Noti
         {
             Manager manager = Manager.getInstance();
 
-            // Texts from the string table; the designer texts stay when an id has no text.
-            string strTitle = manager.getStringTable(8101);     //"알림";
-            if (!strTitle.Equals(""))
-            {
-                this.Text = strTitle;
-                mLblDescription.Text = strTitle;
-            }
-            string strClose = manager.getStringTable(StringTable.SK_Close);
-            if (!strClose.Equals("")) { mBtnClose.Text = strClose; }
+            this.Text = manager.getStringTable(8101);     //"알림";
+            mLblDescription.Text = manager.getStringTable(8101);
+            mBtnClose.Text = manager.getStringTable(StringTable.SK_Close);
 
             int x = mParentX + (mParentW - this.Width) / 2;
             int y = mParentY + (mParentH - this.Height) / 2;

@@ -309,10 +309,15 @@ namespace LanneZa.Pref
             // WMI reports Locale as a hex string. Only the first row that yields a value is used,
             // and a row that throws moves on to the next.
             ManagementObjectSearcher searcher = new ManagementObjectSearcher("SELECT * FROM Win32_OperatingSystem ");
-            ManagementObjectCollection queryObjs = null;
-            // Without WMI (Mono) the locale reads as unknown and its fallback applies.
-            try { queryObjs = searcher.Get(); } catch (NotImplementedException) { }
-            if (queryObjs != null)
+            // Without WMI (Mono) no row is read: the locale reads as unknown and its fallback applies.
+            System.Collections.IEnumerable queryObjs = new ManagementObject[0];
+            try
+            {
+                queryObjs = searcher.Get();
+            }
+            catch (NotImplementedException)
+            {
+            }
             foreach (ManagementObject queryObj in queryObjs)
             {
                 try
@@ -350,10 +355,15 @@ namespace LanneZa.Pref
         { 
             String strLocale = "";
             ManagementObjectSearcher searcher = new ManagementObjectSearcher("SELECT * FROM Win32_OperatingSystem ");
-            ManagementObjectCollection queryObjs = null;
-            // Without WMI (Mono) the locale reads as unknown and its fallback applies.
-            try { queryObjs = searcher.Get(); } catch (NotImplementedException) { }
-            if (queryObjs != null)
+            // Without WMI (Mono) no row is read: the locale reads as unknown and its fallback applies.
+            System.Collections.IEnumerable queryObjs = new ManagementObject[0];
+            try
+            {
+                queryObjs = searcher.Get();
+            }
+            catch (NotImplementedException)
+            {
+            }
             foreach (ManagementObject queryObj in queryObjs)
             {
                 try
@@ -399,10 +409,15 @@ namespace LanneZa.Pref
 
             String strLocale = "";
             ManagementObjectSearcher searcher = new ManagementObjectSearcher("SELECT * FROM Win32_OperatingSystem ");
-            ManagementObjectCollection queryObjs = null;
-            // Without WMI (Mono) the locale reads as unknown and its fallback applies.
-            try { queryObjs = searcher.Get(); } catch (NotImplementedException) { }
-            if (queryObjs != null)
+            // Without WMI (Mono) no row is read: the locale reads as unknown and its fallback applies.
+            System.Collections.IEnumerable queryObjs = new ManagementObject[0];
+            try
+            {
+                queryObjs = searcher.Get();
+            }
+            catch (NotImplementedException)
+            {
+            }
             foreach (ManagementObject queryObj in queryObjs)
             {
 

@@ -58,12 +58,7 @@ namespace LanneZa.Search
 
             if (mIsResearching)
             {
-                // An id missing from the string table gives "", so the Korean text stands in.
                 string strMore = Manager.getInstance().getStringTable(7521);
-                if (strMore.Equals(""))
-                {
-                    strMore = "검색 결과 더 보기";
-                }
 
                 sf.Alignment = StringAlignment.Center;
                 sf.LineAlignment = StringAlignment.Center;

@@ -47,7 +47,6 @@ namespace LanneZa.UI
 
             worker = new BackgroundWorker();
             worker.WorkerReportsProgress = true;
-            worker.WorkerSupportsCancellation = true;
             worker.DoWork += new DoWorkEventHandler(worker_DoWork);
             worker.ProgressChanged += new ProgressChangedEventHandler(worker_ProgressChanged);
             worker.RunWorkerCompleted += new RunWorkerCompletedEventHandler(worker_RunWorkerCompleted);

@@ -348,7 +348,10 @@ namespace LanneZa.UI
                 Bitmap img = new Bitmap(imgStream);
 
                 // Whatever format the server sends is re-encoded as PNG.
-                using (FileStream fs = File.Create(strLocalCoverImgUrl)) img.Save(fs, ImageFormat.Png);
+                using (FileStream fs = File.Create(strLocalCoverImgUrl))
+                {
+                    img.Save(fs, ImageFormat.Png);
+                }
             }
             catch (Exception)
             {
@@ -1049,7 +1052,10 @@ namespace LanneZa.UI
                 Stream imgStream = new MemoryStream(imgByteArr);
                 Bitmap img = new Bitmap(imgStream);
 
-                using (FileStream fs = File.Create(strLocalCoverImgUrl)) img.Save(fs, ImageFormat.Png);
+                using (FileStream fs = File.Create(strLocalCoverImgUrl))
+                {
+                    img.Save(fs, ImageFormat.Png);
+                }
             }
             catch (Exception)
             {
@@ -1073,7 +1079,10 @@ namespace LanneZa.UI
                     // The thumbnail is stretched to exactly the given width and height, and the
                     // aspect ratio is not preserved.
                     Image myThumbnail = bmp.GetThumbnailImage(nLimitWidth, nLimitHeight, myCallback, IntPtr.Zero);
-                    using (FileStream fs = File.Create(strThumbFilePath)) myThumbnail.Save(fs, ImageFormat.Png);
+                    using (FileStream fs = File.Create(strThumbFilePath))
+                    {
+                        myThumbnail.Save(fs, ImageFormat.Png);
+                    }
                 }
             }
             catch (Exception)

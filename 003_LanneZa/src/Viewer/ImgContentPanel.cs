@@ -1427,7 +1427,7 @@ namespace LanneZa.Viewer
             }
 
             // Clamping to 100 means a page is never enlarged. Example: a 500x400 image on 918x612
-            // gives 54 and 65, is raised to 100, and is kept at 500x400.
+            // gives 55 and 66, is raised to 100, and is kept at 500x400.
             if (nComp < 100)
             {
                 nComp = 100;

@@ -101,9 +101,7 @@ namespace LanneZa.Viewer
             mTitle.Name = "btn_Toc_Title";
             mTitle.Size = new Size(200, 18);
             mTitle.TextAlign = ContentAlignment.MiddleLeft;
-            // An id missing from the string table gives "", so the Korean text stands in.
-            string strTitle = Manager.getInstance().getStringTable(7509);
-            mTitle.Text = strTitle.Equals("") ? "목차" : strTitle;
+            mTitle.Text = Manager.getInstance().getStringTable(7509);
             mMenuPanel.Controls.Add(mTitle);
 
             mBtnClose = new PictureBox();
@@ -168,8 +166,6 @@ namespace LanneZa.Viewer
                 {
                     lblOpenToc.Cursor = Cursors.Hand;
                     lblOpenToc.MouseClick += new MouseEventHandler(lblOpenToc_MouseClick);
-                    lblOpenToc.MouseEnter += new EventHandler(lblOpenToc_MouseEnter);
-                    lblOpenToc.MouseLeave += new EventHandler(lblOpenToc_MouseLeave);
                 }
 
                 mTocListView.Controls.Add(lblOpenToc);
@@ -207,18 +203,6 @@ namespace LanneZa.Viewer
                 mParent.doChangingToc(nTocIndex, item.m_strFrag);
                 mParent.hideTocView();
             }
-        }
-
-        private void lblOpenToc_MouseEnter(object sender, EventArgs e)
-        {
-            Label item = sender as Label;
-            if (item != null) item.BackColor = Color.FromArgb(0xee, 0xee, 0xee);
-        }
-
-        private void lblOpenToc_MouseLeave(object sender, EventArgs e)
-        {
-            Label item = sender as Label;
-            if (item != null) item.BackColor = Color.White;
         }
         #endregion
 
@@ -631,18 +615,6 @@ namespace LanneZa.Viewer
         {
             base.OnSizeChanged(e);
             layoutControls();
-        }
-
-        /// <summary>
-        /// Comes to the front each time it is shown, above the page.
-        /// </summary>
-        protected override void OnVisibleChanged(EventArgs e)
-        {
-            base.OnVisibleChanged(e);
-            if (this.Visible && this.Parent != null)
-            {
-                this.BringToFront();
-            }
         }
 
         /// <summary>

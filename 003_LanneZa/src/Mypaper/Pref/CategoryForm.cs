@@ -149,16 +149,11 @@ namespace LanneZa.Mypaper.Pref
         {
             Manager manager = Manager.getInstance();
 
-            // Texts from the string table; the designer texts stay when an id has no text. The
-            // title is the panel button that opened the dialog: add or edit.
-            string strTitle = manager.getStringTable(mIsEdit ? 8709 : 8706);
-            if (!strTitle.Equals("")) { this.Text = strTitle; }
-            string strLabel = manager.getStringTable(7503);    //"카테고리";
-            if (!strLabel.Equals("")) { mLblName.Text = strLabel; }
-            string strOk = manager.getStringTable(8707);
-            if (!strOk.Equals("")) { mBtnOk.Text = strOk; }
-            string strCancel = manager.getStringTable(8703);
-            if (!strCancel.Equals("")) { mBtnCancel.Text = strCancel; }
+            // The title is the panel button that opened the dialog: add or edit.
+            this.Text = manager.getStringTable(mIsEdit ? 8709 : 8706);
+            mLblName.Text = manager.getStringTable(7503);    //"카테고리";
+            mBtnOk.Text = manager.getStringTable(8707);
+            mBtnCancel.Text = manager.getStringTable(8703);
 
             int nX = mParentX + (PrefControl.mDefWidth - this.Width) / 2;
             int nY = mParentY + (PrefControl.mDefHeight - this.Height) / 2;
