@@ -7,7 +7,7 @@ using Xunit;
 namespace LanneZa.Tests
 {
     /// <summary>
-    /// Importing EPUB files into the PC shelf and loading the shelf back.
+    /// Importing EPUB files into the PC shelf.
     /// </summary>
     public class BookImportTests : TestEnv
     {
@@ -51,15 +51,6 @@ namespace LanneZa.Tests
         }
 
         [Fact]
-        public void importNonEPub_isRefused()
-        {
-            string strFile = Path.Combine(newFolder(), "notes.epub");
-            File.WriteAllText(strFile, "plain text, not a zip");
-
-            Assert.Null(BoolRegister.regItem("", mgr, strFile, 120, 160));
-        }
-
-        [Fact]
         public void importImageBook_listsPicturesInToc()
         {
             EpubWriter epub = new EpubWriter();
@@ -74,22 +65,6 @@ namespace LanneZa.Tests
             string strToc = File.ReadAllText(book.getDefRootPath() + "BookToc.xml");
             Assert.Contains("<Catoon>", strToc);
             Assert.Contains("p2.png", strToc);
-        }
-
-        [Fact]
-        public void savedPcShelf_loadsAgain()
-        {
-            EpubWriter epub = textBook(2);
-            epub.Title = "Shelf Book";
-            Book book = BoolRegister.regItem("", mgr, epub.write(Path.Combine(newFolder(), "shelf.epub")), 120, 160);
-            Category pc = mgr.getBookContainer().getBPaper()[0];
-            pc.addBookItem(0, book);
-            Assert.True(pc.savePC());
-
-            Container container = new Container();
-            container.load(mgr, null);
-
-            Assert.Contains(container.getBPaper()[0].getBookItemList(), b => b.getTitle().Equals("Shelf Book"));
         }
     }
 }

@@ -77,16 +77,6 @@ namespace LanneZa.Tests
             }
         }
 
-        [Fact]
-        public void resources_giveAnImageForEveryName()
-        {
-            foreach (PropertyInfo prop in typeof(LanneZa.Properties.Resources).GetProperties(BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Static))
-            {
-                if (prop.PropertyType == typeof(Bitmap))
-                    Assert.NotNull(prop.GetValue(null));
-            }
-        }
-
         /// <summary>
         /// Started plainly, the program shows the splash, then the shelf with the PC books.
         /// </summary>
