@@ -55,33 +55,6 @@ namespace LanneZa.Tests
         }
 
         /// <summary>
-        /// Runs act and answers the message box it shows; returns that box's text, or null.
-        /// </summary>
-        private static string answerMessageBox(Action act)
-        {
-            string strText = null;
-            Timer timer = new Timer();
-            timer.Interval = 50;
-            timer.Tick += (s, e) =>
-            {
-                foreach (Form f in Application.OpenForms)
-                {
-                    if (f.GetType().Name.Equals("MessageBoxForm"))
-                    {
-                        timer.Stop();
-                        strText = (string)field(f, "msgbox_text");
-                        f.Close();
-                        return;
-                    }
-                }
-            };
-            timer.Start();
-            act();
-            timer.Stop();
-            return strText;
-        }
-
-        /// <summary>
         /// The colour drawn at the middle of the viewer's picture panel.
         /// </summary>
         private static Color shown(CatoonViewerForm viewer)

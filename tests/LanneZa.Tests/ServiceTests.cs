@@ -1,6 +1,5 @@
 using System;
 using System.IO;
-using System.Windows.Forms;
 using LanneZa.BookItems;
 using LanneZa.Mgmt;
 using LanneZa.Mgmt.Protocol;
@@ -67,24 +66,7 @@ namespace LanneZa.Tests
                 editLibrary(service, "<Book cid=\"B1002\"", "<Dropped cid=\"B1002\"");
                 DownloadBookForm form = new DownloadBookForm(book, 0, 0, 800, 600);
                 UcData job = (UcData)field(form, "mDownloadBoolProc");
-                string strText = null;
-                Timer answer = new Timer();
-                answer.Interval = 50;
-                answer.Tick += delegate
-                {
-                    foreach (Form f in Application.OpenForms)
-                    {
-                        if (f.GetType().Name.Equals("MessageBoxForm"))
-                        {
-                            strText = (string)field(f, "msgbox_text");
-                            f.Close();
-                            return;
-                        }
-                    }
-                };
-                answer.Start();
-                form.ShowDialog();
-                answer.Stop();
+                string strText = answerMessageBox(() => form.ShowDialog());
 
                 Assert.Equal(EM_ResultCode.RC_ContentsDn_NoInMyPaper, job.mResultCode);
                 Assert.Contains(" : " + (int)EM_ResultCode.RC_ContentsDn_NoInMyPaper + "]", strText);

@@ -93,6 +93,33 @@ namespace LanneZa.Tests
         }
 
         /// <summary>
+        /// Runs act and answers the message box it shows; returns that box's text, or null.
+        /// </summary>
+        public static string answerMessageBox(Action act)
+        {
+            string strText = null;
+            System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer();
+            timer.Interval = 50;
+            timer.Tick += (s, e) =>
+            {
+                foreach (System.Windows.Forms.Form f in System.Windows.Forms.Application.OpenForms)
+                {
+                    if (f.GetType().Name.Equals("MessageBoxForm"))
+                    {
+                        timer.Stop();
+                        strText = (string)field(f, "msgbox_text");
+                        f.Close();
+                        return;
+                    }
+                }
+            };
+            timer.Start();
+            act();
+            timer.Stop();
+            return strText;
+        }
+
+        /// <summary>
         /// A new folder under the test home.
         /// </summary>
         public static string newFolder()
