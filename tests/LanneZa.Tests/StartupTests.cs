@@ -145,7 +145,7 @@ namespace LanneZa.Tests
 
         /// <summary>
         /// Started with an image book's file, the program imports it behind the splash and opens
-        /// it alone in the comic viewer.
+        /// it alone in the comic viewer; an EPUB 3 text book opens in the text viewer.
         /// </summary>
         [Fact]
         public void start_withEPubFile_opensItInItsViewer()
@@ -166,6 +166,12 @@ namespace LanneZa.Tests
                 {
                     if (form is CatoonViewerForm || form is UViewerForm)
                     {
+                        if (form is UViewerForm)
+                        {
+                            // An EPUB 3 book's TOC panel lists its nav document's labels.
+                            call(form, "Menu_Toc_Click", null, null);
+                            listOpened.Add("TOC:" + (ViewerHost.label((Panel)field(form, "mTocView"), "Chapter 1") != null));
+                        }
                         listOpened.Add(form.GetType().Name + ":" + Manager.getInstance().mOneBook.getTitle());
                         form.Close();
                     }
@@ -174,15 +180,17 @@ namespace LanneZa.Tests
             timer.Start();
 
             typeof(Manager).Assembly.EntryPoint.Invoke(null, new object[] { new string[] { strFile } });
+            EpubWriter text = ViewerHost.book(3, 2);
+            typeof(Manager).Assembly.EntryPoint.Invoke(null, new object[] { new string[] { text.write(Path.Combine(newFolder(), "start3.epub")) } });
             timer.Stop();
 
-            Assert.Equal(new string[] { "CatoonViewerForm:Started Comic" }, listOpened.ToArray());
+            Assert.Equal(new string[] { "CatoonViewerForm:Started Comic", "TOC:True", "UViewerForm:Reader v3" }, listOpened.ToArray());
 
             // A file that is not an EPUB opens nothing, and the program ends quietly.
             strFile = Path.Combine(newFolder(), "notabook.epub");
             File.WriteAllText(strFile, "not a book");
             typeof(Manager).Assembly.EntryPoint.Invoke(null, new object[] { new string[] { strFile } });
-            Assert.Single(listOpened);
+            Assert.Equal(3, listOpened.Count);
         }
     }
 

@@ -1126,6 +1126,10 @@ namespace LanneZa.BookItems
             newItem.setDescription(book.m_strDescription);
             newItem.setPubDate(book.m_strDate);
             newItem.setRegTime(LanneZa.Mgmt.Utility.getDatatime());
+            if (book.m_strVer.Equals("3"))
+            {
+                newItem.setEPubTocFilePath(loader.getVirtualPath() + book.m_strTocPath);
+            }
 
             String strVPath = loader.getVirtualPath();
             VelbeNia.EBookChapter chapter = loader.getBookChapter();
