@@ -1084,6 +1084,10 @@ namespace LanneZa.BookItems
             }
 
             newItem = BookItemFactory.createEPub(book.m_strVer);
+            if (book.m_strVer.Equals("3"))
+            {
+                newItem.setEPubTocFilePath(loader.getVirtualPath() + book.m_strTocPath);
+            }
 
             newItem.setExistContent(true);
 
@@ -1126,10 +1130,6 @@ namespace LanneZa.BookItems
             newItem.setDescription(book.m_strDescription);
             newItem.setPubDate(book.m_strDate);
             newItem.setRegTime(LanneZa.Mgmt.Utility.getDatatime());
-            if (book.m_strVer.Equals("3"))
-            {
-                newItem.setEPubTocFilePath(loader.getVirtualPath() + book.m_strTocPath);
-            }
 
             String strVPath = loader.getVirtualPath();
             VelbeNia.EBookChapter chapter = loader.getBookChapter();
