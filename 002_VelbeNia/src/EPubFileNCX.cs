@@ -246,7 +246,7 @@ namespace VelbeNia
 		}
 		/// <summary>
 		/// Builds a single navPoint and its subtree. It differs from parseBookChap in reading the
-		/// title from FirstChild.Value, which throws on an empty text element instead of giving "".
+		/// title from FirstChild.Value; an empty text element gives "".
 		/// </summary>
 		private void parseChildBookChap(XmlNode navMapChildNode, EBookChapter parentBookChap)
 		{
@@ -281,7 +281,8 @@ namespace VelbeNia
 									XmlNode navLabelChildNode = navLabelChildNodes.Item(k);
 									if( navLabelChildNode.Name.Equals("text") )
 									{
-										pSubBookChap.setTitle(navLabelChildNodes.Item(k).FirstChild.Value);
+										XmlNode textChild = navLabelChildNodes.Item(k).FirstChild;
+										pSubBookChap.setTitle(textChild != null ? textChild.Value : "");
 									}
 								}
 							}

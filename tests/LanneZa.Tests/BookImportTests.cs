@@ -24,6 +24,7 @@ namespace LanneZa.Tests
             EpubWriter epub = new EpubWriter();
             epub.Version = nVersion;
             epub.Title = "Book v" + nVersion;
+            epub.EmptySubEntries = true;
             epub.Chapters.Add("<h1 id=\"c1\">One</h1><p>First chapter text.</p>");
             epub.Chapters.Add("<h1 id=\"c2\">Two</h1><p>Second chapter text.</p>");
             return epub;

@@ -22,6 +22,7 @@ namespace LanneZa.Tests
         public List<Color> Pictures = new List<Color>();
         public Size PictureSize = new Size(40, 60);
         public string ReadDirection = "";
+        public bool EmptySubEntries = false;
 
         public string write(string strPath)
         {
@@ -54,7 +55,7 @@ namespace LanneZa.Tests
                     if (Version == 3)
                         nav.Append("<li><a href=\"ch" + i + ".xhtml\">Chapter " + i + "</a></li>");
                     else
-                        nav.Append("<navPoint id=\"n" + i + "\" playOrder=\"" + i + "\"><navLabel><text>Chapter " + i + "</text></navLabel><content src=\"ch" + i + ".xhtml\"/></navPoint>");
+                        nav.Append("<navPoint id=\"n" + i + "\" playOrder=\"" + i + "\"><navLabel><text>Chapter " + i + "</text></navLabel><content src=\"ch" + i + ".xhtml\"/>" + (EmptySubEntries ? "<navPoint id=\"s" + i + "\" playOrder=\"" + i + "\"><navLabel><text/></navLabel><content src=\"ch" + i + ".xhtml#c" + i + "\"/></navPoint>" : "") + "</navPoint>");
                 }
 
                 add(zip, "OEBPS/cover.png", png(Color.SteelBlue));
