@@ -466,9 +466,9 @@ namespace VelbeNia
                 }
                 else if (name.Equals("meta"))
                 {
-                    // As in the older reader, a meta element's first child overwrites m_strDate.
+                    // A meta element's first child fills m_strDate only while no date is set yet.
                     XmlNode value = node.FirstChild;
-                    if (value != null)
+                    if (value != null && String.IsNullOrEmpty(bookInfo.m_strDate))
                     {
                         bookInfo.m_strDate = value.Value;
                     }
