@@ -35,7 +35,8 @@ namespace LanneZa.Tests
         [InlineData(3)]
         public void importEPub_makesBookFolder_andRefusesDuplicate(int nVersion)
         {
-            string strFile = textBook(nVersion).write(Path.Combine(newFolder(), "book.epub"));
+            string strFolder = Directory.CreateDirectory(Path.Combine(newFolder(), "Tom & Jerry")).FullName;
+            string strFile = textBook(nVersion).write(Path.Combine(strFolder, "book.epub"));
 
             Book book = BoolRegister.regItem("", mgr, strFile, 120, 160);
 
@@ -47,6 +48,7 @@ namespace LanneZa.Tests
             Assert.True(File.Exists(strRoot + "BookData.xml"));
             Assert.True(File.Exists(strRoot + "OEBPS/ch2.xhtml"));
             Assert.True(File.Exists(book.getThumbPath()));
+            Assert.True(new Book("2", book.m_strMgmtKey, book.mCategoryKey).load(mgr));
 
             Assert.Null(BoolRegister.regItem("", mgr, strFile, 120, 160));
         }

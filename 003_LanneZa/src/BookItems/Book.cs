@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Text;
 
 using System.IO;
+using System.Security;
 using System.Xml;
 
 using System.Drawing;
@@ -1228,7 +1229,7 @@ namespace LanneZa.BookItems
 
         /// <summary>
         /// Builds the XML by string concatenation. Only Title, Author, Company, PubDate and Des are
-        /// wrapped in CDATA; the other values go in as they are. Exceptions are swallowed and the
+        /// wrapped in CDATA; the other values are escaped. Exceptions are swallowed and the
         /// method always returns true.
         /// </summary>
         public virtual Boolean saveBookInfo(Manager mgr)
@@ -1242,47 +1243,47 @@ namespace LanneZa.BookItems
                 sWriterInfo.Write("<?xml version=\"1.0\" encoding=\"utf-8\"?><Book grp=\"0\"><UKey>");
 
                 // 보안키
-                sWriterInfo.Write(m_strMivaLiaKey);
+                sWriterInfo.Write(SecurityElement.Escape(m_strMivaLiaKey));
 
                 // 카테고리
                 sWriterInfo.Write("</UKey><CateKey>");
-                sWriterInfo.Write(mCategoryKey);
+                sWriterInfo.Write(SecurityElement.Escape(mCategoryKey));
 
                 // 에펍버전
                 sWriterInfo.Write("</CateKey><EPubVer>");
-                sWriterInfo.Write(m_strEPubVer);
+                sWriterInfo.Write(SecurityElement.Escape(m_strEPubVer));
 
                 // 에펍 tocPath
                 sWriterInfo.Write("</EPubVer><EPubTocPath>");
-                sWriterInfo.Write(m_strEPubTocFilePath);
+                sWriterInfo.Write(SecurityElement.Escape(m_strEPubTocFilePath));
 
                 // 유니크키
                 sWriterInfo.Write("</EPubTocPath><IdentKey>");
-                sWriterInfo.Write(m_strIdentKey);
+                sWriterInfo.Write(SecurityElement.Escape(m_strIdentKey));
 
                 // 절대 경로
                 sWriterInfo.Write("</IdentKey><AbsFilePath>");
-                sWriterInfo.Write(m_strAbsoluteFilePath);
+                sWriterInfo.Write(SecurityElement.Escape(m_strAbsoluteFilePath));
 
                 // 유니크키
                 sWriterInfo.Write("</AbsFilePath><Identifier>");
-                sWriterInfo.Write(m_strIdentifier);
+                sWriterInfo.Write(SecurityElement.Escape(m_strIdentifier));
 
                 // 원격저작여부
                 sWriterInfo.Write("</Identifier><DRM>");
-                sWriterInfo.Write(m_strDRM);
+                sWriterInfo.Write(SecurityElement.Escape(m_strDRM));
 
                 // 다운로드 여부
                 sWriterInfo.Write("</DRM><Content>");
-                sWriterInfo.Write(m_strExistContent);
+                sWriterInfo.Write(SecurityElement.Escape(m_strExistContent));
 
                 // 책type
                 sWriterInfo.Write("</Content><CType>");
-                sWriterInfo.Write(m_strContentType);
+                sWriterInfo.Write(SecurityElement.Escape(m_strContentType));
 
                 // 책방향
                 sWriterInfo.Write("</CType><RD>");
-                sWriterInfo.Write(m_strReadDirection);
+                sWriterInfo.Write(SecurityElement.Escape(m_strReadDirection));
 
                 // 책 읽기 방법보기
                 sWriterInfo.Write("</RD><HelpGuideUiVible>");
@@ -1290,11 +1291,11 @@ namespace LanneZa.BookItems
 
                 // 일반 에펍
                 sWriterInfo.Write("</HelpGuideUiVible><FType>");
-                sWriterInfo.Write(m_strFileType);
+                sWriterInfo.Write(SecurityElement.Escape(m_strFileType));
 
                 // isbn
                 sWriterInfo.Write("</FType><Isbn>");
-                sWriterInfo.Write(m_strIsbn);
+                sWriterInfo.Write(SecurityElement.Escape(m_strIsbn));
 
                 // 제목
                 sWriterInfo.Write("</Isbn><Title><![CDATA[");
@@ -1314,15 +1315,15 @@ namespace LanneZa.BookItems
 
                 // 보관함 보관일
                 sWriterInfo.Write("]]></PubDate><RegTime>");
-                sWriterInfo.Write(m_strRegTime);
+                sWriterInfo.Write(SecurityElement.Escape(m_strRegTime));
 
                 // 구매일
                 sWriterInfo.Write("</RegTime><BuyDate>");
-                sWriterInfo.Write(m_strBuyDate);
+                sWriterInfo.Write(SecurityElement.Escape(m_strBuyDate));
 
                 // 다운로드 여부
                 sWriterInfo.Write("</BuyDate><ExistContent>");
-                sWriterInfo.Write(m_strExistContent);
+                sWriterInfo.Write(SecurityElement.Escape(m_strExistContent));
 
                 // 책설명
                 sWriterInfo.Write("</ExistContent><Des><![CDATA[");
@@ -1330,19 +1331,19 @@ namespace LanneZa.BookItems
 
                 // 회원중심도서관 sq
                 sWriterInfo.Write("]]></Des><MbrLibSq>");
-                sWriterInfo.Write(m_strMbrLibSq);
+                sWriterInfo.Write(SecurityElement.Escape(m_strMbrLibSq));
 
                 // 성인도서 여부
                 sWriterInfo.Write("</MbrLibSq><Adult>");
-                sWriterInfo.Write(m_strAdult);
+                sWriterInfo.Write(SecurityElement.Escape(m_strAdult));
 
                 // epub type
                 sWriterInfo.Write("</Adult><FileType>");
-                sWriterInfo.Write(m_strFileType);
+                sWriterInfo.Write(SecurityElement.Escape(m_strFileType));
 
                 // 인쇄가능 여부
                 sWriterInfo.Write("</FileType><Printable>");
-                sWriterInfo.Write(m_strPrintable);
+                sWriterInfo.Write(SecurityElement.Escape(m_strPrintable));
 
                 // root 종료태그
                 sWriterInfo.Write("</Printable></Book>");
