@@ -487,7 +487,7 @@ namespace LanneZa.BookItems
             // Writes a single Category fragment into a stream owned by the caller, with no XML
             // declaration. The caller wraps it and closes the stream.
             sw.Write("<Category>" +
-            "<Name>" + Manager.getInstance().mPaperName + "</Name>" +
+            "<Name>" + System.Security.SecurityElement.Escape(Manager.getInstance().mPaperName) + "</Name>" +
             "<Code>LCode</Code>" +
             "<Books>");
 

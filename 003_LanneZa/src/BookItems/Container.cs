@@ -369,7 +369,7 @@ namespace LanneZa.BookItems
         }
 
         /// <summary>
-        /// The paper name is written as given, with no escaping. Each category writes itself
+        /// The paper name is written with XML escaping. Each category writes itself
         /// through the shared writer, so a category must leave the stream positioned inside
         /// Categories.
         /// </summary>
@@ -383,7 +383,7 @@ namespace LanneZa.BookItems
                 streamWriter = new StreamWriter(fileStream, Encoding.UTF8);
                 streamWriter.Write("<?xml version=\"1.0\" encoding=\"utf-8\"?><Categories>");
                 streamWriter.Write("<PName>");
-                streamWriter.Write(strPaperName);
+                streamWriter.Write(System.Security.SecurityElement.Escape(strPaperName));
                 streamWriter.Write("</PName>");
                 foreach (Category category in m_listBCategory)
                 {
