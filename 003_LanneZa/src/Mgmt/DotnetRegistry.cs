@@ -31,8 +31,8 @@ namespace LanneZa.Mgmt
             RegistryKey rKey = null;
             try
             {
-                // Any failure to open or create this key is treated as "not installed".
-                rKey = Registry.LocalMachine.CreateSubKey("SOFTWARE\\Microsoft\\NET Framework Setup\\NDP\\v4\\Full");
+                // Any failure to open this key is treated as "not installed".
+                rKey = Registry.LocalMachine.OpenSubKey("SOFTWARE\\Microsoft\\NET Framework Setup\\NDP\\v4\\Full");
             }
             catch (System.Exception)
             {
