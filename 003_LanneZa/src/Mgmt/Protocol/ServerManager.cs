@@ -57,6 +57,7 @@ namespace LanneZa.Mgmt.Protocol
                 // 서버로부터 값이 0이면 Content-Length를 수신을 하지 못한것.
                 if (content_length == 0)
                 {
+                    httpResponse.Close();
                     outResultMsg = mgr.getStringTable(9701, 9702);
                     return EM_ResultCode.RC_Login_NetworErr_HeaderMsg_Recv;
                 }
@@ -140,6 +141,7 @@ namespace LanneZa.Mgmt.Protocol
                 if (content_length == 0)
                 {
                     outResultMsg = mgr.getStringTable(9701, 9702);
+                    httpResponse.Close();
                     return EM_ResultCode.RC_ServerTime_NetworErr_HeaderMsg_Recv_Size;
                 }
 
@@ -207,6 +209,7 @@ namespace LanneZa.Mgmt.Protocol
                 if (content_length == 0)
                 {
                     outResultMsg = mgr.getStringTable(9701, 9702);
+                    httpResponse.Close();
                     return EM_ResultCode.RC_RO_NetworErr_HeaderMsg_Recv_Size;
                 }
 
@@ -269,6 +272,7 @@ namespace LanneZa.Mgmt.Protocol
                 // 서버로부터 값이 0이면 Content-Length를 수신을 하지 못한것.
                 if (content_length == 0)
                 {
+                    httpResponse.Close();
                     return -1;
                 }
 
