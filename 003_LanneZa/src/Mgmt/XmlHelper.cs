@@ -73,7 +73,7 @@ namespace LanneZa.Mgmt
             char cCurChar;
             bool bRunLoop = true;
 
-            while (bRunLoop && strHtmlContent.Length > 6)
+            while (bRunLoop && strHtmlContent.Length > 6 && nCurPos < strHtmlContent.Length)
             {
                 cCurChar = strHtmlContent[nCurPos];
                 if (cCurChar >= '\u0020')
@@ -129,7 +129,7 @@ namespace LanneZa.Mgmt
             bool bFindPI = false;
             int nCurPos = 0;
             bool bRunLoop = true;
-            while (bRunLoop && strHtmlContent.Length > 6)
+            while (bRunLoop && strHtmlContent.Length > 6 && nCurPos < strHtmlContent.Length)
             {
                 char cCurChar = strHtmlContent[nCurPos];
                 if (cCurChar >= '\u0020')
