@@ -1137,6 +1137,11 @@ namespace LanneZa.Mypaper
             // The shelves are cleared before the empty-list checks, so an empty or null list
             // leaves empty shelves and an unchanged page strip.
             clearBookcaseLine();
+            foreach (Panel oldView in m_listBookView)
+            {
+                oldView.Dispose();
+            }
+            m_listBookView.Clear();
 
             List<Book> list_book = this.m_listBook;
             if (list_book == null)
@@ -1213,6 +1218,7 @@ namespace LanneZa.Mypaper
                         // Each book panel gets its own ToolTip showing the title.
                         System.Windows.Forms.ToolTip toolTip1 = new System.Windows.Forms.ToolTip();
                         toolTip1.SetToolTip(panel_book, bookItem.getTitle());
+                        panel_book_ext.Disposed += (s, ev) => toolTip1.Dispose();
                         left_offset += 150;
                     }
                 }
