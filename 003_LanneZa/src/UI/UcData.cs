@@ -84,6 +84,11 @@ namespace LanneZa.UI
                 {
                     MivaLiaLog.log(strEx);
                 }
+                WebException webEx = ex as WebException;
+                if (webEx != null && webEx.Response != null)
+                {
+                    webEx.Response.Close();
+                }
                 this.mResultCode = EM_ResultCode.RC_ContentsDn_NetworErr_Response_Recv;
 
                 return false;
@@ -171,6 +176,7 @@ namespace LanneZa.UI
                     {
                         this.mResultCode = EM_ResultCode.RC_ContentsDn_NetworErr_HeaderMsg_Recv_File;
                         mResultMsg = mgr.getStringTable(9706);
+                        response.Close();
 
                         return false;
                     }
@@ -183,6 +189,7 @@ namespace LanneZa.UI
                     MivaLiaLog.log(ex.ToString());
                 }
                 this.mResultCode = EM_ResultCode.RC_ContentsDn_NetworErr_HeaderMsg_Recv;
+                response.Close();
 
                 return false;
             }
@@ -254,6 +261,7 @@ namespace LanneZa.UI
                     MivaLiaLog.log(ex.ToString());
                 }
                 this.mResultCode = EM_ResultCode.RC_ContentsDn_DownloadWrite;
+                response.Close();
                 if (f != null)
                 {
                     f.Close();
