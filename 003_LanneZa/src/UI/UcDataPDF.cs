@@ -129,6 +129,11 @@ namespace LanneZa.UI
             {
                 string strErrorMsg = e.ToString();
                 if (!mgmt.isReleaseMode()) { MivaLiaLog.log(strErrorMsg); }
+                WebException webEx = e as WebException;
+                if (webEx != null && webEx.Response != null)
+                {
+                    webEx.Response.Close();
+                }
 
                 mResultCode = EM_ResultCode.RC_ContentsDn_NetworErr_Response_Recv;
                 return false;
@@ -212,6 +217,7 @@ namespace LanneZa.UI
                     {
                         mResultCode = EM_ResultCode.RC_ContentsDn_NetworErr_HeaderMsg_Recv_File;
                         mResultMsg = mgmt.getStringTable(9706);
+                        response.Close();
                         return false;
                     }   // if
                 }   // else
@@ -221,6 +227,7 @@ namespace LanneZa.UI
                 if (!mgmt.isReleaseMode()) { MivaLiaLog.log(e.ToString()); }
 
                 mResultCode = EM_ResultCode.RC_ContentsDn_NetworErr_HeaderMsg_Recv;
+                response.Close();
                 return false;
             }
 
@@ -288,6 +295,7 @@ namespace LanneZa.UI
                 // The stream is closed before deleting, since an open handle would keep the file
                 // from being removed.
                 if (pdfFileStream != null) { pdfFileStream.Close(); }
+                response.Close();
 
                 Utility.deleteFile(mLocalFilePath);
                 return false;
