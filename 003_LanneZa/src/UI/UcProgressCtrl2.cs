@@ -36,7 +36,7 @@ namespace LanneZa.UI
 
         /// <summary>
         /// Raised from worker_RunWorkerCompleted, which runs on the thread that started the worker.
-        /// The first argument is -1 after a cancel request and 1 otherwise.
+        /// The first argument is -1 after a cancel request or an error in the sync, and 1 otherwise.
         /// </summary>
         protected virtual void OnJobCompleted2(JobEventEventArgs2 e)
         {
@@ -244,7 +244,7 @@ namespace LanneZa.UI
             this.progressBar.Value = 100;
             // CancellationPending stays set once CancelAsync has been called, so a cancel clicked
             // after DoWork has already finished is still reported as -1.
-            if (worker.CancellationPending)
+            if (e.Error != null || worker.CancellationPending)
             {
                 OnJobCompleted2(new JobEventEventArgs2(-1, mRegisteredCount, mTotalCount));
 
@@ -488,7 +488,7 @@ namespace LanneZa.UI
                         return false;
                     }
                 }
-                bflag = true;
+                bflag = !worker.CancellationPending;
             }
             catch (Exception)
             {
