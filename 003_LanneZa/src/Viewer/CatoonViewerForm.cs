@@ -1582,7 +1582,7 @@ private void changeViewerPageSize()
                         doChangingToc(nTocIndex, strFragmentID);
                     }
                 }
-                else
+                else if (MessageBox.Show(strUrl2, "", MessageBoxButtons.YesNo, MessageBoxIcon.Warning) == DialogResult.Yes)
                 {
                     System.Diagnostics.Process.Start(new System.Diagnostics.ProcessStartInfo() {
                                Verb = "open", FileName = strUrl2, UseShellExecute = true});
