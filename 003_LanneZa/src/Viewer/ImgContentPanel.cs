@@ -230,7 +230,9 @@ namespace LanneZa.Viewer
         *********************************************************************/
         protected void Timer_Tick(Object sender, EventArgs e)
         {
-            m_Timer.Stop();
+            System.Windows.Forms.Timer timer = (System.Windows.Forms.Timer)sender;
+            timer.Stop();
+            timer.Tick -= Timer_Tick;
 
             // This one-shot flag makes the tick after a resize query the page total instead of
             // loading a page image.
@@ -1393,8 +1395,10 @@ namespace LanneZa.Viewer
             {
                 var stream = new MemoryStream();
                 stream.Write(data, 0, data.Length);
+                stream.Position = 0;
 
                 _loadContentImg(stream);
+                stream.Dispose();
             }
             else
             {
@@ -1460,9 +1464,15 @@ namespace LanneZa.Viewer
                 );
 
             graphics.Dispose();
+            img.Dispose();
 
             // Replaces the page painted by OnPaint. Invalidate schedules the repaint.
+            Image oldImage = mCatoonImage;
             mCatoonImage = bitmap;
+            if (oldImage != null)
+            {
+                oldImage.Dispose();
+            }
             this.Invalidate();
         }
 
@@ -1515,8 +1525,14 @@ namespace LanneZa.Viewer
                 );
 
             graphics.Dispose();
+            img.Dispose();
 
+            Image oldImage = mCatoonImage;
             mCatoonImage = bitmap;
+            if (oldImage != null)
+            {
+                oldImage.Dispose();
+            }
             this.Invalidate();
         }
 
