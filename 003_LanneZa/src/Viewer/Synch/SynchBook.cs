@@ -201,6 +201,7 @@ namespace LanneZa.Viewer.Synch
             catch (Exception ex)
             {
                 // 오류가 발생했습니다.
+                return false;
             }
             return true;
         }
