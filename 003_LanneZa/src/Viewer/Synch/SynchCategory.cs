@@ -127,6 +127,7 @@ namespace LanneZa.Viewer.Synch
                     sw.Close();
                 }
                 catch (Exception) { }
+                return false;
             }
             return true;
         }
