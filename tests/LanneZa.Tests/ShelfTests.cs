@@ -372,8 +372,10 @@ namespace LanneZa.Tests
         [Fact]
         public void login_noticeSyncAndCategories_keptAtNextStart_logout()
         {
-            using (new BookService())
+            using (BookService service = new BookService())
             {
+                string strLibrary = Path.Combine(service.DataFolder, "library.xml");
+                File.WriteAllText(strLibrary, File.ReadAllText(strLibrary).Replace("Reader's shelf", "Reader's shelf &amp; desk"));
                 MyPaperForm form = start();
                 login(form, true);
 
@@ -395,6 +397,7 @@ namespace LanneZa.Tests
 
                 form = start();
                 Assert.True(mgr.IsLogin);
+                Assert.Equal(mWebBooks, String.Join(",", shown(form).OrderBy(t => t, StringComparer.Ordinal)));
 
                 call(m = menu(form), "BtnSynch_MouseClick", form, mLeft);
                 Assert.False(mgr.IsLogin);

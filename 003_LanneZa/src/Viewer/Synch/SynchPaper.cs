@@ -73,11 +73,11 @@ namespace LanneZa.Viewer.Synch
             try
             {
                 string strXmlContent = "<?xml version=\"1.0\" encoding=\"utf-8\"?><Categories>";
-                strXmlContent += "<PName>" + LanneZa.Mgmt.Manager.getInstance().mPaperName + "</PName>";
+                strXmlContent += "<PName>" + System.Security.SecurityElement.Escape(LanneZa.Mgmt.Manager.getInstance().mPaperName) + "</PName>";
                 strXmlContent += "<Category><Name>" + ConfigValue.m_defCategoryName_PC + "</Name><Code>" + ConfigValue.m_defCategoryKey_PC + "</Code></Category>";
                 foreach (SynchCategory category in mSynchCategory)
                 {
-                    strXmlContent += "<Category><Name>" + category.Name + "</Name><Code>" + category.Key + "</Code><SvcSq>" + category.Svcsq + "</SvcSq></Category>";
+                    strXmlContent += "<Category><Name>" + System.Security.SecurityElement.Escape(category.Name) + "</Name><Code>" + category.Key + "</Code><SvcSq>" + category.Svcsq + "</SvcSq></Category>";
                     category.save();
                 }
                 strXmlContent += "</Categories>";
