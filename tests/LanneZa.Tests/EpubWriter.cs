@@ -23,6 +23,7 @@ namespace LanneZa.Tests
         public Size PictureSize = new Size(40, 60);
         public string ReadDirection = "";
         public bool EmptySubEntries = false;
+        public string ChapterDeclaration = "<?xml version=\"1.0\" encoding=\"utf-8\"?>";
 
         public string write(string strPath)
         {
@@ -49,7 +50,7 @@ namespace LanneZa.Tests
                     {
                         strBody = Chapters[i - 1];
                     }
-                    add(zip, "OEBPS/ch" + i + ".xhtml", "<?xml version=\"1.0\" encoding=\"utf-8\"?><html xmlns=\"http://www.w3.org/1999/xhtml\"><head><title>Chapter " + i + "</title></head><body>" + strBody + "</body></html>");
+                    add(zip, "OEBPS/ch" + i + ".xhtml", ChapterDeclaration + "<html xmlns=\"http://www.w3.org/1999/xhtml\"><head><title>Chapter " + i + "</title></head><body>" + strBody + "</body></html>");
                     manifest.Append("<item id=\"ch" + i + "\" href=\"ch" + i + ".xhtml\" media-type=\"application/xhtml+xml\"/>");
                     spine.Append("<itemref idref=\"ch" + i + "\"/>");
                     if (Version == 3)

@@ -116,6 +116,7 @@ namespace LanneZa.Tests
                         listRows.Add(rows.Controls.Count == 0 ? "" : field(rows.Controls[0], "m_strToc") + "|" + field(rows.Controls[0], "m_strSentence") + "|" + field(rows.Controls[0], "m_nPageIndex"));
                     }
                     host.call(f, "SearchResultItemView_MouseClick", rows.Controls[0], null);
+                    host.call(f, "SearchResultItemView_MouseClick", rows.Controls[0], null);
                 });
                 host.call(host.Form, "MenuSearch_Click", null, null);
 
@@ -125,6 +126,7 @@ namespace LanneZa.Tests
                 Assert.EndsWith("|4", listRows[2]);
                 Assert.Equal(listRows[2], listRows[3]);
                 Assert.Equal(3, host.Info.PageIndex);
+                Assert.NotEqual(-1, field(field(host.Panel, "browser"), "m_nSearchStart"));
             }
         }
     
@@ -335,7 +337,9 @@ namespace LanneZa.Tests
                 mgr.initFirst("");
                 mgr.setId("reader", "reader123", "Reader", "reader", "1");
                 string strFile = Path.Combine(TestEnv.newFolder(), "B1001.upub");
-                byte[] epub = File.ReadAllBytes(ViewerHost.book(3, 2).write(strFile + ".epub"));
+                EpubWriter writer = ViewerHost.book(3, 2);
+                writer.ChapterDeclaration = "";
+                byte[] epub = File.ReadAllBytes(writer.write(strFile + ".epub"));
                 File.WriteAllBytes(strFile, ContentServer.BookPacker.packEpub(epub, LanneZa.Mgmt.ConfigValue.m_defDrmVer, "reader", mgr.mDeviceID));
                 Book book = BoolRegister.regItemByMivaLia(mgr, LanneZa.Mgmt.Utility.getKey(), "B1001", "Locked", "1001", "2024-03-02", "9999-12-31", "C01", "EPUB");
                 Assert.NotNull(BoolRegister.regItemByMivaLia_EPUB(book, mgr, strFile));

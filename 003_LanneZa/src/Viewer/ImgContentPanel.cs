@@ -949,14 +949,13 @@ namespace LanneZa.Viewer
 
         public void movePage(int nPageIndex, int nHighlightStartIndex, int nHighlightEndIndex)
         {
-            _cmdAddSearchHighlight(nHighlightStartIndex, nHighlightEndIndex);
-
             m_OpenBookInfo.PageIndex = _getCalcPageByPageViewType(nPageIndex);
 
             // The move must come before m_bSearchHighlight is set. _cmdMovePage clears the search
             // highlight whenever that flag is true, so setting the flag first would remove the
             // highlight just added.
             _cmdMovePage();
+            _cmdAddSearchHighlight(nHighlightStartIndex, nHighlightEndIndex);
 
             m_bSearchHighlight = true;
         }
@@ -1129,6 +1128,7 @@ namespace LanneZa.Viewer
                     {
                         String strNewTocUrlPath = "file:///" + m_BookItem.getDefRootPath() + strNewTocPath;
                         m_BookItem.changeBookData(true, -1, "", -1, -1, -1);
+                        m_OpenBookInfo.TocFragment = "";
 
                         _loadToc(m_BookItem.isDRM(), strNewTocUrlPath, strNewTocPath, nNewIndex);
                         // The next chapter starts at page 1. _prevToc sets no page here, because
@@ -1171,6 +1171,7 @@ namespace LanneZa.Viewer
                     {
                         String strNewTocUrlPath = "file:///" + m_BookItem.getDefRootPath() + strNewTocPath;
                         m_BookItem.changeBookData(true, -1, "", -1, -1, -1);
+                        m_OpenBookInfo.TocFragment = "";
 
                         _loadToc(m_BookItem.isDRM(), strNewTocUrlPath, strNewTocPath, nNewIndex);
                         m_emUserAction = EM_UserAction.Move_PrevToc;
@@ -1283,10 +1284,7 @@ namespace LanneZa.Viewer
                     m_emUserAction = EM_UserAction.ViewTocFragment;
                 }
 
-                if (bFindFragment)
-                {
-                    m_OpenBookInfo.TocFragment = strRootPath;
-                }
+                m_OpenBookInfo.TocFragment = strRootPath;
 
                 String strNewTocUrlPath = "file:///" + m_BookItem.getDefRootPath() + strTocPath;
                 m_BookItem.changeBookData(true,-1, "", -1, -1, -1);

@@ -1130,9 +1130,9 @@ namespace LanneZa.Viewer
         /// </summary>
         public void movePage(int nPageIndex, int nHighlightStartIndex, int nHighlightEndIndex)
         {
-            _cmdAddSearchHighlight(nHighlightStartIndex, nHighlightEndIndex);
 			m_OpenBookInfo.PageIndex = _getCalcPageByPageViewType(nPageIndex);
 			_cmdMovePage();
+            _cmdAddSearchHighlight(nHighlightStartIndex, nHighlightEndIndex);
 
 			// A true value makes the next page move clear this highlight once. Both _cmdMovePage
 			// overloads reset the flag when they do that.
@@ -1310,6 +1310,7 @@ namespace LanneZa.Viewer
                     {
                         String strTocUrl = "file:///" + m_BookItem.getDefRootPath() + strTocPath;
                         m_BookItem.changeBookData(true, -1, "", -1, -1, -1);
+                        m_OpenBookInfo.TocFragment = "";
                         _loadToc(m_BookItem.isDRM(), strTocUrl, strTocPath, nOffset);
 
                         // Setting Move_NextToc makes _getCalcPageIndex open the new chapter at
@@ -1347,6 +1348,7 @@ namespace LanneZa.Viewer
                     {
                         String strTocUrl = "file:///" + m_BookItem.getDefRootPath() + strTocPath;
                         m_BookItem.changeBookData(true, -1, "", -1, -1, -1);
+                        m_OpenBookInfo.TocFragment = "";
                         _loadToc(m_BookItem.isDRM(), strTocUrl, strTocPath, nOffset);
 
                         // Setting Move_PrevToc makes _getCalcPageIndex open the new chapter at its
@@ -1460,7 +1462,7 @@ namespace LanneZa.Viewer
             {
                 if (bExistFragment) m_emUserAction = EM_UserAction.ViewTocFragment;
 
-                if (bExistFragment) m_OpenBookInfo.TocFragment = strTocFragment;
+                m_OpenBookInfo.TocFragment = strTocFragment;
                 String strTocUrl = "file:///" + m_BookItem.getDefRootPath() + strTocPath;
 
                 m_BookItem.changeBookData(true, -1, "", -1, -1, -1);
@@ -1680,7 +1682,8 @@ namespace LanneZa.Viewer
                 // Everything up to and including the first "?>" of the decrypted text is dropped
                 // before loading.
                 int nStartPosition = strBody.IndexOf("?>");
-                strBody = strBody.Substring(nStartPosition + 2, strBody.Length - (nStartPosition + 2) );
+                if (nStartPosition >= 0)
+                    strBody = strBody.Substring(nStartPosition + 2, strBody.Length - (nStartPosition + 2) );
                 browser.LoadString(ref strBody, ref strFolderPath);
             }
             else
