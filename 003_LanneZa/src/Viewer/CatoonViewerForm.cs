@@ -39,7 +39,10 @@ namespace LanneZa.Viewer
             changeViewerPageSize();
             m_BookItem = Mgmt.Manager.getInstance().mOneBook;
             if (m_BookItem == null)
+            {
                 this.Close();
+                return;
+            }
 
             ImgViewer_Panel.InitializeComponent(m_BookItem);
             CurrentPanel = ImgViewer_Panel;

@@ -158,6 +158,7 @@ namespace LanneZa.Viewer
             if( this.m_BookItem == null ) 
             {
                 Close();
+                return;
             }
 
 
