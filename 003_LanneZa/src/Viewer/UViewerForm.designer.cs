@@ -314,7 +314,7 @@ namespace LanneZa.Viewer {
 					int nTocIndex = m_BookItem.getTocIndexByAbsolutePath(strUri);
 					if(fragmentId.Equals("")) this.doChangingToc(nTocIndex);
 					else this.doChangingToc(nTocIndex, fragmentId);
-				} else {
+				} else if(MessageBox.Show(temp, "", MessageBoxButtons.YesNo, MessageBoxIcon.Warning) == DialogResult.Yes) {
 					System.Diagnostics.Process.Start(new System.Diagnostics.ProcessStartInfo() {
 						Verb = "open",
 						FileName = temp,
