@@ -80,7 +80,7 @@ namespace LanneZa
                     {
                         if (n != ConfigValue.ERROR_VALUE)
                         {
-                            m_nFontface = (int)n;
+                            m_nFontface = n;
                         }
                     }
                     //font size
@@ -88,7 +88,7 @@ namespace LanneZa
                     {
                         if (n != ConfigValue.ERROR_VALUE)
                         {
-                            m_nFontsize = (int)n;
+                            m_nFontsize = n;
                         }
                     }
                     //line space
@@ -96,7 +96,7 @@ namespace LanneZa
                     {
                         if (n != ConfigValue.ERROR_VALUE)
                         {
-                            m_nLinespace = (int)n;
+                            m_nLinespace = n;
                         }
                     }
                     //back ground
@@ -104,7 +104,7 @@ namespace LanneZa
                     {
                         if (n != ConfigValue.ERROR_VALUE)
                         {
-                            m_nBgColor = (int)n;
+                            m_nBgColor = n;
                         }
                     }
                     //day mode
@@ -112,7 +112,7 @@ namespace LanneZa
                     {
                         if (n != ConfigValue.ERROR_VALUE)
                         {
-                            m_nDayMode = (int)n;
+                            m_nDayMode = n;
                         }
                     }
                     //effect
@@ -128,7 +128,7 @@ namespace LanneZa
                             }
                             else
                             {
-                                m_nPageEffect = (int)n;
+                                m_nPageEffect = n;
                             }
                         }
                     }
@@ -143,7 +143,7 @@ namespace LanneZa
                     {
                         if (n != ConfigValue.ERROR_VALUE)
                         {
-                            m_nRotateScreenAngle = (int)n;
+                            m_nRotateScreenAngle = n;
                         }
                     }
                     //align
@@ -151,7 +151,7 @@ namespace LanneZa
                     {
                         if (n != ConfigValue.ERROR_VALUE)
                         {
-                            m_nAlign = (int)n;
+                            m_nAlign = n;
                         }
                     }
 

@@ -64,7 +64,7 @@ namespace LanneZa.BookItems
             try
             {
                 doc.LoadXml(strHtml);
-                element = (XmlElement)doc.DocumentElement;
+                element = doc.DocumentElement;
             }
             catch (Exception e)
             {
@@ -117,7 +117,7 @@ namespace LanneZa.BookItems
             try
             {
                 doc.LoadXml(strHtml);
-                element = (XmlElement)doc.DocumentElement;
+                element = doc.DocumentElement;
             }
             catch (Exception e)
             {

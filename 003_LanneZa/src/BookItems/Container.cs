@@ -311,7 +311,7 @@ namespace LanneZa.BookItems
         /// </summary>
         public Category getBPaperCategory(int nIndex)
         {
-            return (Category)m_listBCategory[nIndex];
+            return m_listBCategory[nIndex];
         }
 
         /// <summary>

@@ -125,7 +125,7 @@ namespace LanneZa.Mgmt
                 string keyName = "BookRootPath";
 
                 RegistryKey keyExplorer = Registry.CurrentUser.CreateSubKey("SOFTWARE").CreateSubKey("MivaLia").CreateSubKey("PCViewer");
-                keyExplorer.SetValue(keyName, (object)strPath);
+                keyExplorer.SetValue(keyName, strPath);
             }
             catch (Exception e)
             {

@@ -836,7 +836,7 @@ namespace LanneZa.Mgmt
                 string keyName = "LocaleCode";
 
                 RegistryKey keyExplorer = Registry.CurrentUser.CreateSubKey("SOFTWARE").CreateSubKey("WelvaBexBooks").CreateSubKey("PCViewer");
-                keyExplorer.SetValue( keyName, ( object)strLocalTwoCode );
+                keyExplorer.SetValue( keyName, strLocalTwoCode );
             }
             catch (Exception e)
             {

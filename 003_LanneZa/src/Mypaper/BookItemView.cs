@@ -63,11 +63,11 @@ namespace LanneZa.Mypaper
             {	/// 도서 Cover image가 존재 하는 경우
                 if (mBook.isExistContent())
                 {	/// 도서 Content가 존재 하는 경우
-                    g.DrawImage((Image)mBook.mCoverImage, nPaddingLeft, nPaddingTop, nThumbWidth, nThumbHeight);
+                    g.DrawImage(mBook.mCoverImage, nPaddingLeft, nPaddingTop, nThumbWidth, nThumbHeight);
                 }
                 else
                 {   /// 도서 Content가 존재 하지 않는 경우
-                    g.DrawImage((Image)mBook.mCoverImage, nPaddingLeft, nPaddingTop, nThumbWidth, nThumbHeight);
+                    g.DrawImage(mBook.mCoverImage, nPaddingLeft, nPaddingTop, nThumbWidth, nThumbHeight);
                 }
 
                 // 하단에 File type 정보 표시

@@ -1202,23 +1202,22 @@ namespace LanneZa.Mypaper
                         mLinePanel.Controls.Add(panel_book);
                         m_listBookView.Add(panel_book);
 
-                        System.Windows.Forms.Panel panel_book_ext = (Panel)panel_book;
-                        panel_book_ext.BackColor = System.Drawing.Color.Transparent;
-                        panel_book_ext.BorderStyle = System.Windows.Forms.BorderStyle.None;
-                        panel_book_ext.Cursor = System.Windows.Forms.Cursors.Hand;
-                        panel_book_ext.Location = new System.Drawing.Point(left_offset, top_offset);
-                        panel_book_ext.Name = "bookItemView";
-                        panel_book_ext.Size = new System.Drawing.Size(150, 172);
-                        panel_book_ext.MouseClick += new System.Windows.Forms.MouseEventHandler(BookItemView_MouseClick);
-                        panel_book_ext.MouseDown += new MouseEventHandler(this.BookItemView_MouseDown);
-                        panel_book_ext.MouseMove += new MouseEventHandler(this.BookItemView_MouseMove);
-                        panel_book_ext.MouseUp += new MouseEventHandler(this.BookItemView_MouseUp);
-                        panel_book_ext.ContextMenuStrip = MenuStrip1;
+                        panel_book.BackColor = System.Drawing.Color.Transparent;
+                        panel_book.BorderStyle = System.Windows.Forms.BorderStyle.None;
+                        panel_book.Cursor = System.Windows.Forms.Cursors.Hand;
+                        panel_book.Location = new System.Drawing.Point(left_offset, top_offset);
+                        panel_book.Name = "bookItemView";
+                        panel_book.Size = new System.Drawing.Size(150, 172);
+                        panel_book.MouseClick += new System.Windows.Forms.MouseEventHandler(BookItemView_MouseClick);
+                        panel_book.MouseDown += new MouseEventHandler(this.BookItemView_MouseDown);
+                        panel_book.MouseMove += new MouseEventHandler(this.BookItemView_MouseMove);
+                        panel_book.MouseUp += new MouseEventHandler(this.BookItemView_MouseUp);
+                        panel_book.ContextMenuStrip = MenuStrip1;
 
                         // Each book panel gets its own ToolTip showing the title.
                         System.Windows.Forms.ToolTip toolTip1 = new System.Windows.Forms.ToolTip();
                         toolTip1.SetToolTip(panel_book, bookItem.getTitle());
-                        panel_book_ext.Disposed += (s, ev) => toolTip1.Dispose();
+                        panel_book.Disposed += (s, ev) => toolTip1.Dispose();
                         left_offset += 150;
                     }
                 }

@@ -218,7 +218,7 @@ namespace LanneZa.UI
                             break;
                         }
 
-                        f.Write(fileContents, 0, (int)bytesSize);
+                        f.Write(fileContents, 0, bytesSize);
                         dwContentRecvSize += bytesSize;
 
                         // Example: 20480 of 102400 bytes gives 20, shown as 19. Subtracting one

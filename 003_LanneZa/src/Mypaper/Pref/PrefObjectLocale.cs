@@ -37,7 +37,7 @@ namespace LanneZa.Mypaper.Pref
 
         override public void draw(Graphics g)
         {
-            g.DrawImage((Image)mDragDropObject, mX, mY, mWidth, mHeight);
+            g.DrawImage(mDragDropObject, mX, mY, mWidth, mHeight);
             // This must match the rectangle in isOver, or the visible button and its clickable
             // area will drift apart.
             g.DrawImage(mImgBtn, 615, 93, 25, 25);

@@ -29,7 +29,7 @@ namespace LanneZa.Mypaper.Pref
             // not hovered show text alone.
             if (mIsOver)
             {
-                g.DrawImage((Image)mDragDropObject, mX, mY, mWidth, mHeight);
+                g.DrawImage(mDragDropObject, mX, mY, mWidth, mHeight);
             }
 
             if (mIsAlignCenter)
