@@ -2042,7 +2042,7 @@ namespace LanneZa.Mypaper
 			foreach (string file in listFiles)
 			{
 				// A null result means the file could not be registered. It is reported, not added.
-				Book book = BoolRegister.regItem("",mgr, file, 120, 160);
+				Book book = BoolRegister.regItem("",mgr, file, ConfigValue.ThumImgWidth, ConfigValue.ThumImgHeight);
 				if (book != null)
 				{
 					baseCategoty.addBookItem( 0, book );
@@ -3033,7 +3033,7 @@ namespace LanneZa.Mypaper
 
 		    foreach (string file in listFiles)
 			{
-				Book book = BoolRegister.regItem("",mgr, file, 120, 160);
+				Book book = BoolRegister.regItem("",mgr, file, ConfigValue.ThumImgWidth, ConfigValue.ThumImgHeight);
 				if (book != null)
 				{
 					baseCategoty.addBookItem( 0, book );

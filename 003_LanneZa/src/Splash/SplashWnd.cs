@@ -215,7 +215,7 @@ namespace LanneZa.Splash
                 Category bookCategory = gmanager.getBookContainer().getBPaper()[0];
 
                 Book abookItem = BoolRegister.regItemByOneFileEPub(out strIsbn, gmanager, mTempFilePath, 
-                                                                        120, 160);
+                                                                        ConfigValue.ThumImgWidth, ConfigValue.ThumImgHeight);
 
                 if (abookItem != null)
                 {
