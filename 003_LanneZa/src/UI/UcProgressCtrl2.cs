@@ -430,9 +430,8 @@ namespace LanneZa.UI
                 {
                     return false;
                 }
-                // Despite its name, this counts received bytes.
-                long lSendByte = 0;
-                int nSendPer = 0;
+                long lRecvByte = 0;
+                int nRecvPer = 0;
                 int receivedBytes = 0;
 
                 byte[] tmpBuffer = new byte[2048];
@@ -443,11 +442,11 @@ namespace LanneZa.UI
                     while ((receivedBytes = rstream.Read(tmpBuffer, 0, tmpBuffer.Length)) > 0)
                     {
                         bufferSizer.Write(tmpBuffer, 0, receivedBytes);
-                        lSendByte += receivedBytes;
+                        lRecvByte += receivedBytes;
                         // The multiplication is done in long so that large bodies don't overflow
                         // int. For example, 1,024 of 4,096 bytes gives 25, while 30,000,000 × 100
                         // would not fit in an int.
-                        nSendPer = (int)(lSendByte * 100l / dataLength);
+                        nRecvPer = (int)(lRecvByte * 100l / dataLength);
 
                         // This is the only place in the sync where cancellation is polled.
                         if (worker.CancellationPending)
@@ -457,7 +456,7 @@ namespace LanneZa.UI
                         }
 
                         {
-                            worker.ReportProgress(nSendPer, "Progress: 5");
+                            worker.ReportProgress(nRecvPer, "Progress: 5");
                             OnJobEvent2(new JobEventEventArgs2(2, mTotalDepth));
                         }
                     }

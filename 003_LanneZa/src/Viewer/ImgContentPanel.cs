@@ -153,8 +153,8 @@ namespace LanneZa.Viewer
             m_BookItem = book;
             m_OpenBookInfo.setTocIndex(nTocIndex);
 
-            string strRootPath;
-            String strTocPath = m_BookItem.getBookTocPath(m_OpenBookInfo.TocIndex, out strRootPath);
+            string strTocFragment;
+            String strTocPath = m_BookItem.getBookTocPath(m_OpenBookInfo.TocIndex, out strTocFragment);
 
             m_OpenBookInfo.setTocTitle(m_BookItem.getTocTitleByAbsolutePath(strTocPath));
             m_OpenBookInfo.TocEPubPath = strTocPath;
@@ -1206,8 +1206,8 @@ namespace LanneZa.Viewer
             m_OpenBookInfo.setTocIndex(nTocIndex);
             m_OpenBookInfo.ListsIndex = nListsIndex;
 
-            String strRootPath;
-            String strTocPath = m_BookItem.getBookTocPath(nTocIndex, out strRootPath);
+            String strTocFragment;
+            String strTocPath = m_BookItem.getBookTocPath(nTocIndex, out strTocFragment);
 
             m_OpenBookInfo.setTocTitle(m_BookItem.getTocTitleByAbsolutePath(strTocPath));
 
@@ -1263,13 +1263,13 @@ namespace LanneZa.Viewer
 
         protected void _changeToc(int nTocIndex)
         {
-            String strRootPath;
-            String strTocPath = m_BookItem.getBookTocPath(nTocIndex, out strRootPath);
+            String strTocFragment;
+            String strTocPath = m_BookItem.getBookTocPath(nTocIndex, out strTocFragment);
             bool bFindFragment = true;
 
-            // An empty root path means the TOC entry has no fragment. ViewToc later makes
+            // An empty fragment means the TOC entry has none. ViewToc later makes
             // _getCalcPageIndex start at page 1.
-            if (strRootPath.Equals(""))
+            if (strTocFragment.Equals(""))
             {
                 bFindFragment = false;
                 m_emUserAction = EM_UserAction.ViewToc;
@@ -1284,7 +1284,7 @@ namespace LanneZa.Viewer
                     m_emUserAction = EM_UserAction.ViewTocFragment;
                 }
 
-                m_OpenBookInfo.TocFragment = strRootPath;
+                m_OpenBookInfo.TocFragment = strTocFragment;
 
                 String strNewTocUrlPath = "file:///" + m_BookItem.getDefRootPath() + strTocPath;
                 m_BookItem.changeBookData(true,-1, "", -1, -1, -1);
@@ -1293,7 +1293,7 @@ namespace LanneZa.Viewer
             else
             {
                 m_emUserAction = EM_UserAction.ViewTocPageFragment;
-                _cmdGetPageByFragment(strRootPath);
+                _cmdGetPageByFragment(strTocFragment);
             }
         }
 
