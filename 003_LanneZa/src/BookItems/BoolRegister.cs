@@ -219,10 +219,7 @@ namespace LanneZa.BookItems
             // time is left as it was.
             newItem.setRegTime(LanneZa.Mgmt.Utility.getDatatime());
             newItem.m_strEPubVer = book.m_strVer;
-            if (book.m_strVer.Equals("3"))
-            {
-                newItem.setEPubTocFilePath(loader.getVirtualPath() + book.m_strTocPath);
-            }
+            setNavPath(newItem, loader, book);
 
             //toc긁어오기
             String strVPath = loader.getVirtualPath();
@@ -517,6 +514,18 @@ namespace LanneZa.BookItems
         #endregion
 
         /// <summary>
+        /// EPUB 3 books also store the path of their navigation document, prefixed with the
+        /// virtual path.
+        /// </summary>
+        private static void setNavPath(Book newItem, VelbeNia.EPubFileLoader loader, VelbeNia.BookInfo book)
+        {
+            if (book.m_strVer.Equals("3"))
+            {
+                newItem.setEPubTocFilePath(loader.getVirtualPath() + book.m_strTocPath);
+            }
+        }
+
+        /// <summary>
         /// Checks that a path resolves to somewhere under a base folder. Both paths are made
         /// absolute first, so ".." segments are resolved before comparing. For example, with base
         /// "C:\Lib\Book1", the path "C:\Lib\Book1\OEBPS\..\..\x.jpg" resolves to "C:\Lib\x.jpg" and
@@ -629,12 +638,7 @@ namespace LanneZa.BookItems
             }
 
             newItem = BookItemFactory.createEPub(book.m_strVer);
-            if (book.m_strVer.Equals("3"))
-            {
-                // EPUB 3 books also store the path of their navigation document, prefixed with the
-                // virtual path.
-                newItem.setEPubTocFilePath(loader.getVirtualPath() + book.m_strTocPath);
-            }
+            setNavPath(newItem, loader, book);
 
             newItem.setExistContent(true);
 
@@ -1084,10 +1088,7 @@ namespace LanneZa.BookItems
             }
 
             newItem = BookItemFactory.createEPub(book.m_strVer);
-            if (book.m_strVer.Equals("3"))
-            {
-                newItem.setEPubTocFilePath(loader.getVirtualPath() + book.m_strTocPath);
-            }
+            setNavPath(newItem, loader, book);
 
             newItem.setExistContent(true);
 
