@@ -43,6 +43,19 @@ namespace LanneZa.UI
         }
 
         /// <summary>
+        /// An HTTP error status arrives as a WebException holding the response; closing it
+        /// releases the connection.
+        /// </summary>
+        protected static void closeErrorResponse(Exception ex)
+        {
+            WebException webEx = ex as WebException;
+            if (webEx != null && webEx.Response != null)
+            {
+                webEx.Response.Close();
+            }
+        }
+
+        /// <summary>
         /// Downloads one book to mLocalFilePath and reports progress through worker. It returns
         /// false on any failure and sets mResultCode to the matching code.
         /// </summary>
@@ -84,11 +97,7 @@ namespace LanneZa.UI
                 {
                     MivaLiaLog.log(strEx);
                 }
-                WebException webEx = ex as WebException;
-                if (webEx != null && webEx.Response != null)
-                {
-                    webEx.Response.Close();
-                }
+                closeErrorResponse(ex);
                 this.mResultCode = EM_ResultCode.RC_ContentsDn_NetworErr_Response_Recv;
 
                 return false;

@@ -129,11 +129,7 @@ namespace LanneZa.UI
             {
                 string strErrorMsg = e.ToString();
                 if (!mgmt.isReleaseMode()) { MivaLiaLog.log(strErrorMsg); }
-                WebException webEx = e as WebException;
-                if (webEx != null && webEx.Response != null)
-                {
-                    webEx.Response.Close();
-                }
+                closeErrorResponse(e);
 
                 mResultCode = EM_ResultCode.RC_ContentsDn_NetworErr_Response_Recv;
                 return false;
