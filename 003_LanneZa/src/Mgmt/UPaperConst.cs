@@ -59,7 +59,7 @@ namespace LanneZa.Mgmt
         public const int MsgType_Toc_JSLoad_initBase = 1015;
         public const int MsgType_Toc_JSLoad_initPref = 1016;
 
-        public const int MsgType_JSB_Paging_End = 1017;
+        public const int MsgType_JSB_Paging_End = 1019;
 
         public const int MsgType_JS_FindPageIndex_Start = 1017;
         public const int MsgType_JS_FindPageIndex_End = 1018;
