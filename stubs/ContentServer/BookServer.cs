@@ -176,8 +176,8 @@ namespace ContentServer
         }
 
         /// <summary>
-        /// &lt;Response&gt;&lt;Code/&gt;&lt;Msg/&gt;&lt;NickName/&gt;&lt;UpaperId/&gt;&lt;/Response&gt;: Code -2 on
-        /// success (the one success code the reader knows), 1 for a wrong id or password.
+        /// &lt;Response&gt;&lt;Code/&gt;&lt;Msg/&gt;&lt;NickName/&gt;&lt;UpaperId/&gt;&lt;/Response&gt;: Code 0 on
+        /// success, 1 for a wrong id or password.
         /// </summary>
         private int doLogin(HttpListenerContext ctx, Library lib, Dictionary<string, string> mapField,
                             string strId, string strDrmVer, string strDeviceId)
@@ -192,7 +192,7 @@ namespace ContentServer
             }
             else
             {
-                sb.Append(elem("Code", "-2")).Append(elem("Msg", ""));
+                sb.Append(elem("Code", "0")).Append(elem("Msg", ""));
                 sb.Append(elem("NickName", user.m_strNickName)).Append(elem("UpaperId", user.m_strId));
             }
             sb.Append("</Response>");

@@ -108,8 +108,8 @@ namespace LanneZa.Mgmt.Protocol
                                     , out string outNickName, out string outUpaperId
                                     , string strDrmVer, string strUserId, string strDeviceId, string strCipherText)
         {
-            // Only code "-2" returns true, with an empty message. Every other code, listed or not,
-            // returns false.
+            // Codes "0" (success) and "-2" return true, with an empty message. Every other code,
+            // listed or not, returns false.
             Manager cManager = Manager.getInstance();
             outNickName = "";
             outUpaperId = "";
@@ -138,8 +138,8 @@ namespace LanneZa.Mgmt.Protocol
                 return false;
             }
 
-            // 약관 미동의 또는 개인정보 미동의 인 경우
-            if (strResultCode.Equals("-2"))
+            // 성공, 또는 약관 미동의 또는 개인정보 미동의 인 경우
+            if (strResultCode.Equals("0") || strResultCode.Equals("-2"))
             {
                 // The nickname and id are filled from the reply before the code is checked, so
                 // they hold server values on every path that reaches here.
