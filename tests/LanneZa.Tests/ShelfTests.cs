@@ -393,6 +393,15 @@ namespace LanneZa.Tests
                 combo.SelectedIndex = 1;
                 call(m, "CbxCategory_SelectionChangeCommitted", combo, EventArgs.Empty);
                 Assert.Equal(5, shown(form).Count);
+
+                // A shelf list that can't be written is reported as not saved.
+                Category web = mgr.getBookContainer().getBPaper().First(c => c.getSize() > 0);
+                string strList = (string)field(web, "m_strFilePath");
+                File.Delete(strList);
+                Directory.CreateDirectory(strList);
+                Assert.False(web.saveBookList());
+                Directory.Delete(strList);
+                Assert.True(web.saveBookList());
                 end(form);
 
                 form = start();

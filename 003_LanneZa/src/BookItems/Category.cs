@@ -417,6 +417,7 @@ namespace LanneZa.BookItems
                 {
                 }
                 m_bSave = true;
+                return false;
             }
             return true;
         }
@@ -477,6 +478,7 @@ namespace LanneZa.BookItems
                 {
                 }
                 m_bSave = true;
+                return false;
             }
 
             return true;
@@ -582,7 +584,8 @@ namespace LanneZa.BookItems
         }
 
         /// <summary>
-        /// Uses the same Books format as save(), but m_bSave is left unchanged either way.
+        /// Uses the same Books format as save(), but m_bSave is left unchanged on success. A failure
+        /// sets it and returns false, as save() does.
         /// </summary>
         public bool saveBookList()
         {
@@ -635,6 +638,8 @@ namespace LanneZa.BookItems
                 catch (System.Exception)
                 {
                 }
+                m_bSave = true;
+                return false;
             }
             return true;
         }
