@@ -29,12 +29,14 @@ namespace LanneZa.Viewer.Synch {
         }
 
         /// <summary>
-        /// Saves in the order added; an exception stops the remaining saves.
+        /// Saves in the order added; false when any paper was not stored.
         /// </summary>
-        public void save() {
+        public bool save() {
+            bool bSaved = true;
             foreach (SynchPaper paper in mSynchPaper) {
-                paper.save();
+                if (!paper.save()) bSaved = false;
             }
+            return bSaved;
         }
 
     }
